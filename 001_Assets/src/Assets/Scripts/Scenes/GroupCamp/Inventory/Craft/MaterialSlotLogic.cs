@@ -1,0 +1,51 @@
+using Assets.Scripts.Scenes.Shared.Windows.ItemDatabase;
+using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
+using StormTypes.BasicTypes.Resources;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
+{
+    /// <summary>
+    /// One material row in the upgrade window: icon, localized name and an owned/needed counter.
+    /// </summary>
+    public class MaterialSlotLogic : MonoBehaviour
+    {
+        [SerializeField]
+        MaterialDatabase materialDatabase;
+
+        [SerializeField]
+        private Image MaterialIcon;
+
+        [SerializeField]
+        private Text MaterialName;
+
+        [SerializeField]
+        private Text MaterialQuantity;
+
+
+        /// <summary>
+        /// There is one overload for item fragments and one for resources; they differ only in
+        /// which icon lookup they use.
+        /// </summary>
+        public void SetupFrom(ItemFragment i, int quantityNeed, int quantityAvailable)
+        {
+            MaterialIcon.sprite = materialDatabase.GetFragmentIcon(i);
+            FormatQuantity(quantityNeed, quantityAvailable);
+            MaterialName.text = i.ToLocalizedString();
+        }
+
+        private void FormatQuantity(int quantityNeed, int quantityAvailable)
+        {
+            // Owned comes first, for example 3 owned of 5 needed reads "3/5".
+            MaterialQuantity.text = string.Format("{0}/{1}", quantityAvailable, quantityNeed);
+        }
+
+        public void SetupFrom(StormResource r, int quantityNeed, int quantityAvailable)
+        {
+            MaterialIcon.sprite = materialDatabase.GetMaterialIcon(r);
+            FormatQuantity(quantityNeed, quantityAvailable);
+            MaterialName.text = r.ToLocalizedString();
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using Assets.Scripts.GameEntities;
+using ImmGate.Base.Events;
+using StormTypes.BasicTypes;
+using StormTypes.Entities.Shop;
+using StormTypes.Entities.SkillShared;
+using StormTypes.Messages.FromServer.Resources;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.Shared.InfoLayer
+{
+    /// <summary>
+    /// Coin and crystal counters. A single instance per object keeps the handlers from being
+    /// subscribed twice.
+    /// </summary>
+    [DisallowMultipleComponent]
+    public class MoneyInfo : MonoBehaviour
+    {
+        public Text CopperCoins;
+
+        public Text Crystals;
+
+        [SerializeField]
+        private Animator animator;
+
+        [SerializeField]
+        private Text ReceivedCoins;
+
+        public void Start()
+        {
+        }
+
+        private void Shop_OnCoinsChanged(object sender, CoinsChangedMessage e)
+        {
+            // The received-coins animation plays only for gains; for zero or a loss only the total
+            // is updated.
+            if (e.Quantity > 0)
+            {
+                ReceivedCoins.text = TextFormatter.ToStringQuantity(e.Quantity);
+                animator.SetTrigger("CoinsReceived");
+            }
+            // Uses the total from the message, not a local sum, so missed events do not leave the
+            // display wrong.
+            this.CopperCoins.text = e.TotalCoins.ToString();
+        }
+
+        private void OnResourcesUpdated(object sender, ResourcesSnapshotDto e)
+        {
+            UpdateFromPlayerInfo(e);
+        }
+
+        private void UpdateFromPlayerInfo(ResourcesSnapshotDto e)
+        {
+            // The snapshot can be null before the first resources message arrives.
+            if (e != null)
+            {
+                CopperCoins.text = e.Coins.ToString();
+                // The crystals counter displays the Mushrooms value.
+                Crystals.text = e.Mushrooms.ToString();
+            }
+        }
+
+        public void OnEnable()
+        {
+            GameWorld.Instance.Resources.OnResourcesUpdated += OnResourcesUpdated;
+            GameWorld.Instance.Resources.OnCoinsChanged += Shop_OnCoinsChanged;
+            // Fills the labels at once from the cached snapshot, so they are correct without
+            // waiting for the next event.
+            this.UpdateFromPlayerInfo(GameWorld.Instance.Resources.Info);
+        }
+
+        public void OnDisable()
+        {
+            GameWorld.Instance.Resources.OnResourcesUpdated -= OnResourcesUpdated;
+            GameWorld.Instance.Resources.OnCoinsChanged -= Shop_OnCoinsChanged;
+        }
+    }
+}

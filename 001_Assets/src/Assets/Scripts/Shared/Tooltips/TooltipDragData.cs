@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+namespace Assets.Scripts.Shared.Tooltips
+{
+    [Serializable]
+    public class TooltipDragData
+    {
+        public GameObject ObjectToAffect;
+
+        public bool UseWorldToScreenPointConversion;
+
+        /// <summary>
+        /// This factory turns conversion off and FromCanvasObject turns it on; the parameter names
+        /// are swapped relative to the method names.
+        /// </summary>
+        public static TooltipDragData FromWorldObject(GameObject canvasObject)
+        {
+            return new TooltipDragData {ObjectToAffect = canvasObject, UseWorldToScreenPointConversion = false};
+        }
+
+        public static TooltipDragData FromCanvasObject(GameObject worldObject)
+        {
+            return new TooltipDragData {ObjectToAffect = worldObject, UseWorldToScreenPointConversion = true};
+        }
+
+        public Vector3 Position
+        {
+            get
+            {
+                // A renderer's bounds center is used when present, because a mesh pivot can sit
+                // far from its visible middle.
+                var goPos = ObjectToAffect.transform.position;
+                
+                //Using renderer
+                var r = ObjectToAffect.GetComponent<Renderer>();
+                if (r != null)
+                {
+                    goPos = r.bounds.center;
+                }
+
+                if (UseWorldToScreenPointConversion)
+                {
+                    // Needs Camera.main; without a camera tagged MainCamera this throws.
+                    return Camera.main.WorldToScreenPoint(goPos);
+                }
+                return goPos;
+            }
+        }
+    }
+}

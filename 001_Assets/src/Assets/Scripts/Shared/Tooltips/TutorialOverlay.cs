@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.Shared.Tooltips
+{
+	/// <summary>
+	/// Moves a button under the overlay and points the hand at it until it is clicked.
+	/// </summary>
+	public class TutorialOverlay : MonoBehaviour
+	{
+		public enum HandDirection
+		{
+			FromLeft,
+			FromRight
+		}
+
+		public HandTooltip tooltip;
+
+		private static UnityAction innerClickAction;
+
+		private static Button attachedButton;
+
+		private static Transform originalButtonRootParent;
+
+		private static TutorialOverlay instance;
+
+		public void Awake()
+		{
+			// Awake stores the scene's overlay statically, so only one overlay per scene is
+			// supported.
+			instance = FindObjectOfType<TutorialOverlay>();
+		}
+
+		/// <summary>
+		/// The original parent is recorded, but nothing shown puts the button back under it.
+		/// </summary>
+		public static void AppendToButton(GameObject buttonRoot, UnityAction clickAction, TipDirection td = TipDirection.HandShowToRight)
+		{
+			ResetTooltip();
+
+			originalButtonRootParent = buttonRoot.transform.parent;
+
+			instance.transform.position = buttonRoot.transform.position;
+
+			// Reparenting with world position kept, followed by the zero local position, puts the
+			// button exactly at the overlay's center.
+			buttonRoot.transform.SetParent(instance.transform, true);
+			buttonRoot.transform.localPosition = Vector3.zero;
+
+			innerClickAction = () =>
+			{
+				clickAction.Invoke();
+				ResetTooltip();
+			};
+
+			attachedButton = buttonRoot.GetComponentInChildren<Button>();
+			// All existing listeners are removed, so the button then runs only the tutorial
+			// action.
+			attachedButton.onClick.RemoveAllListeners();
+			attachedButton.onClick.AddListener(innerClickAction);
+
+			instance.tooltip.ShowClickToolTip(buttonRoot, td);
+		}
+
+		public void Start()
+		{
+		}
+
+		public GameObject testButton;
+
+		/// <summary>
+		/// Removes only the tutorial listener and clears the static references; the listeners
+		/// removed earlier are not restored.
+		/// </summary>
+		private static void ResetTooltip()
+		{
+			if (attachedButton != null && innerClickAction != null)
+			{
+				attachedButton.onClick.RemoveListener(innerClickAction);
+			}
+
+			attachedButton = null;
+			innerClickAction = null;
+		}
+	}
+}

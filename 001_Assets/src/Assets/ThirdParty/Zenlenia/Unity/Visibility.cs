@@ -1,0 +1,20 @@
+using Assets.ThirdParty.Zenlenia.Unity.VisibilityControl;
+
+namespace Assets.ThirdParty.Zenlenia.Unity
+{
+    /// <summary>
+    /// Состояние видимости для CanvasGroup или Renderer
+    /// </summary>
+    public enum Visibility
+    {
+        /// <summary>
+        /// Показать
+        /// </summary>
+        On, 
+
+        /// <summary>
+        /// Скрыть
+        /// </summary>
+        Off
+    }
+}

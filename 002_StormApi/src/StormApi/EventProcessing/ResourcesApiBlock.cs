@@ -1,0 +1,109 @@
+using System.Linq;
+using ZenleNia.Base.Events;
+using ZenleNia.Base.Reflection;
+using StormTypes;
+using StormTypes.BasicTypes.Resources;
+using StormTypes.Entities.Shop;
+using StormTypes.Messages;
+using StormTypes.Messages.FromServer.Resources;
+using StormTypes.Messages.FromServer.Shop;
+using StormTypes.SharedFormulas.Items;
+using StormTypes.SharedFormulas.Mushrooms;
+
+namespace StormApi.EventProcessing
+{
+    public class ResourcesApiBlock : BaseApiBlock
+    {
+        public event ZenleNiaEventHandler<ResourcesSnapshotDto> OnResourcesUpdated;
+        public event ZenleNiaEventHandler<CoinsChangedMessage> OnCoinsChanged;
+
+        public ResourcesSnapshotDto Info { get; private set; } = new ResourcesSnapshotDto();
+
+        public ResourcesApiBlock(IPmbMessageEmitter messageEmitter, IStormMessageSender client) : base(messageEmitter, client)
+        {
+            RegisterType<InAppPurchaseResolutionMessage>(x =>
+            {
+                OnInAppPurchaseResolution?.Invoke(this, x);
+            });
+            RegisterType<ResourcesSnapshotDto>(x =>
+            {
+                // Info is updated in place rather than replaced, so references to it stay valid.
+                x.MapPropertiesWithFieldsTo(Info);
+                OnResourcesUpdated?.Invoke(this, x);
+            });
+
+            RegisterType<CoinsChangedMessage>(x =>
+            {
+                // The event fires before Coins is updated, so handlers reading Info.Coins still
+                // see the previous total.
+                OnCoinsChanged?.Invoke(this, x);
+                if (Info != null) Info.Coins = x.TotalCoins;
+            });
+        }
+
+        public int GetAmountOf(StormResource r)
+        {
+            return Info.AvailableResources.FirstOrDefault(t => t.Key == r).Value;
+        }
+
+        public int GetAmountOf(ItemFragment f)
+        {
+            return Info.AvailableFragments.FirstOrDefault(t => t.Key == f).Value;
+        }
+
+        public bool IsEnoughMushroomsToFinish(int totalSecondsLeft)
+        {
+            return Info.Mushrooms >= MushroomsImmediateFormulas.GetPriceForImmediateResearch(totalSecondsLeft);
+        }
+
+        /// <summary>
+        /// If Info is null, the lifted comparison yields null, which reads as false, so this means
+        /// not enough coins.
+        /// </summary>
+        public bool IsEnoughCoinsToPay(int coins) => Info?.Coins >= coins;
+
+        public bool IsEnoughCoinsToPay(ItemUpgradePriceRecord ipr) => IsEnoughCoinsToPay(ipr.Coins);
+
+        public bool IsEnoughResourcesToPay(ItemUpgradePriceRecord ipr)
+        {
+
+            // With no snapshot, nothing counts as affordable.
+            if (Info == null) return false;
+
+            // The fragment is checked only when the price has one. With no fragment and no
+            // resources the price counts as paid.
+            if (ipr.HasFragments)
+            {
+                if (!Info.AvailableFragments.HasEnoughQuantity(ipr.Fragment.Key, ipr.Fragment.Value))
+                    return false;
+            }
+
+            foreach (var i in ipr.Resources)
+            {
+                if (!Info.AvailableResources.HasEnoughQuantity(i.Key, i.Value))
+                    return false;
+            }
+
+            return true;
+        }
+
+
+        public event ZenleNiaEventHandler<InAppPurchaseResolutionMessage> OnInAppPurchaseResolution;
+        /// <summary>
+        /// The result comes back later as InAppPurchaseResolutionMessage and raises
+        /// OnInAppPurchaseResolution.
+        /// </summary>
+        public void NotifyInAppPurchase(StormTypes.Messages.FromClient.Shop.InAppPurchaseInfo info)
+        {
+            client.SendMessageAsync(info);
+        }
+
+        /// <summary>
+        /// Local totals are not changed here. They change only when a server message arrives.
+        /// </summary>
+        public void NotifyMushroomsToCoinsExchange(MushroomsToCoinsExchangeRequest mtcer)
+        {
+            client.SendMessageAsync(mtcer);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace StormTypes.Messages.FromClient.Battle
+{
+    /// <summary>
+    /// Representing a move that a player has made.
+    /// </summary>
+    public class BattleMove : BattleMessageFromClient
+    {
+        /// <summary>
+        /// Only one kind of move is set per factory: surrender, end of turn, or an emitter acting
+        /// on a receiver.
+        /// </summary>
+        public static BattleMove FromSurrender() { var ai = new BattleMove() { Surrender = true }; return ai; }
+
+        public static BattleMove From(BattleEntityId emitter, BattleEntityId receiver) { return new BattleMove() { Emitter = emitter, Receiver = receiver }; }
+
+        public static BattleMove FromEndTurn() { var ai = new BattleMove() { EndTurn = true }; return ai; }
+
+        /// <summary>
+        /// True when the move ends the player's turn, not an action.
+        /// </summary>
+        public bool EndTurn;
+
+        /// <summary>
+        /// Indicater of surrender.
+        /// </summary>
+        public bool Surrender;
+
+        /// <summary>
+        /// The player and or skill used in the move.
+        /// </summary>
+        public BattleEntityId Emitter;
+        /// <summary>
+        /// Represent the recipient of the attack, the hand wanting to draw cards, the character selected, the box selected, etc.
+        /// </summary>
+        public BattleEntityId Receiver;
+    }
+}

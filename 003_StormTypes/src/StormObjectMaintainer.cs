@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using System.Reflection;
+
+using StormTypes.Messages;
+
+using ImmGate.Base.Network;
+using ImmGate.Base.Network.Tlv;
+using ImmGate.Base.Serialization;
+using ImmGate.Base.Serialization.ImmGate.Base.Serialization;
+
+namespace StormTypes
+{
+    /// <summary>
+    /// Turns network packets into protocol messages and back through the injected serializer.
+    /// </summary>
+    public class StormObjectMaintainer : INetworkPacketMaintainer<ProtocolMessageBase>
+    {
+        private readonly IObjectSerializer serializer;
+
+        public StormObjectMaintainer(IObjectSerializer serializer)
+        {
+            this.serializer = serializer;
+        }
+
+        /// <summary>
+        /// Deserializes the payload once as the base type only to read its type name, then finds a
+        /// type with that simple name in the assembly holding ProtocolMessageBase. Returns null if
+        /// none matches, and with duplicate names across namespaces the first found wins.
+        /// </summary>
+        public Type GetDotNetTypeFrom(NetworkTlvPacket packet)
+        {
+            var stormEvent = DeserializePacket(packet.Value, typeof(ProtocolMessageBase));
+
+            var t = Assembly.GetAssembly(typeof(ProtocolMessageBase)).GetTypes().FirstOrDefault(z => z.Name == stormEvent.JTypeName);
+
+            return t;
+        }
+
+        public ProtocolMessageBase DeserializePacket(byte[] buffer, Type type)
+        {
+            // The serializer must also implement IDeserializer and ISerializer, or these casts
+            // throw InvalidCastException.
+            return (ProtocolMessageBase)((IDeserializer)serializer).DeserializePacket(buffer, type);
+        }
+
+        public byte[] SerializePacket(ProtocolMessageBase packet)
+        {
+            return ((ISerializer)serializer).SerializePacket(packet);
+        }
+    }
+}
