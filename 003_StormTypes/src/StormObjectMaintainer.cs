@@ -4,10 +4,8 @@ using System.Reflection;
 
 using StormTypes.Messages;
 
-using ImmGate.Base.Network;
 using ImmGate.Base.Network.Tlv;
 using ImmGate.Base.Serialization;
-using ImmGate.Base.Serialization.ImmGate.Base.Serialization;
 
 namespace StormTypes
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using ContentResource;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.BasicTypes.Misc;
 

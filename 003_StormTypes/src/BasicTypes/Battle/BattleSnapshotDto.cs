@@ -1,7 +1,6 @@
 using System;
 using StormTypes.Messages.FromServer;
 using StormTypes.Messages.FromClient.Battle;
-using StormTypes.Messages.FromClient.Battle.Skills.Targets;
 using StormTypes.Messages.FromServer.Battle;
 using System.Linq;
 

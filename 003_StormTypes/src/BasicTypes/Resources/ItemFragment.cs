@@ -1,6 +1,5 @@
 using StormTypes.Entities.Characters;
 using StormTypes.BasicTypes.Strings;
-using StormTypes.Entities.Interfaces;
 
 namespace StormTypes.BasicTypes.Resources
 {

@@ -1,7 +1,5 @@
 using System;
 using StormTypes.BasicTypes.Strings;
-using StormTypes.Entities.Interfaces;
-using StormTypes.Entities.Static;
 
 namespace StormTypes.BasicTypes.Resources
 {
@@ -15,6 +13,10 @@ namespace StormTypes.BasicTypes.Resources
         /// The declared order fixes each member's integer value. Reordering or inserting members
         /// changes any stored or transmitted numeric value.
         /// </summary>
+        Invalid,
+        Cloth,
+        Leather,
+        Iron,
         Invisible,
         Blue,
         Red,

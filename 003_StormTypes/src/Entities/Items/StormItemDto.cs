@@ -1,5 +1,4 @@
 using StormTypes.BasicTypes.Strings;
-using CommonBlocksHelpers;
 
 namespace StormTypes.Entities.Items
 {

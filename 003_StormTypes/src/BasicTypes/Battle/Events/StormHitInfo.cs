@@ -1,6 +1,4 @@
 using System;
-using ImmGame.BasicTypes;
-using ImmGame.Common.Interfaces;
 
 namespace StormTypes.BasicTypes.Battle.Events {
     public class StormHitInfo : BattleAnimationEvent {
