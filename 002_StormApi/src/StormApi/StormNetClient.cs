@@ -77,10 +77,10 @@ namespace StormApi
             {
                 // These server replies end the session for good, so the client stops running
                 // rather than reconnecting.
-                if (basicMessage.MessageType == BasicMessageType.IncorrectProtocolVersion ||
+                if (basicMessage.MessageType == BasicMessageType.UpdateRequired ||
                     basicMessage.MessageType == BasicMessageType.AuthFailed ||
-                    basicMessage.MessageType == BasicMessageType.ServerShutdowned ||
-                    basicMessage.MessageType == BasicMessageType.ClientKick)
+                    basicMessage.MessageType == BasicMessageType.ServerOnMaintenance ||
+                    basicMessage.MessageType == BasicMessageType.Kicked)
                 {
                     this.Disconnect();
                 }

@@ -92,7 +92,7 @@ namespace StormApi.EventProcessing
         private void ProcessBattleActivity(BattleActivity x)
         {
             OnBattleActivity?.Invoke(this, x);
-            if (x.Type == BattleActivity.ActivityType.Taunt)
+            if (x.Type == BattleActivity.ActivityType.PlayerTaunt)
                 OnOpponentTaunts?.Invoke(this, x.Taunt);
         }
 

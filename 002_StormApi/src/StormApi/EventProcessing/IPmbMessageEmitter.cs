@@ -1,4 +1,4 @@
-using ZenleNia.Base.Events;
+using ImmGate.Base.Events;
 using StormTypes.Messages;
 
 namespace StormApi.EventProcessing
@@ -8,6 +8,6 @@ namespace StormApi.EventProcessing
         /// <summary>
         /// Every incoming protocol message arrives through this one event.
         /// </summary>
-        event ZenleNiaEventHandler<ProtocolMessageBase> MessageReceived;
+        event ImmGateEventHandler<ProtocolMessageBase> MessageReceived;
     }
 }

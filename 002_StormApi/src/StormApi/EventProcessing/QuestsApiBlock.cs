@@ -1,20 +1,18 @@
 using System.Linq;
-using ZenleNia.Base.Collections;
-using ZenleNia.Base.Events;
-using ZenleNia.Base.Reflection;
+using ImmGate.Base.Events;
+using ImmGate.Base.Reflection;
 using StormTypes;
 using StormTypes.BasicTypes.Quests;
 using StormTypes.Entities;
 using StormTypes.Entities.DailyQuests;
 using StormTypes.Messages;
-using StormTypes.Messages.FromClient.Quests;
 
 namespace StormApi.EventProcessing
 {
     public class QuestsApiBlock : BaseApiBlock
     {
-        public event ZenleNiaEventHandler<QuestCompletedDto> OnQuestCompleted;
-        public event ZenleNiaEventHandler<ActiveQuestsDto> OnQuestsUpdated;
+        public event ImmGateEventHandler<QuestCompletedDto> OnQuestCompleted;
+        public event ImmGateEventHandler<ActiveQuestsDto> OnQuestsUpdated;
 
         public ActiveQuestsDto ActiveQuests { get; private set; } = new ActiveQuestsDto();
 
@@ -38,9 +36,9 @@ namespace StormApi.EventProcessing
 
         private void CompleteActiveQuest(QuestCompletedDto msg)
         {
-            // An undefined anchor finishes nothing. Otherwise every quest with that anchor is
+            // An Invalid anchor finishes nothing. Otherwise every quest with that anchor is
             // finished, not just the first.
-            if (msg.Anchor == StormDailyQuest.Undefined) return;
+            if (msg.Anchor == StormDailyQuest.Invalid) return;
             ActiveQuests.QuestList
                 .Where(t => t.Anchor == msg.Anchor)
                 .ToList()

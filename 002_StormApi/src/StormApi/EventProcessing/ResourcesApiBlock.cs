@@ -1,6 +1,6 @@
 using System.Linq;
-using ZenleNia.Base.Events;
-using ZenleNia.Base.Reflection;
+using ImmGate.Base.Events;
+using ImmGate.Base.Reflection;
 using StormTypes;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.Entities.Shop;
@@ -14,8 +14,8 @@ namespace StormApi.EventProcessing
 {
     public class ResourcesApiBlock : BaseApiBlock
     {
-        public event ZenleNiaEventHandler<ResourcesSnapshotDto> OnResourcesUpdated;
-        public event ZenleNiaEventHandler<CoinsChangedMessage> OnCoinsChanged;
+        public event ImmGateEventHandler<ResourcesSnapshotDto> OnResourcesUpdated;
+        public event ImmGateEventHandler<CoinsChangedMessage> OnCoinsChanged;
 
         public ResourcesSnapshotDto Info { get; private set; } = new ResourcesSnapshotDto();
 
@@ -88,7 +88,7 @@ namespace StormApi.EventProcessing
         }
 
 
-        public event ZenleNiaEventHandler<InAppPurchaseResolutionMessage> OnInAppPurchaseResolution;
+        public event ImmGateEventHandler<InAppPurchaseResolutionMessage> OnInAppPurchaseResolution;
         /// <summary>
         /// The result comes back later as InAppPurchaseResolutionMessage and raises
         /// OnInAppPurchaseResolution.

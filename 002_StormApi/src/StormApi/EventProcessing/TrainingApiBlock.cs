@@ -1,5 +1,5 @@
-using ZenleNia.Base.Events;
-using ZenleNia.Base.Reflection;
+using ImmGate.Base.Events;
+using ImmGate.Base.Reflection;
 using StormTypes;
 using StormTypes.BasicTypes.Reward;
 using StormTypes.BasicTypes.Training;
@@ -10,8 +10,8 @@ namespace StormApi.EventProcessing
 {
     public sealed class TrainingApiBlock : BaseApiBlock
     {
-        public event ZenleNiaEventHandler<TrainingTimer> OnTimerChanged;
-        public event ZenleNiaEventHandler<TrainingSummaryMessage> OnTrainingFinished;
+        public event ImmGateEventHandler<TrainingTimer> OnTimerChanged;
+        public event ImmGateEventHandler<TrainingSummaryMessage> OnTrainingFinished;
 
         /// <summary>
         /// The timer is updated in place on each message, so references to it stay valid.

@@ -1,5 +1,5 @@
-using ZenleNia.Base.Events;
-using ZenleNia.Base.Reflection;
+using ImmGate.Base.Events;
+using ImmGate.Base.Reflection;
 using StormTypes;
 using StormTypes.Messages;
 using StormTypes.Messages.FromClient.Tutorial;
@@ -9,12 +9,12 @@ namespace StormApi.EventProcessing
 {
     public class TutorialApiBlock : BaseApiBlock
     {
-        public event ZenleNiaEventHandler<TutorialState> OnTutorialStateChanged;
+        public event ImmGateEventHandler<TutorialState> OnTutorialStateChanged;
 
         /// <summary>
-        /// This is true only for Finished, not for any state after it.
+        /// This is true only for FullyCompleted, not for any state after it.
         /// </summary>
-        public bool IsCompleted => info.TutorialState == TutorialState.Finished;
+        public bool IsCompleted => info.TutorialState == TutorialState.FullyCompleted;
 
         public readonly TutorialSnapshotDto info = new TutorialSnapshotDto();
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZenleNia.Base.Events;
-using ZenleNia.Base.Reflection;
+using ImmGate.Base.Events;
+using ImmGate.Base.Reflection;
 using StormTypes;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.Reward;
@@ -22,18 +22,18 @@ namespace StormApi.EventProcessing
         public WorldPointId ActiveBattlePoint => Snapshot.CurrentBattlePoint;
 
         public readonly RewardInfoDto RewardInfo = new RewardInfoDto();
-        public event ZenleNiaEventHandler<RewardInfoDto> OnRewardInfo;
-        public event ZenleNiaEventHandler<SceneChangeRequired> SceneChangeRequired;
+        public event ImmGateEventHandler<RewardInfoDto> OnRewardInfo;
+        public event ImmGateEventHandler<SceneChangeRequired> SceneChangeRequired;
 
         public MapSnapshotDto Snapshot { get; private set; } = new MapSnapshotDto();
 
-        public event ZenleNiaEventHandler<MapSnapshotDto> OnMapSnapshotUpdated;
+        public event ImmGateEventHandler<MapSnapshotDto> OnMapSnapshotUpdated;
 
-        public event ZenleNiaEventHandler<WorldPointBattleStartedEvent> OnBattleStarted;
-        public event ZenleNiaEventHandler<WorldPointEventDto> OnWorldPointEvent;
-        public event ZenleNiaEventHandler<WorldPromotionEvent> OnCityPromoted;
-        public event ZenleNiaEventHandler<WorldPointDto> OnBattleForPointLost;
-        public event ZenleNiaEventHandler<WorldPointDto> OnBattleForPointWon;
+        public event ImmGateEventHandler<WorldPointBattleStartedEvent> OnBattleStarted;
+        public event ImmGateEventHandler<WorldPointEventDto> OnWorldPointEvent;
+        public event ImmGateEventHandler<WorldPromotionEvent> OnCityPromoted;
+        public event ImmGateEventHandler<WorldPointDto> OnBattleForPointLost;
+        public event ImmGateEventHandler<WorldPointDto> OnBattleForPointWon;
 
         /// <summary>
         /// Returns false with a null dto when no point matches.
@@ -116,11 +116,11 @@ namespace StormApi.EventProcessing
                 var oldState = original.State;
                 pointWithFreshData.MapPropertiesWithFieldsTo(original);
                 pointWithFreshData.ChestIndex = wpe.Point.ChestIndex;
-                // Only a point leaving BattleInProgress counts. Locked means lost,
+                // Only a point leaving BattleForPointActive counts. Closed means lost,
                 // ReadyForResearch means won, and any other state raises neither event.
-                if (oldState == WorldPointState.BattleInProgress)
+                if (oldState == WorldPointState.BattleForPointActive)
                 {
-                    var isBattleJustLost = pointWithFreshData.State == WorldPointState.Locked;
+                    var isBattleJustLost = pointWithFreshData.State == WorldPointState.Closed;
                     var isBattleJustWon = pointWithFreshData.State == WorldPointState.ReadyForResearch;
                     if (isBattleJustLost)
                         DoBattleForPointLost(pointWithFreshData);
@@ -164,7 +164,7 @@ namespace StormApi.EventProcessing
         /// </summary>
         public IEnumerable<WorldPointDto> CurrentCityPoints() => Snapshot.WorldPoints.Where(t => t.City == Snapshot.CurrentCity);
 
-        public IEnumerable<WorldPointDto> CurrentActivePoints() => Snapshot.WorldPoints.Where(t => t.State != WorldPointState.Locked);
+        public IEnumerable<WorldPointDto> CurrentActivePoints() => Snapshot.WorldPoints.Where(t => t.State != WorldPointState.Closed);
 
         private const int maxCityPoints = 4;
 

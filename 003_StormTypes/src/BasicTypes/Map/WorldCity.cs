@@ -15,6 +15,25 @@ namespace StormTypes.BasicTypes.Map
         PineInn = 6,
         SwampWood = 7,
 
+        /// <summary>
+        /// Towns the client's scenes name.
+        /// </summary>
+        Blackwold = 8,
+        DarkWood = 9,
+        TownCenter = 10,
+        MoonWood = 11,
+        KnightBarracks = 12,
+        MagicCrossroad = 13,
+        TavernOrk = 14,
+        BlackMage = 15,
+        Tournament = 16,
+        Green = 17,
+        Black = 18,
+        Blue = 19,
+        Purple = 20,
+        Brown = 21,
+        Orange = 22,
+
         End = 250,
     }
 }

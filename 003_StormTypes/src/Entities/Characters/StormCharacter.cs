@@ -19,5 +19,17 @@ namespace StormTypes.Entities.Characters
         AxeRogue,
         CoubeRogue,
         KnifesRogue,
+        Heatseeker,
+        Mercenary,
+        Hypno,
+        Hurricane,
+        Deathstalker,
+        Chronomancer,
+        Nehaliast,
+        Donvar,
+        Abra,
+        Devrik,
+        Timer,
+        Istarion,
     }
 }

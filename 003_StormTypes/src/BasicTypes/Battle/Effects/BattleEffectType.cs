@@ -25,5 +25,8 @@ namespace StormTypes.BasicTypes.Battle.Effects
         Stunned,
         SuddenDeath,
         Wound,
+        Delay,
+        Shock,
+        ShockAnimation,
     }
 }

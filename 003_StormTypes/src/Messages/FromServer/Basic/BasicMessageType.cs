@@ -18,6 +18,7 @@ namespace StormTypes.Messages.FromServer.Basic
         Debug,
         SomebodyLoggedIn,
         VisibleMessage,
-        Kicked
+        Kicked,
+        AuthSuccess
     }
 }
