@@ -11,5 +11,7 @@ namespace StormTypes.BasicTypes.WorldMap
         ReadyForResearch,
         ResearchInProgress,
         ReadyForPickReward,
+        BattleWonStep,
+        OficcialLadderPending,
     }
 }

@@ -115,6 +115,11 @@ namespace StormTypes.BasicTypes.Battle.Events
         public int EffectModifier = 0;
         public EventType Type;
 
+        /// <summary>
+        /// The effect this event is about; its id is the Emitter.
+        /// </summary>
+        public BattleEffectDto BattleEffect => new BattleEffectDto { BattleId = Emitter, EffectType = EffectType, EffectModifier = EffectModifier };
+
         public BattleEffectEvent()
         {
             // Effect events are queued in sequence by default. Only the EffectInAction factory
@@ -130,31 +135,31 @@ namespace StormTypes.BasicTypes.Battle.Events
         public static BattleEffectEvent EffectApear(BattleEffectType type, int modifier, BattleEntityId effectId,
             BattleEntityId receiver)
         {
-            var result = From(BattleEffectEvent.EventType.EffectApear, type, modifier, effectId, receiver);
+            var result = From<SpawnEffectEvent>(BattleEffectEvent.EventType.EffectApear, type, modifier, effectId, receiver);
             return result;
         }
 
         public static BattleEffectEvent EffectDisapear(BattleEffectType type, int modifier, BattleEntityId effectId,
             BattleEntityId receiver)
         {
-            return From(BattleEffectEvent.EventType.EffectDisapear, type, modifier, effectId, receiver);
+            return From<RemoveEffectEvent>(BattleEffectEvent.EventType.EffectDisapear, type, modifier, effectId, receiver);
         }
 
         public static BattleEffectEvent EffectInAction(BattleEffectType type, int modifier, BattleEntityId effectId,
             BattleEntityId receiver)
         {
-            var result = From(BattleEffectEvent.EventType.EffectInAction, type, modifier, effectId, receiver);
+            var result = From<BattleEffectEvent>(BattleEffectEvent.EventType.EffectInAction, type, modifier, effectId, receiver);
             // Effects taking action may play at the same time as other parallel messages. Appear
             // and disappear stay sequential.
             result.ParalellProcessingAllowed = true;
             return result;
         }
 
-        private static BattleEffectEvent From(BattleEffectEvent.EventType type, BattleEffectType effectType, int modifier,
-            BattleEntityId effectId, BattleEntityId receiver)
+        private static T From<T>(BattleEffectEvent.EventType type, BattleEffectType effectType, int modifier,
+            BattleEntityId effectId, BattleEntityId receiver) where T : BattleEffectEvent, new()
         {
             // The effect id is stored as Emitter and the affected unit as Receiver.
-            var result = new BattleEffectEvent
+            var result = new T
             {
                 EffectModifier = modifier,
                 EffectType = effectType,
@@ -169,6 +174,20 @@ namespace StormTypes.BasicTypes.Battle.Events
     /// <summary>
     /// Event for discovering new instances
     /// </summary>
+    /// <summary>
+    /// An effect appears on a unit.
+    /// </summary>
+    public class SpawnEffectEvent : BattleEffectEvent
+    {
+    }
+
+    /// <summary>
+    /// An effect leaves a unit.
+    /// </summary>
+    public class RemoveEffectEvent : BattleEffectEvent
+    {
+    }
+
     public class StormObjectEvent : StormAnimationMessage
     {
         public enum EventType

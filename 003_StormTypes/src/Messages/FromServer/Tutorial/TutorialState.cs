@@ -10,5 +10,10 @@ namespace StormTypes.Messages.FromServer.Tutorial {
 		RobbersBattleReady = 3,
 		FirstCampArrived = 4,
 		FullyCompleted = 5,
+		Started = 6,
+		Shadow0 = 7,
+		Shadow1 = 8,
+		Shadow2 = 9,
+		TakeFirstReward = 10,
 	} // ~TutorialState
 } // ~namespace
