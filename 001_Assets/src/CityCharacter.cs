@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using StormTypes.BasicTypes.Map;
 using StormTypes.Entities.Characters;
 using StormTypes.Entities.Items;
-using StormTypes.Messages.FromClient.Battles;
-using StormTypes.Messages.FromServer.Duel;
-using StormTypes.Messages.FromServer.Dungeons;
 using UnityEngine;
 
 public class CityCharacter

@@ -3,7 +3,6 @@ using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.BasicTypes.Strings;
-using StormTypes.Entities.Resources;
 using StormTypes.Entities.Shop;
 using StormTypes.Messages.FromClient.Shop;
 using UnityEngine;

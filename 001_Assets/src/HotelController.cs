@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityStandardAssets.ImageEffects;
 
 public class HotelController : MonoBehaviour {

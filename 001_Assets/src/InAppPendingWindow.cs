@@ -1,4 +1,3 @@
-using Assets.Scripts.Network;
 using Assets.Scripts.Scenes.Shared.Windows;
 using StormTypes.Messages.FromServer.Shop;
 using UnityEngine;

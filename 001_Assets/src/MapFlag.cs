@@ -1,4 +1,3 @@
-using Assets.Scripts.GameEntities.Player;
 using Assets.Scripts.Scenes.Shared.Windows;
 using StormTypes.BasicTypes.Map;
 using UnityEngine;
@@ -11,7 +10,7 @@ using UnityEngine.EventSystems;
 public class MapFlag : MonoBehaviour, IPointerClickHandler {
 
     [SerializeField]
-    public WorldCity city= WorldCity.City01;
+    public WorldCity city= WorldCity.IntroCamp;
 
     public void OnPointerClick(PointerEventData eventData)
     {

@@ -62,8 +62,8 @@ public class NewItemCrafted : BasicWindow
 
         // Weapons show the attack value and every other type shows the health value; only one
         // pivot is ever active.
-        PivotXp.SetActive(shared_item.ItemType != ItemType.Weapon);
-        PivotAr.SetActive(shared_item.ItemType == ItemType.Weapon);
+        PivotXp.SetActive(shared_item.ItemType != ItemType.PrimaryWeapon);
+        PivotAr.SetActive(shared_item.ItemType == ItemType.PrimaryWeapon);
     }
 
     protected override void OnClosing()

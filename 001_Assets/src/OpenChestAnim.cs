@@ -1,7 +1,6 @@
 using Assets.ThirdParty.Zenlenia.Unity.Animation;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using UnityEngine;
-using UnityEngine.Animations;
 using UnityEngine.UI;
 
 public class OpenChestAnim : MonoBehaviour

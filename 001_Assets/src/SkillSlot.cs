@@ -1,5 +1,4 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Player;
 using Assets.Scripts.Scenes.Shared.Extensions;
 using StormTypes.Entities.SkillShared;
 using UnityEngine;

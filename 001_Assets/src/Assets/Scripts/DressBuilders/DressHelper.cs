@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.GameEntities;
 using Assets.ThirdParty.Zenlenia.Unity;
+using PrefabCache = Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormTypes.BasicTypes.Battle;
-using StormTypes.Cq;
-using StormTypes.Cq.Message;
 using StormTypes.Entities.Items;
 using StormTypes.Entities.Units;
-using StormTypes.Locations;
 using UnityEngine;
 
 namespace Assets.Scripts.DressBuilders
@@ -51,7 +49,7 @@ namespace Assets.Scripts.DressBuilders
         /// </summary>
         /// <param name="newUnit"></param>
         /// <param name="suib"></param>
-        public static void DressUpStormPrefab(GameUnit newUnit, StormUnitBaseDto suib)
+        public static void DressUpStormPrefab(this GameUnit newUnit, StormUnitBaseDto suib)
         {
             DressUpStormPrefab(newUnit.gameObject, suib);
         }
@@ -60,7 +58,7 @@ namespace Assets.Scripts.DressBuilders
         /// Each picked item is loaded and dressed in list order; items whose prefab fails to load
         /// are skipped after the error is logged.
         /// </summary>
-        public static void DressUpStormPrefab(GameObject unit, StormUnitBaseDto suib)
+        public static void DressUpStormPrefab(this GameObject unit, StormUnitBaseDto suib)
         {
             foreach (var p in suib.PickedItems)
             {
@@ -94,7 +92,7 @@ namespace Assets.Scripts.DressBuilders
         {
             // Things items have no branch here, so they are never dressed by this method even
             // though they have a builder type.
-            if (itemType == ItemType.Armor)
+            if (itemType == ItemType.BodyArmor)
             {
                 GetComponentAndInvoke<ArmorBuilder>(prefab, (a) =>
                     {
@@ -102,7 +100,7 @@ namespace Assets.Scripts.DressBuilders
                     });
             }
 
-            if (itemType == ItemType.Weapon)
+            if (itemType == ItemType.PrimaryWeapon)
             {
                 GetComponentAndInvoke<WeaponBuilder>(prefab, (a) =>
                     {
@@ -155,7 +153,7 @@ namespace Assets.Scripts.DressBuilders
             {
                 return typeof(BootsBuilder);
             }
-            if (itemType == ItemType.Armor)
+            if (itemType == ItemType.BodyArmor)
             {
                 return typeof(ArmorBuilder);
             }
@@ -163,11 +161,11 @@ namespace Assets.Scripts.DressBuilders
             {
                 return typeof(HelmetBuilder);
             }
-            if (itemType == ItemType.Things)
+            if (itemType == ItemType.Thing)
             {
                 return typeof(ThingsBuilder);
             }
-            if (itemType == ItemType.Weapon)
+            if (itemType == ItemType.PrimaryWeapon)
             {
                 return typeof(WeaponBuilder);
             }
@@ -318,10 +316,10 @@ namespace Assets.Scripts.DressBuilders
         /// Undresses everything on unit.
         /// </summary>
         /// <param name="unit"></param>
-        public static void UndressAll(GameObject unit)
+        public static void UndressAll(this GameObject unit)
         {
             // Unknown is skipped because it has no builder type.
-            foreach (ItemType itemType in Enum.GetValues(typeof(ItemType)).Cast<ItemType>().Where(t=> t!= ItemType.Unknown))
+            foreach (ItemType itemType in Enum.GetValues(typeof(ItemType)).Cast<ItemType>().Where(t=> t!= ItemType.None))
             {
                 UndressItem(unit, itemType);
             }

@@ -19,7 +19,7 @@ namespace Assets.Scripts.DressBuilders
 
         public override ItemType GetItemType()
         {
-            return ItemType.Things;
+            return ItemType.Thing;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Assets.Scripts.DressBuilders
 
         public override ItemType GetItemType()
         {
-            return ItemType.Weapon;
+            return ItemType.PrimaryWeapon;
         }
     }
 }

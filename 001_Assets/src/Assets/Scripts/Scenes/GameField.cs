@@ -9,7 +9,6 @@ using Assets.ThirdParty.Zenlenia.Unity;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using Assets.ThirdParty.Zenlenia.Unity.Sprites;
-using Assets.ThirdParty.Zenlenia.Unity.UnitsStructure;
 using StormApi;
 using StormTypes.BasicTypes.Inventory;
 using StormTypes.Entities.Characters;
@@ -45,7 +44,7 @@ namespace Assets.Scripts.Scenes
         /// Loads the prefab by the character id string and places it at the root's origin, mirrored
         /// horizontally when flipX is set.
         /// </summary>
-        public static GameUnit SpawnUnit(GameObject rootObject, StormUnitDto e, bool flipX)
+        public static GameUnit SpawnUnit(GameObject rootObject, StormUnitDto e, bool flipX = false)
         {
             var prefab = PrefabList.LoadUsingGameId(e.Character.ToString());
 

@@ -1,6 +1,7 @@
 using Assets.Scripts.AudioEngine;
 using System;
 using StormTypes.BasicTypes.Map;
+using StormTypes.BasicTypes.Misc;
 using Assets.ThirdParty.Zenlenia.Unity.Localization;
 using StormTypes.BasicTypes.Strings;
 using UnityEngine;
@@ -29,7 +30,7 @@ namespace Assets.Scripts.Shared
 
         public static void SetLanguage(SystemLanguage systemLanguage)
         {
-            Translations.SetNewLanguage(systemLanguage);
+            Translations.SetNewLanguage(systemLanguage.ToStormLanguage());
             TextLocalization.SetLanguage(systemLanguage);
 
             PlayerPrefs.SetInt("Language", (int) systemLanguage);
@@ -79,6 +80,15 @@ namespace Assets.Scripts.Shared
         public static SystemLanguage CurrentLanguage
         {
             get { return TextLocalization.CurrentLanguage; }
+        }
+
+        /// <summary>
+        /// The game's language of the same name; a language the game has no texts in is Unknown.
+        /// </summary>
+        public static StormSystemLanguage ToStormLanguage(this SystemLanguage language)
+        {
+            StormSystemLanguage result;
+            return Enum.TryParse(language.ToString(), out result) ? result : StormSystemLanguage.Unknown;
         }
     }
 }

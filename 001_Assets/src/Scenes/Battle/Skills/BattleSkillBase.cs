@@ -5,7 +5,6 @@ using Assets.ThirdParty.Zenlenia.Unity.Animation;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.Physics;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
-using BattleCore.Stormtypes;
 using StormTypes.BasicTypes.Battle.Skills;
 using StormTypes.Messages.FromClient.Battle;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.ScriptableObjects.Database;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Battle.Interfaces;
 using Assets.Scripts.Scenes.Battle.Interfaces.BattleSnapshot;
@@ -31,13 +30,13 @@ namespace Assets.Scripts.Scenes.Battle
         [SerializeField]
         private bool ContainCustomBackground;
 
-        private EventBlockList eventBlockList = new();
+        private EventBlockList eventBlockList = new EventBlockList();
 
         private bool serverWaitingForAnimationDoneEvent;
 
-        private readonly Queue<StormServerMessage> consistentEventsQueue = new();
+        private readonly Queue<StormServerMessage> consistentEventsQueue = new Queue<StormServerMessage>();
 
-        private readonly CompositeDisposable disposables = new();
+        private readonly CompositeDisposable disposables = new CompositeDisposable();
 
         public static BattleInfoDto BattleStartedInfo;
 
@@ -100,7 +99,7 @@ namespace Assets.Scripts.Scenes.Battle
         /// <summary>
         /// Aktivní battle hráče
         /// </summary>
-        public static StormPlayerInBattleDto ActiveBattlePlayer => ActualBattleSnapshot.FromUid(GameWorld.Instance.LoggedPlayerId)!.Me;
+        public static StormPlayerInBattleDto ActiveBattlePlayer => ActualBattleSnapshot.FromUid(GameWorld.Instance.LoggedPlayerId).Me;
 
         /// <summary>
         /// Aktualní battle entita
@@ -444,7 +443,7 @@ namespace Assets.Scripts.Scenes.Battle
                 yield return ProcessValueChangeEvent(chainEvent.ValueEvent);
             }
 
-            if (chainEvent.CardEvent is { } cardEvent)
+            if (chainEvent.CardEvent is BattleCardEvent cardEvent)
             {
                 yield return InterfaceHelper.FindObjects<IStormCardEventListener>(false).Select(listener => listener.OnCardEvent(cardEvent)).GetEnumerator();
             }

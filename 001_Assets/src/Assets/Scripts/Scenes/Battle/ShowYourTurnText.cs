@@ -1,5 +1,3 @@
-using Assets.Scripts.GameEntities.Serialization;
-using Assets.Scripts.GameEntities.Serialization.Battle;
 using Assets.Scripts.Scenes.Battle.Interfaces;
 using Assets.Scripts.Scenes.Battle.Interfaces.Turns;
 using Assets.ThirdParty.Zenlenia.Unity;

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.Battle
 {
     using System.Collections.Generic;
-    using ThirdParty.Immgate.Unity.InputSystem;
+    using ThirdParty.Zenlenia.Unity.InputSystem;
     using UnityEngine;
 
     /// <summary>

@@ -7,7 +7,6 @@ using Assets.Scripts.Scenes.WorldMap.Points;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using ImmGate.Base.Events;
 using StormTypes.BasicTypes.Map;
-using StormTypes.Messages.FromClient.Dungeons;
 using StormTypes.Messages.FromServer.Player;
 using StormTypes.Messages.FromServer.World;
 using UnityEngine;
@@ -48,7 +47,7 @@ namespace Assets.Scripts.Scenes.GroupCamp
         void Awake()
         {
             // Static, so it survives scene reloads; only the first load takes the current city.
-            if (lastShowCity == WorldCity.Unspecified)
+            if (lastShowCity == WorldCity.Invalid)
             {
                 lastShowCity = GameWorld.Instance.WorldMap.Snapshot.CurrentCity;
             }
@@ -118,7 +117,7 @@ namespace Assets.Scripts.Scenes.GroupCamp
             }
         }
 
-        static WorldCity lastShowCity = WorldCity.Unspecified;
+        static WorldCity lastShowCity = WorldCity.Invalid;
         /// <summary>
         /// Shows the city info window only when the player owns the character bound to the new
         /// city.

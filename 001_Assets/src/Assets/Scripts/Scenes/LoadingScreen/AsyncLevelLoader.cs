@@ -1,6 +1,7 @@
 using Assets.Scripts.GameEntities;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using UnityEngine;
+using StormTypes.Messages.FromServer.World;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

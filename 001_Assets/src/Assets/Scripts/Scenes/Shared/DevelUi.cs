@@ -1,14 +1,8 @@
 using Assets.ThirdParty.Zenlenia.Unity;
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.World;
-using Assets.Scripts.Scenes.PlayerWorld.Building;
-using Assets.Scripts.Scenes.PlayerWorld.Scripts;
-using Assets.Scripts.Scenes.Shared.ApiMessages;
-using Assets.Scripts.Scenes.Shared.ApiMessages.SimpleMessanges;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
 
-using ImmGate.Base;
 using System;
 using System.Collections.Generic;
 

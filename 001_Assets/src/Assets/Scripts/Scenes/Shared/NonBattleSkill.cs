@@ -4,7 +4,6 @@ using Assets.Scripts.Scenes.Shared.Windows.Skills;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using StormTypes.BasicTypes.Battle.Skills;
 using StormTypes.Entities.SkillShared;
-using StormTypes.StormApiCommon.Apis;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,10 +1,7 @@
-using Assets.Scripts.Entities.Battle;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using StormTypes.BasicTypes.Battle;
-using StormTypes.BasicTypes.Currencies;
-using StormTypes.BasicTypes.Items;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Entities.Items;
 using UnityEngine;

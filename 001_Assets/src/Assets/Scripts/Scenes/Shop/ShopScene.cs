@@ -6,7 +6,6 @@ using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Shared;
 using FullSerializer;
-using ZenleNia.Base.Events.Arguments;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.BasicTypes.Shop;
 using StormTypes.Entities.Shop;
@@ -119,13 +118,13 @@ namespace Assets.Scripts.Scenes.Shop
             // Unknown means the message leaves that part unchanged, so the fragment and the
             // resource are refreshed independently. The icon is looked up from the stored daily
             // shop, not from the message.
-            if (e.Fragment != ItemFragment.Unknown)
+            if (e.Fragment != ItemFragment.Invalid)
             {
                 var fragmentSprite = FragmentIcons.FirstOrDefault(t => t.Fragment == dayShopDto.ShopDaily.DailyItemFragment).Icon;
                 var s = FragmentSlotGameObject.GetComponent<DailyShopItem>();
                 s.SetFragment(fragmentSprite);
             }
-            if (e.Resource != StormResource.Unknown)
+            if (e.Resource != StormResource.Invalid)
             {
                 var dayShopDtoShopDaily =
                     dayShopDto.ShopDaily.Resources.Find(x => x.Resource == e.Resource);

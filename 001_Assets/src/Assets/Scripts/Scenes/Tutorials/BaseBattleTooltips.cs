@@ -171,8 +171,8 @@ namespace Assets.Scripts.Scenes.Tutorials {
 
             // The friendly head-slot unit is kept as the back unit and the torso-slot unit as the
             // front; either stays null when no such unit is found.
-            BackUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.Head);
-            FrontUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.Torso);
+            BackUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.BackRow);
+            FrontUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.FrontRow);
 
             // Subclass setup runs after both units are located, so it can rely on them.
             yield return OnBattleInitializedNvi();

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Battle;
-using Assets.Scripts.Scenes.Battle.Attachers;
 using Assets.Scripts.Scenes.Battle.Interfaces;
 using Assets.Scripts.Scenes.Battle.Interfaces.BattleSnapshot;
 using Assets.Scripts.Scenes.Battle.Interfaces.Turns;
 using Assets.Scripts.Scenes.Tutorials.Shadow;
 using Assets.Scripts.Shared.Tooltips;
-using Assets.Scripts.Shared.Tooltips.Groups;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using ImmGate.Base.Events;
 using StormTypes.BasicTypes.Battle;
@@ -232,7 +230,7 @@ namespace Assets.Scripts.Scenes.Tutorials
         public IEnumerator OnBeforeBattleSnapshot(BattleSnapshotDto info)
         {
             var my = info.FromUid(GameWorld.Instance.LoggedPlayerId).Me;
-            var backUnit = my.PickedUnits.FirstOrDefault(t => t.SlotType == SlotType.Back);
+            var backUnit = my.PickedUnits.FirstOrDefault(t => t.SlotType == SlotType.BackRow);
             
             // The skill step opens only on turn 3 and only after the back-row attack was made.
             if (info.TurnNo == 3 && currentState == BearBattleState.WaitingForBearAttack)

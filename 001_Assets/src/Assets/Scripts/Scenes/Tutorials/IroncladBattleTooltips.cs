@@ -32,10 +32,10 @@ namespace Assets.Scripts.Scenes.Tutorials
         {
             // Each lookup yields null if no matching unit is in the scene.
             BackUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(
-                t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.Back);
+                t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.BackRow);
 
             FrontUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(
-                t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.Front);
+                t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.FrontRow);
 
             ironClad = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsEnemyUnit);
         }

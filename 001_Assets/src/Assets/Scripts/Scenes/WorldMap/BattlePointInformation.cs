@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.GameEntities.Map;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.WorldMap

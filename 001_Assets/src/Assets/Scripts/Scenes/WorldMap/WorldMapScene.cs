@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Linq;
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Map;
-using Assets.Scripts.Gameplay.Player;
 using Assets.Scripts.Scenes.GroupCamp;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.WorldMap.Points;
@@ -15,7 +13,7 @@ using StormTypes.Messages.FromServer.World;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.WorldMap;
 using UnityEngine;
-using UnityEngine.Purchasing.IAPButton;
+using static UnityEngine.Purchasing.IAPButton;
 
 namespace Assets.Scripts.Scenes.WorldMap
 {
@@ -268,12 +266,12 @@ namespace Assets.Scripts.Scenes.WorldMap
         }
 
         /// <summary>
-        /// WorldCity.None never matches; otherwise the first top-level child whose name contains
+        /// WorldCity.Invalid never matches; otherwise the first top-level child whose name contains
         /// the enum name, case-insensitive, is returned.
         /// </summary>
         GameObject LocateCityPivot(WorldCity city)
         {
-            if (city == WorldCity.None)
+            if (city == WorldCity.Invalid)
             {
                 return null;
             }

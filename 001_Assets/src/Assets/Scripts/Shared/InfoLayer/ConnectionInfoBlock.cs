@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Assets.ThirdParty.Zenlenia.Unity.InputSystem;
 using Assets.ThirdParty.Zenlenia.Unity;
+using PrefabCache = Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 
 namespace Assets.Scripts.Shared.InfoLayer
 {

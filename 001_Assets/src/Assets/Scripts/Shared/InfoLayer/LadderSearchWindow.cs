@@ -1,6 +1,7 @@
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.LoadingScreen;
 using Assets.ThirdParty.Zenlenia.Unity;
+using PrefabCache = Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using ImmGate.Base.Events;
 using StormTypes.BasicTypes.Battle;
 using StormTypes.Messages.FromServer.World;

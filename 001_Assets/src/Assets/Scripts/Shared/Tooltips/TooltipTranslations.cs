@@ -76,7 +76,7 @@ namespace Assets.Scripts.Shared.Tooltips
 
         public static string GetText(BubbleStates state)
         {
-            var lang = TextLocalization.CurrentLanguage;
+            var lang = TextLocalization.CurrentLanguage.ToStormLanguage();
             // The state is looked up with the indexer, so an unregistered state throws
             // KeyNotFoundException.
             return StringList.GetString(values[state], lang);

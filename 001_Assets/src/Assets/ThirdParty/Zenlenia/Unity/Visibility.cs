@@ -1,4 +1,3 @@
-using Assets.ThirdParty.Zenlenia.Unity.VisibilityControl;
 
 namespace Assets.ThirdParty.Zenlenia.Unity
 {

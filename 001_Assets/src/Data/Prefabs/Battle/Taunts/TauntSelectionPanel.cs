@@ -43,7 +43,7 @@ namespace Data.Prefabs.Battle.Taunts
 
 		public void TauntHello()
 		{
-			ReportTaunt(BattleTaunt.Hello);
+			ReportTaunt(BattleTaunt.Greetings);
 		}
 
 		public void TauntWellPlayed()
@@ -58,7 +58,7 @@ namespace Data.Prefabs.Battle.Taunts
 
 		public void TauntOops()
 		{
-			ReportTaunt(BattleTaunt.Oops);
+			ReportTaunt(BattleTaunt.Whoops);
 		}
 
 		public void TauntThreat()

@@ -1,5 +1,4 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.BattleEntities.ClientEvents;
 using StormTypes.Messages.Bidirectional.Battle;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,7 +30,7 @@ namespace Assets.Data.Prefabs.Battle.Taunts
 
         void Battle_OnBattleActivity(object sender, BattleActivity activity)
         {
-            if (activity.Type == BattleActivity.ActivityType.Taunt)
+            if (activity.Type == BattleActivity.ActivityType.PlayerTaunt)
                 ShowTaunt(activity.Taunt);
         }
 

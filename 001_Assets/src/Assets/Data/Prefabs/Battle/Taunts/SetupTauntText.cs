@@ -12,7 +12,7 @@ namespace Assets.Data.Prefabs.Battle.Taunts
 		void Start ()
 		{
 			// The label is filled once in Start and is not refreshed afterwards.
-			GetComponent<Text>().text = attachedTaunt.ToLocalizedString();
+			GetComponent<Text>().text = ((BattleTaunt)attachedTaunt).ToLocalizedString();
 		}
 	}
 }

@@ -7,7 +7,6 @@ using System.Collections;
 using StormTypes.BasicTypes.Battle.Events;
 using StormTypes.Messages.FromServer.Battle;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 namespace Assets.Scripts.Scenes.Battle.SceneEffects
@@ -28,7 +27,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
         }
         public IEnumerator OnStormValueChanged(BattleValueChangeEvent e)
         {
-            if (e.Type == StormTypes.BasicTypes.Battle.Events.ValueChangeType.ActionPoints)
+            if (e.Type == StormTypes.BasicTypes.Battle.Events.ValueChangeType.ActionPointsChanged)
             {
                 // The event is cast to a message to read its emitter, so the cast fails for events
                 // that do not derive from it.

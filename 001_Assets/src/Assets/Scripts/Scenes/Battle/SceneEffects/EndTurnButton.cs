@@ -1,16 +1,13 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Serialization;
 using Assets.Scripts.Scenes.Battle;
 using Assets.Scripts.Scenes.Battle.Interfaces.BattleSnapshot;
 using Assets.Scripts.Scenes.Battle.Interfaces.Turns;
 using Assets.ThirdParty.Zenlenia.Unity;
 using System.Collections;
 using Assets.Scripts.Scenes.Battle.Interfaces;
-using StormApi.WebServices;
 using StormTypes.BasicTypes.Battle;
 using StormTypes.Messages.FromServer.Battle;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 namespace Assets.Scripts.Scenes.Battle.SceneEffects

@@ -117,7 +117,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
 
         public IEnumerator OnStormValueChanged(BattleValueChangeEvent e)
         {
-            if (e.Type == ValueChangeType.ActionPoints)
+            if (e.Type == ValueChangeType.ActionPointsChanged)
             {
                 FillActionPoints(e.NewValue);
             }

@@ -1,6 +1,7 @@
 using StormTypes.BasicTypes.Battle.Skills;
 using UnityEngine;
 using Assets.ThirdParty.Zenlenia.Unity;
+using PrefabCache = Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Scenes.Battle.Skills;
 

@@ -7,7 +7,6 @@ using Assets.Scripts.Scenes.Battle.Interfaces.BattleSnapshot;
 using Assets.Scripts.Scenes.Battle.VisualEffects;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.Physics;
-using BattleCore.Stormtypes;
 using Scenes.Battle.Skills;
 using StormTypes.BasicTypes.Battle;
 using StormTypes.BasicTypes.Battle.Events;
@@ -159,14 +158,14 @@ namespace Assets.Scripts.Scenes.Battle.Skills
         public IEnumerator OnCardEvent(BattleCardEvent ce)
         {
 
-            if (ce.Type == BattleCardEvent.EventType.Disable)
+            if (ce.Type == BattleCardEvent.EventType.AllUnitCardsDisabled)
             {
                 EnumerateUnitSkills(ce.Receiver)
                     .ToList()
                     .ForEach(t => t.Disable());
             }
 
-            if (ce.Type == BattleCardEvent.EventType.Enable)
+            if (ce.Type == BattleCardEvent.EventType.AllUnitCardsEnabled)
             {
                 EnumerateUnitSkills(ce.Receiver)
                     .ToList()
@@ -175,7 +174,7 @@ namespace Assets.Scripts.Scenes.Battle.Skills
 
             // Removes every card owned by the receiving unit, each with its own used animation
             // running in parallel.
-            if (ce.Type == BattleCardEvent.EventType.DestroyCard)
+            if (ce.Type == BattleCardEvent.EventType.AllUnitCardsDisposed)
             {
                 var vos = 
                     StormObjectLocator.EnumerateSceneSkills()
@@ -194,7 +193,7 @@ namespace Assets.Scripts.Scenes.Battle.Skills
                 var myCard = Battle.IsMyBattleId(ce.Card.BattleId);
                 var emitterUnit = StormObjectLocator.FindGameUnitOnScene(ce.Card.OwnerUnit);
 
-                if (ce.Type == BattleCardEvent.EventType.AddCard)
+                if (ce.Type == BattleCardEvent.EventType.CardFromDeckTaken)
                 {
                     if (CardAlreadyOnTheField(ce.Card))
                     {
@@ -213,7 +212,7 @@ namespace Assets.Scripts.Scenes.Battle.Skills
                 }
                 // Shows the effect on the emitting unit for 2 seconds, then waits for the used
                 // card's removal animation to finish.
-                if (ce.Type == BattleCardEvent.EventType.HeroThing)
+                if (ce.Type == BattleCardEvent.EventType.CardUsed)
                 {
                     var heroThing = Instantiate(HeroThingPrefab);
                         heroThing.transform.SetParent(emitterUnit.transform, false);
@@ -228,7 +227,7 @@ namespace Assets.Scripts.Scenes.Battle.Skills
                         yield return usedCard.OnSkillRemoved();
                     }
                 }
-                if (ce.Type == BattleCardEvent.EventType.RemoveCard)
+                if (ce.Type == BattleCardEvent.EventType.CardRemoved)
                 {
                     var removedCard = StormObjectLocator.FindSceneSkill(ce.Emitter);
 

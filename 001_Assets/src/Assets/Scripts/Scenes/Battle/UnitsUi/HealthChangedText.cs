@@ -2,9 +2,9 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
 {
     using Assets.Scripts.GameEntities;
     using StormTypes.BasicTypes.Battle.Events;
-    using ThirdParty.Immgate.Unity.Extensions;
-    using ThirdParty.Immgate.Unity.PrefabCache;
-    using ThirdParty.Immgate.Unity.Animation;
+    using ThirdParty.Zenlenia.Unity.Extensions;
+    using ThirdParty.Zenlenia.Unity.PrefabCache;
+    using ThirdParty.Zenlenia.Unity.Animation;
     using UnityEngine;
     using UnityEngine.UI;
 

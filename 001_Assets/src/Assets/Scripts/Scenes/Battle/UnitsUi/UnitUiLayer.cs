@@ -247,12 +247,12 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         {
             switch (vch.Type)
             {
-                case ValueChangeType.Hp:
+                case ValueChangeType.UnitHealthChanged:
 
                     HealthChangedText.Construct(unitToTrack, vch);
                     HealthBar.ProcessHealthChangeEvent(vch);
                     break;
-                case ValueChangeType.AttackRate:
+                case ValueChangeType.AttackRateChanged:
 
                     HealthBar.UpdateAttackRate(vch.NewValue);
 

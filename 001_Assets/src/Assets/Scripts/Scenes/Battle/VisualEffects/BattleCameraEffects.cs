@@ -21,7 +21,7 @@ namespace Assets.Scripts.Scenes.Battle.VisualEffects
 
         public IEnumerator OnStormValueChanged(BattleValueChangeEvent e)
         {
-            if (e.Type == ValueChangeType.Hp)
+            if (e.Type == ValueChangeType.UnitHealthChanged)
             {
                 yield return cameraShake.ShakePosition(0.2f, 10f, 0.25f);
 

@@ -49,7 +49,7 @@ namespace Assets.Scripts.Scenes.Battle.VisualEffects
         private void GameUnit_OnAnimatingEvent(object sender, BattleAnimationEvent ae)
         {
             // Every other event type from the unit is ignored.
-            if (ae.Type==BattleAnimationEvent.EventType.Boom)
+            if (ae.Type==BattleAnimationEvent.EventType.UnitHit)
             {
                 animator.SetTrigger("Boom");
             }

@@ -47,7 +47,7 @@ namespace Assets.Scripts.Scenes.Battle.VisualEffects
             SkillImage.sprite = model.ToIcon();
 
             gameObject.transform.localPosition = Delta;
-            if (domainModel.CardType == StormCardType.Attack)
+            if (domainModel.CardType == StormCardType.Agressive)
             {
                 CloudImage.sprite = AgressiveCloud;
             }

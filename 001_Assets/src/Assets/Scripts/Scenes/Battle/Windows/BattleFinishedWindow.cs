@@ -39,7 +39,7 @@ namespace Assets.Scripts.Scenes.Battle.Windows
         {
             var prefab = PrefabName.WinWindow;
 
-            if (bfi.Conclusion == BattleConclusion.Looser)
+            if (bfi.Conclusion == BattleConclusion.Loose)
             {
                 prefab = PrefabName.LooseWindow;
             }
@@ -60,7 +60,7 @@ namespace Assets.Scripts.Scenes.Battle.Windows
 
             // The chest drop plays only on a win, only when an animator is assigned, and only when
             // an active map point is in the BattleWonStep state.
-            if (bfi.Conclusion == BattleConclusion.Won && animator)
+            if (bfi.Conclusion == BattleConclusion.Win && animator)
             {
                 var path = sm.CurrentActivePoints().ToList();
 

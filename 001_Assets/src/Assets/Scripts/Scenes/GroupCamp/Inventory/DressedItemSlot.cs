@@ -78,7 +78,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
         private void RepaintModel()
         {
             // A slot with no model keeps its last animator state.
-            if (model == StormItem.None)
+            if (model == StormItem.Invalid)
             {
                 return;
             }

@@ -279,11 +279,11 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
 
         private void CleanupAllSlots()
         {
-            this.GetSlotByItemType(ItemType.Armor).Clear();
+            this.GetSlotByItemType(ItemType.BodyArmor).Clear();
             this.GetSlotByItemType(ItemType.Boots).Clear();
-            this.GetSlotByItemType(ItemType.Glove).Clear();
-            this.GetSlotByItemType(ItemType.Helm).Clear();
-            this.GetSlotByItemType(ItemType.Weapon).Clear();
+            this.GetSlotByItemType(ItemType.Gloves).Clear();
+            this.GetSlotByItemType(ItemType.Helmet).Clear();
+            this.GetSlotByItemType(ItemType.PrimaryWeapon).Clear();
 
         }
 
@@ -313,11 +313,11 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
         {
             // Returns null for any type without a slot, such as a type not listed here.
             DressedItemSlot dressedSlot = null;
-            if (type == ItemType.Glove)
+            if (type == ItemType.Gloves)
             {
                 dressedSlot = this.GloveSlot;
             }
-            if (type == ItemType.Armor)
+            if (type == ItemType.BodyArmor)
             {
                 dressedSlot = this.ArmorSlot;
             }
@@ -325,11 +325,11 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
             {
                 dressedSlot = this.BootsSlot;
             }
-            if (type == ItemType.Helm)
+            if (type == ItemType.Helmet)
             {
                 dressedSlot = this.HelmetSlot;
             }
-            if (type == ItemType.Weapon)
+            if (type == ItemType.PrimaryWeapon)
             {
                 dressedSlot = this.WeaponSlot;
             }

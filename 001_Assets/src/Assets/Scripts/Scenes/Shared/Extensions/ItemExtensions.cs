@@ -50,7 +50,7 @@ namespace Assets.Scripts.Scenes.Shared.Extensions
 
             // No item or no price for the next level means nothing to pay for, which counts as not
             // affordable.
-            if (i == StormItem.None || upgradePrice == null)
+            if (i == StormItem.Invalid || upgradePrice == null)
                 return false;
 
             return GameWorld.Instance.Resources.IsEnoughResourcesToPay(upgradePrice);

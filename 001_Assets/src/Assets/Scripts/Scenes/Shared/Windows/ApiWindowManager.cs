@@ -1,19 +1,9 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Battle;
-using Assets.Scripts.GameEntities.Facilities;
-using Assets.Scripts.GameEntities.Map;
-using Assets.Scripts.GameEntities.Player;
-using Assets.Scripts.GameEntities.Quests;
-using Assets.Scripts.GameEntities.Tower;
-using Assets.Scripts.Scenes.Affiliates;
 using Assets.Scripts.Scenes.Battle;
-using Assets.Scripts.Scenes.Battle.Units;
 using Assets.Scripts.Scenes.Battle.Windows;
 using Assets.Scripts.Scenes.GroupCamp;
-using Assets.Scripts.Scenes.GroupCamp.Dungeon;
 using Assets.Scripts.Scenes.GroupCamp.Inventory;
 using Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel;
-using Assets.Scripts.Scenes.Map;
 using Assets.Scripts.Scenes.Shared.Windows.GroupCamp;
 using Assets.Scripts.Scenes.Shared.Windows.Quests;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
@@ -29,9 +19,7 @@ using StormTypes.BasicTypes.Reward;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Entities.Characters;
 using StormTypes.Entities.Units;
-using StormTypes.Messages.FromClient.GameRequests;
 using StormTypes.Messages.FromClient.RateUs;
-using StormTypes.Messages.FromClient.Unit;
 using StormTypes.Messages.FromServer.Basic;
 using StormTypes.Messages.FromServer.Battle;
 using StormTypes.Messages.FromServer.Player;
@@ -312,7 +300,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
         {
             // Only DialogToPlayer messages reach the player; other basic message types are ignored
             // here.
-            if (msg.MessageType == BasicMessageType.DialogToPlayer)
+            if (msg.MessageType == BasicMessageType.VisibleMessage)
             {
                 ShowMessage(msg.Message);
             }
@@ -425,7 +413,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
             ShowWindow(NewUnitsAvailableWindow.From(e));
         }
 
-        public static void ShowSkillCollectionPanel(StormCharacter character = StormCharacter.character01)
+        public static void ShowSkillCollectionPanel(StormCharacter character = StormCharacter.Invalid)
         {
             SkillsCollectionPanel.Create(character);
             var panel = PrefabToOverlayScreen(PrefabList.GetPrefabByName(PrefabName.SkillCollectionPanel));

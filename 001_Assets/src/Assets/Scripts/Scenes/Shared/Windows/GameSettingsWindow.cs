@@ -1,12 +1,9 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Tutorial;
-using Assets.Scripts.UI;
 using Assets.Scripts.AudioEngine;
 using Assets.ThirdParty.Zenlenia.Unity.Localization;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
-using StormApi.WorldMapApi.Rewards;
 using StormTypes.BasicTypes.Misc;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Messages.Bidirectional;

@@ -1,13 +1,9 @@
 using System;
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.Scenes.Shared.Entities;
 using Assets.ThirdParty.Zenlenia.Unity;
-using Ninja;
 using StormTypes.BasicTypes;
 using StormTypes.BasicTypes.Inventory;
-using StormTypes.BasicTypes.Sync;
 using StormTypes.Entities;
-using StormTypes.Entities.Abilities;
 using StormTypes.Entities.Characters;
 using StormTypes.Entities.Units;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Scenes.Shared.Entities;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.Shared.Windows

@@ -1,9 +1,7 @@
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.GroupCamp.InfoList;
-using StormTypes.BasicTypes.Currencies;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Entities.Items;
-using StormTypes.Messages.FromClient.Items;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

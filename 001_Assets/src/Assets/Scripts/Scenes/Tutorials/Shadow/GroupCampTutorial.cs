@@ -38,7 +38,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         private static StormUnitDto GetBerserkerDto()
         {
-            return GameWorld.Instance.Player.GetUnitBy(StormCharacter.Berserker);
+            return GameWorld.Instance.Player.GetUnitBy(StormCharacter.AzgarBerserker);
         }
 
         private static StormItemDto GetBerserkerItem(ItemType item)
@@ -119,7 +119,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         static GameObject GetBerserkerGameObject()
         {
-            var unit = FindObjectsOfType<GameUnit>().FirstOrDefault(t => t.Character == StormCharacter.Berserker);
+            var unit = FindObjectsOfType<GameUnit>().FirstOrDefault(t => t.Character == StormCharacter.AzgarBerserker);
             // Throws when no Berserker unit exists in the scene, because FirstOrDefault returns
             // null.
             return unit.gameObject;
@@ -164,7 +164,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 SendTutorialStart();
             }
 
-            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.Completed)
+            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.FullyCompleted)
             {
                 SendTutorialComplete();
             }
@@ -330,7 +330,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         private bool DoesAxeUpgradeRequired()
         {
-            var axe = GetBerserkerItem(ItemType.Axes);
+            var axe = GetBerserkerItem(ItemType.PrimaryWeapon);
             // Throws when the Berserker has no item of this type, because GetBerserkerItem returns
             // null.
             return axe.Level == 0;
@@ -338,7 +338,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         private bool DoesHelmUpgradeRequired()
         {
-            var axe = GetBerserkerItem(ItemType.Helm);
+            var axe = GetBerserkerItem(ItemType.Helmet);
             return axe.Level == 0;
         }
 

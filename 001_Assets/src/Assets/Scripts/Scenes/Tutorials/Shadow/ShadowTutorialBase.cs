@@ -1,6 +1,6 @@
 using Assets.Scripts.GameEntities;
-using StormTypes.Messages.FromClient.Throttle;
 using Assets.ThirdParty.Zenlenia.Unity.Animation;
+using ImmGate.Base.Extensions;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.Tutorials.Shadow
@@ -47,7 +47,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         protected bool IsTutorialCompleted()
         {
-            return GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.Completed;
+            return GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.FullyCompleted;
         }
 
 
@@ -80,7 +80,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 SendTutorialStart();
             }
 
-            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.Completed)
+            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.FullyCompleted)
             {
                 SendTutorialComplete();
             }

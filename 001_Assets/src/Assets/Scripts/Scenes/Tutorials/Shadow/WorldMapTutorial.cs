@@ -5,7 +5,6 @@ using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
 using Assets.Scripts.Scenes.WorldMap;
 using StormApi.EventProcessing;
 using StormTypes.BasicTypes.WorldMap;
-using StormTypes.Messages.FromClient.Throttle;
 using StormTypes.Messages.FromServer.Tutorial;
 using StormTypes.Messages.FromServer.World;
 using UnityEngine;
@@ -82,7 +81,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 SendTutorialStart();
             }
 
-            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.Completed)
+            if (GameWorld.Instance.Tutorial.CurrentState == StormTypes.Messages.FromServer.Tutorial.TutorialState.FullyCompleted)
             {
                 SendTutorialComplete();
             }
@@ -138,7 +137,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 SetTrigger(TutorialTriggers.FirstCampArrived);
             }
 
-            if (state == StormTypes.Messages.FromServer.Tutorial.TutorialState.FirstCampArrived_status)
+            if (state == StormTypes.Messages.FromServer.Tutorial.TutorialState.FirstCampArrived)
             {
                 if (WorldMap.HasAnyPointForResearch())
                 {

@@ -3,6 +3,7 @@ using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.LoadingScreen;
 using Assets.ThirdParty.Zenlenia.Unity.Cameras;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
+using StormTypes.Messages.FromServer.World;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -1,8 +1,5 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.GameEntities.Wrappers;
-using Assets.Scripts.Gameplay.Quests;
 using Assets.Scripts.Scenes.Shared.Windows;
-using Assets.Scripts.Scenes.Shared.Windows.Rewards;
 using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
 using Assets.ThirdParty.Zenlenia.Unity.Timers;
 using StormTypes.Messages.FromServer.World;

@@ -2,11 +2,9 @@ using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Shared.Extensions;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
-using Assets.Scripts.SharedFormulas;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.Entities.Items;
 using StormTypes.Messages.FromClient.Player.Units.Inventory;
-using StormTypes.Messages.FromServer.Resources.Inventory;
 using StormTypes.SharedFormulas.Items;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +47,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
             {
                 // Nothing to upgrade when either item is None, for example when no next level
                 // exists.
-                if (model == StormItem.None || nextLevelItem == StormItem.None)
+                if (model == StormItem.Invalid || nextLevelItem == StormItem.Invalid)
                 {
                     return;
                 }

@@ -28,7 +28,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
         {
             // For None only the icon is cleared; text and animator flags keep whatever the slot
             // showed before.
-            if (nextLevelItem == StormTypes.Entities.Items.StormItem.None)
+            if (nextLevelItem == StormTypes.Entities.Items.StormItem.Invalid)
             {
                 ItemIcon.sprite = null;
                 return;

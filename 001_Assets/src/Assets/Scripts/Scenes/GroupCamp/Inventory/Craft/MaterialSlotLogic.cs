@@ -1,4 +1,3 @@
-using Assets.Scripts.Scenes.Shared.Windows.ItemDatabase;
 using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
 using StormTypes.BasicTypes.Resources;
 using UnityEngine;

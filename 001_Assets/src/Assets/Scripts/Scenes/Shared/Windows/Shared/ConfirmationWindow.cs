@@ -1,19 +1,10 @@
 using Assets.Scripts.GameEntities;
-using Assets.Scripts.Scenes.Shared.Entities;
-using Assets.Scripts.Scenes.Shared.Testing;
 using Assets.Scripts.Scenes.Shared.Windows.Skills;
 using Assets.ThirdParty.Zenlenia.Unity;
 using Assets.ThirdParty.Zenlenia.Unity.Animation;
-using Assets.ThirdParty.Zenlenia.Unity.Attributes;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
-using Assets.ThirdParty.Zenlenia.Unity.Utils;
-using StormTypes.BasicTypes.Arena;
 using StormTypes.BasicTypes.Reward;
-using StormTypes.BasicTypes.Sync;
 using StormTypes.Entities.Characters;
-using StormTypes.Messages.FromClient.Arena;
-using StormTypes.Messages.FromServer.Reply;
-using StormTypes.SharedFormulas.Experience;
 using UnityEngine;
 using UnityEngine.UI;
 

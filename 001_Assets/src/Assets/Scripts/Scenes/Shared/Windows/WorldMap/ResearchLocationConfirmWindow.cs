@@ -3,16 +3,11 @@ using Assets.Scripts.Scenes.WorldMap;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.Timers;
 using StormTypes.BasicTypes.WorldMap;
-using StormTypes.BasicTypes.WorldMap.ResearchState;
-using StormTypes.BasicTypes.WorldMap.StateProperties;
-using StormTypes.BasicTypes.WorldMap.WorldTypes;
 using StormTypes.Messages.FromClient.WorldMap;
 using StormTypes.Messages.FromServer;
-using StormTypes.Messages.FromServer.Reply;
 using StormTypes.SharedFormulas.WorldMap;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.Scenes.Shared.Entities;
 
 namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
 {

@@ -5,7 +5,6 @@ using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.Battle;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shop;
-using Assets.Scripts.Scenes.WorldMap.Misc;
 using Assets.ThirdParty.Zenlenia.Unity;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using ImmGate.Base.Extensions;
@@ -148,7 +147,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             Shadow.SetActive(ri.ZeroAlpha);
 
             // Find returns null for a chest type with no icon entry, so reading Icon would throw.
-            if (ri.Chest != StormTypes.BasicTypes.Shop.ChestType.NoChest)
+            if (ri.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
             {
                 var chestIcon = Icons.Find(x => x.Type == ri.Chest).Icon;
                 var chest = OpenChestAnim.Create(chestIcon, this.gameObject);
