@@ -20,10 +20,10 @@ namespace UnityEngine.SceneManagement
         public bool isLoaded { get { return name != null; } }
         public bool IsValid() { return name != null; }
 
-        // The objects at the top of the hierarchy, active or not (the stand-in keeps one scene's objects).
+        // The objects at the top of the hierarchy, active or not, without prefab assets (the stand-in keeps one scene's objects).
         public GameObject[] GetRootGameObjects()
         {
-            return IsValid() ? EngineLoop.Objects.Where(go => go.transform.parent == null).ToArray() : new GameObject[0];
+            return IsValid() ? EngineLoop.Objects.Where(go => go.transform.parent == null && !go.IsAsset).ToArray() : new GameObject[0];
         }
     }
 
