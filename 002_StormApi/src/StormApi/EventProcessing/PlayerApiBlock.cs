@@ -207,9 +207,9 @@ namespace StormApi.EventProcessing
         	return unit;
         }
         /// <summary>
-        /// Starts non-null, so IsEmpty is false until something sets PlayerInfo to null.
+        /// Null, so IsEmpty is true, until the server's first StormPlayerDto arrives.
         /// </summary>
-        public StormPlayerDto PlayerInfo { get; private set; } = new StormPlayerDto();
+        public StormPlayerDto PlayerInfo { get; private set; }
 
         /// <summary>
         /// The instance is never replaced; updates copy into it so references held by others stay

@@ -1,4 +1,5 @@
 using System;
+using Assets.Scripts.Shared;
 using ImmGate.Base.Events;
 using StormApi;
 using StormApi.EventProcessing;
@@ -27,12 +28,16 @@ namespace Assets.Scripts.GameEntities
         private readonly EventManager events = new EventManager();
         private readonly MainThreadEmitter emitter = new MainThreadEmitter();
 
+        /// <summary>
+        /// Made on first use, which loads the game's settings and connects.
+        /// </summary>
         public static GameWorld Instance
         {
             get
             {
                 if (instance == null)
                 {
+                    GameSettings.LoadSettings();
                     instance = new GameWorld();
                     instance.Connect();
                 }
