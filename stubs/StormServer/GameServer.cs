@@ -42,7 +42,17 @@ namespace StormServer
             }
             listener = new TcpListener(address, port);
             LoginHandlers.Register(this);
+            PlayerHandlers.Register(this);
+            WorldMapHandlers.Register(this);
+            ShopHandlers.Register(this);
+            ProgressHandlers.Register(this);
+            BattleHandlers.Register(this);
         }
+
+        /// <summary>
+        /// For tests only: in-app purchases are answered as paid instead of unpaid.
+        /// </summary>
+        public bool InAppPurchasesSucceedForTests { get; set; }
 
         public int Port
         {

@@ -21,6 +21,13 @@ namespace StormServer
         /// </summary>
         public PlayerState Player { get; set; }
 
+        public bool InLadderSearch { get; set; }
+
+        /// <summary>
+        /// The battle this session plays in, if any.
+        /// </summary>
+        public BattleHandlers.Battle Battle { get; set; }
+
         internal ServerSession(Socket socket, GameServer server)
             : base(socket, new StormObjectMaintainer(new DefaultStormSerializer()))
         {

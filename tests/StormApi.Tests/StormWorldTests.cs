@@ -32,10 +32,10 @@ namespace StormApi.Tests
                 Assert.Equal("player-device-1", loop.World.LoggedPlayerId);
                 Assert.InRange(loop.World.RoundTripTime, 0, elapsed);
                 Assert.Equal((int)Math.Round(loop.World.RoundTripTime / 2f), loop.World.Ping);
-                Assert.Equal("Player", player.PlayerInfo.PlayerName);
-                Assert.NotEmpty(player.PlayerInfo.AvailableUnits.Single().AvailableSkills);
+                Assert.Empty(player.PlayerInfo.PlayerName);
+                Assert.NotEmpty(player.PlayerInfo.PickedUnits.Single().AvailableSkills);
                 Assert.Equal(TutorialState.BearBattleReady, tutorial.CurrentState);
-                Assert.Equal(100, resources.Info.Coins);
+                Assert.Equal(1000, resources.Info.Coins);
             }
         }
 

@@ -115,7 +115,7 @@ namespace StormApi.EventProcessing
                 // This must be read before mapping, because mapping overwrites State.
                 var oldState = original.State;
                 pointWithFreshData.MapPropertiesWithFieldsTo(original);
-                pointWithFreshData.ChestIndex = wpe.Point.ChestIndex;
+                original.ChestIndex = pointWithFreshData.ChestIndex;
                 // Only a point leaving BattleForPointActive counts. Closed means lost,
                 // ReadyForResearch means won, and any other state raises neither event.
                 if (oldState == WorldPointState.BattleForPointActive)

@@ -4,12 +4,9 @@ namespace StormTypes.Messages.FromServer.World
 	{
 		public GameScene Scene;
 		public SceneChangeRequired() { }
-		/// <summary>
-		/// The factory named WorldMap actually sets the GroupCamp scene.
-		/// </summary>
 		public static SceneChangeRequired WorldMap()
 		{
-			return new SceneChangeRequired() { Scene = GameScene.GroupCamp };
+			return new SceneChangeRequired() { Scene = GameScene.WorldMap };
 		}
 
         public override string ToString()
