@@ -54,6 +54,11 @@ namespace StormServer
         /// </summary>
         public bool InAppPurchasesSucceedForTests { get; set; }
 
+        /// <summary>
+        /// While set, every sign-in is answered that the server is on maintenance.
+        /// </summary>
+        public bool OnMaintenance { get; set; }
+
         public int Port
         {
             get { return ((IPEndPoint)listener.LocalEndpoint).Port; }

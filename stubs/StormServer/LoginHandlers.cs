@@ -17,6 +17,11 @@ namespace StormServer
         /// </summary>
         private static void OnTokenData(ServerSession session, TokenData token)
         {
+            if (session.Server.OnMaintenance)
+            {
+                session.Send(BasicMessage.FromBasicType(BasicMessageType.ServerOnMaintenance));
+                return;
+            }
             if (!token.IsLatestApiVersion())
             {
                 session.Send(BasicMessage.FromBasicType(BasicMessageType.UpdateRequired, TokenData.LatestKnownApiVersion));
