@@ -264,6 +264,7 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
+            Cloner.FillSerializedFields(c);
             var b = c as MonoBehaviour;
             if (b != null)
             {
@@ -603,7 +604,7 @@ namespace UnityEngine
     // Instantiate: copies a GameObject with its children and components. Fields are copied as Unity
     // serializes them (public or [SerializeField], not [NonSerialized]; engine classes: all but
     // [NonSerialized]); lists and arrays are copied, references to objects inside the copied hierarchy
-    // point at their copies, other values are shared.
+    // point at their copies (persistent listeners too, as Unity's do), other values are shared.
     internal static class Cloner
     {
         public static Object Clone(Object original, Transform parent, bool worldPositionStays,
@@ -684,6 +685,28 @@ namespace UnityEngine
             }
         }
 
+        // As Unity's serializer does, a new script's serialized fields of a class type (a list, an
+        // array, a UnityEvent, a serializable class) hold an empty instance rather than null.
+        internal static void FillSerializedFields(object component)
+        {
+            for (var t = component.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+                    BindingFlags.DeclaredOnly))
+                {
+                    var type = f.FieldType;
+                    if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) ||
+                        !IsSerializable(type) || !type.IsClass || type.IsAbstract || type == typeof(string) ||
+                        typeof(Object).IsAssignableFrom(type) || f.GetValue(component) != null)
+                        continue;
+                    f.SetValue(component, type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+                        : type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                            null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
+                        : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
+                }
+            }
+        }
+
         private static bool IsSerializable(Type t)
         {
             if (t.IsArray)
@@ -703,6 +726,10 @@ namespace UnityEngine
                 return null;
             if (value is Object)
                 return map.TryGetValue(value, out mapped) ? mapped : value;
+            var call = value as Delegate;
+            if (call != null)
+                return call.Target != null && map.TryGetValue(call.Target, out mapped)
+                    ? Delegate.CreateDelegate(call.GetType(), mapped, call.Method) : value;
             var array = value as Array;
             if (array != null)
             {

@@ -105,6 +105,7 @@ namespace Assets.Scripts.Scenes.Shop
             // re-enabling it never adds a second subscription.
             GameWorld.Instance.Resources.OnInAppPurchaseResolution += Shop_OnInAppPurchaseResolution;
             GameWorld.Instance.DayliShop.OnUpdateMessage += Shop_OnUpdateResourceView;
+            OnShopActivated.Invoke();
         }
 
         private void OnDisable() {
