@@ -5,6 +5,7 @@ using System.Linq;
 using StormTypes.BasicTypes;
 using StormTypes.BasicTypes.Battle;
 using StormTypes.BasicTypes.Battle.Skills;
+using StormTypes.BasicTypes.Inventory;
 using StormTypes.BasicTypes.WorldMap;
 using StormTypes.Entities.Characters;
 using StormTypes.Entities.Units;
@@ -13,6 +14,7 @@ using StormTypes.Messages.FromClient.Battle;
 using StormTypes.Messages.FromClient.Ladder;
 using StormTypes.Messages.FromServer.Battle;
 using StormTypes.Messages.FromServer.Ladder;
+using StormTypes.Messages.FromServer.World;
 
 namespace StormServer
 {
@@ -82,6 +84,8 @@ namespace StormServer
                                        ? Side(second.Player.Id, second.Player.Profile.PlayerName, second.Player.Profile.PickedUnits)
                                        : Side("bot-" + bot, bot.ToString(), new[] { new StormUnitDto { Character = bot, BaseHealth = 100 } });
             battle.Field.ActivePlayerId = battle.Field.Player.PlayerId;
+            Targets(battle.Field.Player, battle.Field.Player2);
+            Targets(battle.Field.Player2, battle.Field.Player);
             first.Battle = battle;
             if (second != null)
             {
@@ -140,6 +144,7 @@ namespace StormServer
             {
                 side.Battle = null;
                 side.Send(new BattleFinishedMessage { Conclusion = side.Player.Id == winnerId ? BattleConclusion.Win : BattleConclusion.Loose });
+                side.Send(SceneChangeRequired.WorldMap());
             }
             if (battle.Point != null)
             {
@@ -155,6 +160,19 @@ namespace StormServer
             foreach (var side in battle?.Sides.Where(x => x != null && x != except) ?? Enumerable.Empty<ServerSession>())
             {
                 side.Send(message);
+            }
+        }
+
+        /// <summary>
+        /// Every unit and card of a side may act on any unit of the other.
+        /// </summary>
+        private static void Targets(StormPlayerInBattleDto side, StormPlayerInBattleDto enemy)
+        {
+            var ids = enemy.PickedUnits.Select(u => u.BattleId).ToList();
+            foreach (var u in side.PickedUnits)
+            {
+                u.Interractables = ids.ToList();
+                u.CardsInHands.ForEach(c => c.Interractables = ids.ToList());
             }
         }
 
@@ -176,6 +194,8 @@ namespace StormServer
             return new StormUnitInBattleDto
                    {
                        Character = unit.Character,
+                       // A unit the profile gives no row stands in the back row.
+                       SlotType = unit.SlotType == SlotType.Incorrect ? SlotType.BackRow : unit.SlotType,
                        BaseHealth = unit.BaseHealth,
                        PickedItemsIds = unit.PickedItemsIds.ToList(),
                        TotalHealth = unit.TotalHealth,

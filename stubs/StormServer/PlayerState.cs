@@ -88,7 +88,8 @@ namespace StormServer
             Shop.ShopDaily.DailyFragmentCount = 2;
             Shop.ShopDaily.DailyFragmentPrice = 100;
             Shop.AllowedFragments.Add(ItemFragment.Axe);
-            Achieves.AchievesList.Add(new AchieveDto { Type = StormAchieve.Fighter, AchieveLevelLevel = new AchieveLevel { Level = 1, RequirementValue = 1 } });
+            Achieves.AchievesList.Add(new AchieveDto { Type = StormAchieve.Fighter, Process = 1, AchieveLevelLevel = new AchieveLevel { Level = 1, RequirementValue = 1, Coins = 50,
+                Resource = new QuantityDictionary<StormResource>(), Fragments = new QuantityDictionary<ItemFragment>() } });
         }
 
         public StormUnitDto Unit(StormCharacter character)

@@ -30,8 +30,8 @@ namespace StormServer
                 return;
             }
             achieve.Level++;
-            s.Send(AchieveLevelChangedMessage.From(m.Achieve));
             s.Send(s.Player.Achieves);
+            s.Send(AchieveLevelChangedMessage.From(m.Achieve));
         }
 
         /// <summary>

@@ -1,11 +1,13 @@
 // Stands in for the game server: research on the world map and battles for its points.
 using System.Linq;
 
+using StormTypes.BasicTypes.Resources;
 using StormTypes.BasicTypes.Reward;
 using StormTypes.BasicTypes.WorldMap;
 using StormTypes.Messages.FromClient.WorldMap;
 using StormTypes.Messages.FromServer.Tutorial;
 using StormTypes.Messages.FromServer.World;
+using StormTypes.SharedFormulas.Skills;
 using StormTypes.SharedFormulas.WorldMap;
 
 namespace StormServer
@@ -21,7 +23,7 @@ namespace StormServer
         /// One request serves a point in each of its states: a point ready for research starts its
         /// research (the tutorial's short time while the tutorial lasts); an immediate request
         /// finishes the research for WorldPointDto's price in mushrooms; a point whose research is
-        /// over gives the city's coin reward and is ready for research again.
+        /// over gives the city's reward and is ready for research again.
         /// </summary>
         private static void OnResearch(ServerSession s, ResearchWorldPointRequest m)
         {
@@ -38,8 +40,18 @@ namespace StormServer
             }
             if (point.IsReadyToPickReward())
             {
-                var reward = new WorldPointRewardDto { Coins = WorldPointSharedFormulas.GetCoinBonusForResearchPoint(point.City).Min };
+                var reward = new WorldPointRewardDto { Coins = WorldPointSharedFormulas.GetCoinBonusForResearchPoint(point.City).Min, Mushrooms = 1 };
+                // One of every other kind as well, and the city's scroll experience for the first
+                // unit's first skill, so that each kind of the client's reward has something to show.
+                reward.ResourceReward.Set(StormResource.Iron, 1);
+                reward.ItemFragments.Set(ItemFragment.Axe, 1);
+                var skill = player.Profile.AvailableUnits[0].PickedSkillIds[0];
+                player.SkillExperience.SkillExperience.Increase(skill, SkillsSharedFormulas.GetScrollExperienceFromCity(point.City));
+                reward.ScrollReward.Add(new ScrollRewardDto { Skill = skill, ExpDelta = SkillsSharedFormulas.GetScrollExperienceFromCity(point.City), ExpTotal = player.SkillExperience.SkillExperience[skill] });
                 player.Resources.Coins += reward.Coins;
+                player.Resources.Mushrooms += reward.Mushrooms;
+                player.Resources.AvailableResources.Add(reward.ResourceReward);
+                player.Resources.AvailableFragments.Add(reward.ItemFragments);
                 point.State = WorldPointState.ReadyForResearch;
                 s.Send(reward);
                 s.Send(player.Resources);

@@ -229,6 +229,7 @@ namespace Assets.Tests
             Assert.True(Game.Frames(() => Sent<BuyResourceRequest>(from).Any()));
             Assert.Equal(ItemFragment.Axe, Sent<BuyResourceRequest>(from).Single().Fragment);
             Assert.False(Get<GameObject>(fragment, "BuyButtonGameObject").activeSelf);
+            EngineLoop.RunFrame();
             Assert.Null(Dialog());
         }
 

@@ -7,6 +7,7 @@ using StormTypes.Entities.Characters;
 using StormTypes.Entities.Units;
 using StormTypes.Messages.FromClient.Battle;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Assets.Scripts.GameEntities
 {
@@ -14,7 +15,7 @@ namespace Assets.Scripts.GameEntities
     /// A unit on the scene: its model in or out of battle, the pivots its effects hang on, its
     /// animations, and the touch events of a drag from this unit to another.
     /// </summary>
-    public class GameUnit : StormObject, ITouchEvents
+    public class GameUnit : StormObject, ITouchEvents, IPointerClickHandler
     {
         public Sprite UnitIcon;
         public GameObject Pivot;
@@ -90,6 +91,14 @@ namespace Assets.Scripts.GameEntities
             OnAnimatingEvent?.Invoke(this, ae);
             animator.SetTrigger(ae.Type.ToString());
             yield return null;
+        }
+
+        /// <summary>
+        /// A tap on the unit brings the camp's camera to it.
+        /// </summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            Scenes.GroupCamp.CameraTracker.TrackObject(gameObject);
         }
 
         public void PlayBuffAnimation()

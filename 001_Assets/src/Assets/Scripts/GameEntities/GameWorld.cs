@@ -27,6 +27,7 @@ namespace Assets.Scripts.GameEntities
 
         private readonly EventManager events = new EventManager();
         private readonly MainThreadEmitter emitter = new MainThreadEmitter();
+        private IAsyncResult lastSend;
 
         /// <summary>
         /// Made on first use, which loads the game's settings and connects.
@@ -93,6 +94,8 @@ namespace Assets.Scripts.GameEntities
         /// </summary>
         public void Reconnect()
         {
+            // A request just sent, such as the new language's preferences, leaves before the drop.
+            lastSend?.AsyncWaitHandle.WaitOne(1000);
             Disconnect();
             UpdateRequired = ServerOnMaintenance = false;
             lock (events)
@@ -161,7 +164,7 @@ namespace Assets.Scripts.GameEntities
 
         IAsyncResult IStormMessageSender.SendMessageAsync(ProtocolMessageBase message)
         {
-            return Client.SendMessageAsync(message);
+            return lastSend = Client.SendMessageAsync(message);
         }
 
         /// <summary>

@@ -40,12 +40,12 @@ namespace Assets.Scripts.GameEntities
             return Object.FindObjectsOfType<UnitUiLayer>().FirstOrDefault(t => t.BattleIdMatches(id));
         }
 
-        public static List<BattleSkill> EnumerateSceneSkills()
+        public static List<BattleSkillBase> EnumerateSceneSkills()
         {
-            return Object.FindObjectsOfType<BattleSkill>().ToList();
+            return Object.FindObjectsOfType<BattleSkillBase>().ToList();
         }
 
-        public static BattleSkill FindSceneSkill(BattleEntityId id)
+        public static BattleSkillBase FindSceneSkill(BattleEntityId id)
         {
             return EnumerateSceneSkills().FirstOrDefault(t => t.DomainModel.BattleId == id);
         }

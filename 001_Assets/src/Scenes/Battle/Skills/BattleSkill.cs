@@ -107,11 +107,11 @@ namespace Scenes.Battle.Skills
 		}
 
 		/// <summary>
-		/// True when the card's owner id equals the logged-in player's id.
+		/// True when the card's owner id differs from the logged-in player's id.
 		/// </summary>
 		public bool IsEnemyCard
 		{
-			get { return DomainModel.BattleId.PlayerId == GameWorld.Instance.LoggedPlayerId; }
+			get { return DomainModel.BattleId.PlayerId != GameWorld.Instance.LoggedPlayerId; }
 		}
 
 		public void Start()

@@ -6,6 +6,7 @@ using Assets.Scripts.Scenes.Battle.Interfaces;
 using Assets.Scripts.Scenes.Battle.Interfaces.BattleSnapshot;
 using Assets.Scripts.Scenes.Battle.Interfaces.Turns;
 using Assets.Scripts.Scenes.Battle.UnitsUi;
+using Assets.Scripts.Scenes.LoadingScreen;
 using Assets.Scripts.Scenes.WorldMap;
 using Assets.ThirdParty.Zenlenia.Unity.Interfaces;
 using global::Scenes.Battle;
@@ -17,6 +18,7 @@ using StormTypes.Entities.Units;
 using StormTypes.Messages.FromClient.Battle;
 using StormTypes.Messages.FromServer;
 using StormTypes.Messages.FromServer.Battle;
+using StormTypes.Messages.FromServer.World;
 using UniRx;
 using UnityEngine;
 
@@ -254,6 +256,16 @@ namespace Assets.Scripts.Scenes.Battle
             gameWorld.Battle.OnBattleEventChain -= Events_OnServerMessage;
             gameWorld.Battle.OnBattleFinishedInfo -= Events_OnServerMessage;
             gameWorld.Battle.OnBattleTurnStarted -= Events_OnServerMessage;
+            gameWorld.WorldMap.SceneChangeRequired -= OnSceneChangeRequired;
+        }
+
+        /// <summary>
+        /// The server sends the player on once the battle is over (its window held server events
+        /// until tapped).
+        /// </summary>
+        private void OnSceneChangeRequired(object sender, SceneChangeRequired e)
+        {
+            AsyncLevelLoader.LoadSceneUsingLoadingScreen(e.Scene);
         }
 
         /// <summary>
@@ -615,6 +627,7 @@ namespace Assets.Scripts.Scenes.Battle
             gameWorld.Battle.OnBattleEventChain += Events_OnServerMessage;
             gameWorld.Battle.OnBattleFinishedInfo += Events_OnServerMessage;
             gameWorld.Battle.OnBattleTurnStarted += Events_OnServerMessage;
+            gameWorld.WorldMap.SceneChangeRequired += OnSceneChangeRequired;
         }
 
         protected override void DisableNvi()

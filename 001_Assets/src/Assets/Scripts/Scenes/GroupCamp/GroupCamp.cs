@@ -54,8 +54,7 @@ namespace Assets.Scripts.Scenes.GroupCamp
 
             gameObject.DestroyAllChildrens();
 
-            // Always uses entry 1, so the array needs at least two elements.
-            var pointInfo = GroupCampInformation[1];
+            var pointInfo = GroupCampInformation.FirstOrDefault(t => t.City == GameWorld.Instance.WorldMap.Snapshot.CurrentCity);
             if (pointInfo != null)
             {
                 var gObj = pointInfo.Background.InstantiateWithFitTo(gameObject);

@@ -262,7 +262,9 @@ namespace Assets.Scripts.Scenes.WorldMap
         GameObject CreateLocationPoint(GameObject currentCityObj, WorldPointDto point)
         {
             var slot = currentCityObj.gameObject.EnumerateTopChild().FirstOrDefault(t => t.name.ContainsNoCase(point.Name));
-            return null;
+            var marker = LocationPointPrefab.InstantiateWithFitTo<LocalPointLogic>(slot);
+            marker.SetModel(point);
+            return marker.gameObject;
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace Assets.Scripts.Shared.InfoLayer
         public Animator gameFoundAnimator;
 
         /// <summary>
-        /// Nothing in this class subscribes this handler, so info stays null unless it is hooked up
-        /// from elsewhere.
+        /// Subscribed while enabled: the found battle's info, then the GameFound animation.
         /// </summary>
         private void EventsOnOnBattleInfo(object sender, BattleInfoDto i)
         {
@@ -43,11 +42,13 @@ namespace Assets.Scripts.Shared.InfoLayer
             // Unsubscribing must mirror OnEnable, or the destroyed window stays referenced by the
             // world map.
             GameWorld.Instance.WorldMap.OnWorldPointEvent -= WorldMap_OnWorldPointEvent;
+            GameWorld.Instance.Battle.OnBattleInfo -= EventsOnOnBattleInfo;
         }
 
         public void OnEnable()
         {
             GameWorld.Instance.WorldMap.OnWorldPointEvent += WorldMap_OnWorldPointEvent;
+            GameWorld.Instance.Battle.OnBattleInfo += EventsOnOnBattleInfo;
         }
 
         private void WorldMap_OnWorldPointEvent(object sender, WorldPointEventDto e)

@@ -12,14 +12,11 @@ namespace Assets.Scripts.Shared.Tooltips
 	    private const string AnimShowPermanent = "ShowPermanent";
 		private const string AnimShow = "Show";
 
-		/// <summary>
-		/// Returns true while the pivot is active, so the name reads the opposite of the value.
-		/// </summary>
 		public bool Hidden
 		{
 			get
 			{
-				return Pivot.activeInHierarchy;
+				return !Pivot.activeInHierarchy;
 			}
 		}
 

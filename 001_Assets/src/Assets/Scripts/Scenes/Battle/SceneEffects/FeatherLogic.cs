@@ -18,7 +18,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
     /// Shows action points as feather objects, one per point. It adds or removes feathers to match
     /// the count and animates their states.
     /// </summary>
-    public class FeatherLogic : MonoBehaviour, IOwnTurnStartedListener, IStormValueChangeListener, IBattleSnapshotPreListener
+    public class FeatherLogic : MonoBehaviour, IOwnTurnStartedListener, IStormValueChangeListener, IBattleSnapshotPreListener, IBattleSkillEventListener
     {
         public GameObject PivotToScale;
         public GameObject FeatherRoot;
@@ -104,7 +104,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
         {
         }
 
-        void HighlightActionPointCost(BattleSkill skill)
+        public void OnStartSkillDragging(BattleSkill skill)
         {
             // Clamped so a cost above the remaining points highlights only the existing feathers.
             var activeFeathersToChange = Mathf.Min(skill.Cost, TotalVisibleFeathers);

@@ -83,12 +83,11 @@ namespace Assets.Scripts.Scenes.Battle.Skills
                 dragginSkill = touchObject.GetComponentInParent<BattleSkill>();
                 if (dragginSkill != null && dragginSkill.enabled)
                 {
-                    // Compares normalized screen positions, so the direction depends on where on
-                    // screen the drag happens. A drag only starts once an x or y component passes
-                    // the threshold, which means pure left or down drags never start one.
-                    var dragDir = (eventData.position.normalized - eventData.pressPosition.normalized).normalized;
+                    // A drag starts once the x or y component of its direction, either way,
+                    // passes the threshold.
+                    var dragDir = (eventData.position - eventData.pressPosition).normalized;
                     if (
-                        (dragDir.x > StartDragTreshold || dragDir.y > StartDragTreshold) 
+                        (Mathf.Abs(dragDir.x) > StartDragTreshold || Mathf.Abs(dragDir.y) > StartDragTreshold) 
                        
                         )
                     {

@@ -13,12 +13,12 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
     public class UnitHighlightsLayer : PivotObject
     {
         /// <summary>
-        /// Color takes 0..1 channels, so these values above 1 reach the inspector as given.
+        /// Color takes 0..1 channels, so the 0..255 values are divided by 255.
         /// </summary>
-        public Color ActiveSpriteColor = new Color(39, 244, 39);
-        public Color ActiveShadowColor = new Color(0f, 143f, 0f);
-        public Color AttackedSpriteColor = new Color(255f, 142f, 0f);
-        public Color AttackedShadowColor = new Color(191f, 112f, 11f);
+        public Color ActiveSpriteColor = new Color(39 / 255f, 244 / 255f, 39 / 255f);
+        public Color ActiveShadowColor = new Color(0f, 143f / 255f, 0f);
+        public Color AttackedSpriteColor = new Color(255f / 255f, 142f / 255f, 0f);
+        public Color AttackedShadowColor = new Color(191f / 255f, 112f / 255f, 11f / 255f);
 
         public GameObject Moveable;
 

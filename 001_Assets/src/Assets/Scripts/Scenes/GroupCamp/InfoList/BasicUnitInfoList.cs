@@ -35,6 +35,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.InfoList
         public void OnEnable()
         {
             GameWorld.Instance.Player.OnStormPlayerInfo += Player_OnStormPlayerInfo;
+            GameWorld.Instance.Player.OnUnitInfoUpdated += PlayerOnOnUnitInfoUpdated;
         }
 
         /// <summary>
@@ -53,6 +54,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.InfoList
         public void OnDisable()
         {
             GameWorld.Instance.Player.OnStormPlayerInfo -= Player_OnStormPlayerInfo;
+            GameWorld.Instance.Player.OnUnitInfoUpdated -= PlayerOnOnUnitInfoUpdated;
         }
 
         public void ShowUnitInfoFor(StormUnitDto unit)

@@ -298,7 +298,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
         private void EventsOnBasicMessage(object sender, BasicMessage msg)
         {
-            // Only DialogToPlayer messages reach the player; other basic message types are ignored
+            // Only VisibleMessage messages reach the player; other basic message types are ignored
             // here.
             if (msg.MessageType == BasicMessageType.VisibleMessage)
             {

@@ -55,6 +55,8 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
 
             yield return new WaitForSeconds(1);
 
+            // The marker keeps its own z: it walks in x and y only.
+            newCityPosition.z = transform.position.z;
             while (transform.position != newCityPosition)
             {
                 // Speed is in units per second: at 1.5 and 60 fps the marker moves 0.025 units a

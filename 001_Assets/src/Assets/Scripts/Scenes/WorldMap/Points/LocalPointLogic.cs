@@ -59,6 +59,7 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
         void OnEnable()
         {
             WorldMap.OnBattleForPointLost += WorldMapOnOnBattleForPointLost;
+            WorldMap.OnBattleForPointWon += WorldMapOnOnBattleForPointWon;
             WorldMap.OnWorldPointEvent += UpdateModelState;
         }
 
@@ -86,6 +87,7 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
         void OnDisable()
         {
             WorldMap.OnBattleForPointLost -= WorldMapOnOnBattleForPointLost;
+            WorldMap.OnBattleForPointWon -= WorldMapOnOnBattleForPointWon;
             WorldMap.OnWorldPointEvent -= UpdateModelState;
         }
 

@@ -1,0 +1,404 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.Data.Prefabs.Battle.Taunts;
+using Assets.Scripts.GameEntities;
+using Assets.Scripts.GameEntities.BattleEffects;
+using Assets.Scripts.Scenes.Battle;
+using Assets.Scripts.Scenes.Battle.Panels;
+using Assets.Scripts.Scenes.Battle.SceneEffects;
+using Assets.Scripts.Scenes.Battle.Skills;
+using Assets.Scripts.Scenes.Battle.UnitsUi;
+using Assets.Scripts.Scenes.Battle.VisualEffects;
+using Assets.Scripts.Scenes.Battle.Windows;
+using Assets.Scripts.Scenes.LoadingScreen;
+using Assets.Scripts.Scenes.Shared.Windows;
+using Assets.Scripts.Scenes.Shared.Windows.Skills;
+using Assets.Scripts.Scenes.Tutorials;
+using Assets.Scripts.Shared.Tooltips;
+using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
+using Data.Prefabs.Battle.Taunts;
+using global::Scenes.Battle;
+using global::Scenes.Battle.Panels;
+using global::Scenes.Battle.Skills;
+using StormServer;
+using StormTypes.BasicTypes;
+using StormTypes.BasicTypes.Battle.Effects;
+using StormTypes.BasicTypes.Battle.Events;
+using StormTypes.BasicTypes.Battle.Skills;
+using StormTypes.Messages.Bidirectional.Battle;
+using StormTypes.Messages.FromClient.Battle;
+using StormTypes.Messages.FromServer.Basic;
+using StormTypes.Messages.FromServer.Battle;
+using UniRx.Triggers;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Battle = Assets.Scripts.Scenes.Battle.Battle;
+using Obj = UnityEngine.Object;
+
+namespace Assets.Tests
+{
+    public class BattleTests
+    {
+        /// <summary>
+        /// The signed-in player's connection on the stand-in server.
+        /// </summary>
+        private static ServerSession session;
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        private static T Add<T>(GameObject go) where T : Component
+        {
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// The component with its serialized fields set as the scene or prefab holds them: name, value pairs.
+        /// </summary>
+        private static T With<T>(GameObject go, params object[] fields) where T : Component
+        {
+            return Set(Add<T>(go), fields);
+        }
+
+        private static T Set<T>(T c, params object[] fields)
+        {
+            for (var i = 0; i < fields.Length; i += 2)
+            {
+                FieldInfo f = null;
+                for (var t = c.GetType(); f == null; t = t.BaseType)
+                {
+                    f = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                }
+                f.SetValue(c, fields[i + 1]);
+            }
+            return c;
+        }
+
+        /// <summary>
+        /// A scene object holding the component, its fields set before Awake as Unity loads them.
+        /// </summary>
+        private static T Scene<T>(GameObject parent, string name, params object[] fields) where T : Component
+        {
+            var go = Child(parent, name);
+            go.SetActive(false);
+            var c = With<T>(go, fields);
+            go.SetActive(true);
+            return c;
+        }
+
+        private static Text Text(GameObject parent, string name)
+        {
+            return Add<Text>(Child(parent, name));
+        }
+
+        private static GameObject Prefab(string name)
+        {
+            var p = EngineLoop.NewPrefab(name);
+            Resources.Register(PrefabList.PathOf(name), p);
+            return p;
+        }
+
+        private static void UnitPrefab(string character)
+        {
+            var p = Prefab(character);
+            With<GameUnit>(p, "Pivot", Child(p, "Pivot"), "Head", Child(p, "Head"), "BoomPivot", Child(p, "Boom"),
+                "BubblePivot", Child(p, "Bubble"), "BuffsPivot", Child(p, "Buffs"), "animator", Add<Animator>(p));
+            Add<BoxCollider2D>(p);
+        }
+
+        /// <summary>
+        /// The battle scene as it holds its objects, with the prefabs it instantiates, for a tutorial
+        /// battle the server has started and the player's client has taken.
+        /// </summary>
+        private static GameObject BattleScene()
+        {
+            var world = Game.SignIn();
+            world.Tutorial.StartNextTutorialBattle();
+            Assert.True(Game.Until(() => world.PumpEvent() && world.Battle.IsInBattle && Battle.IsMyBattleId(world.Battle.ActiveBattle.FieldState.Player.PickedUnits[0].BattleId)));
+            session = Game.Server.Sessions.Last(s => s.Player != null && s.Player.Id == world.LoggedPlayerId);
+            GameObject.FindGameObjectWithTag("GameWorld").SetActive(false);
+
+            var field = world.Battle.ActiveBattle.FieldState;
+            field.Player.PickedUnits.Concat(field.Player2.PickedUnits).ToList().ForEach(u => UnitPrefab(u.Character.ToString()));
+            var ui = Prefab("UnitUiLayer");
+            var bar = With<HealthBar>(ui, "Pivot", Child(ui, "Bar"), "UnitName", Text(ui, "Name"), "DamageValue", Text(ui, "Damage"),
+                "ShieldValue", Text(ui, "Shield"), "HealthValue", Text(ui, "Hp"), "HealthSlider", Add<Slider>(Child(ui, "Slider")), "ShieldRoot", Child(ui, "ShieldRoot"));
+            With<UnitUiLayer>(ui, "Pivot", Child(ui, "Pivot"), "HealthBar", bar, "effectSprites", With<BattleEffectSprites>(ui, "effectSprites", new Sprite[0]),
+                "EffectsOnRoot", Child(ui, "Effects"));
+            var highlights = Prefab("UnitHighlights");
+            With<UnitHighlightsLayer>(highlights, "Pivot", Child(highlights, "Pivot"), "Moveable", Child(highlights, "Moveable"),
+                "UnitSelectionSprite", Add<SpriteRenderer>(Child(highlights, "Selection")), "SelectionShadow", Add<SpriteRenderer>(Child(highlights, "Shadow")),
+                "AttackPivot", Child(highlights, "Attack"));
+            Add<Animator>(Prefab("EffectBoomForTakeAHit")).gameObject.AddComponent<BoomEffect>();
+            var card = Prefab("BattleSkill");
+            Add<Animator>(card);
+            With<BattleSkill>(card, "Pivot", Child(card, "Pivot"), "SkillName", Text(card, "Name"), "SkillDescription", Text(card, "Description"),
+                "SkillImage", Add<Image>(Child(card, "Image")), "ApText", Text(card, "Ap"));
+
+            new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            new GameObject("MainCanvas") { tag = "MainCanvas" }.AddComponent<RectTransform>();
+            new GameObject("OverlayCanvas") { tag = "OverlayCanvas" }.AddComponent<RectTransform>();
+            new GameObject("UnitUiLayer") { tag = "UnitUiLayer" };
+            foreach (var side in new[] { "Player1Respawn", "Player2Respawn" })
+            {
+                var respawn = new GameObject(side) { tag = side };
+                respawn.transform.position = side == "Player2Respawn" ? EnemyAt : Vector3.zero;
+                Array.ForEach(Enum.GetNames(typeof(StormTypes.BasicTypes.Inventory.SlotType)), slot => Child(Child(respawn, slot), "Place"));
+            }
+            var hud = new GameObject("Hud");
+            Scene<SetupBattlePlayerNames>(hud, "EnemyName", "UseEnemyId", true);
+            With<ActionPointUpdater>(hud, "ApText", Text(hud, "Ap"));
+            var feathers = Child(hud, "Feathers");
+            With<FeatherLogic>(hud, "FeatherRoot", feathers, "FeatherPrefab", Add<Animator>(EngineLoop.NewPrefab("Feather")).gameObject);
+            var hand = Child(hud, "Hand");
+            With<BattleSkillsLogic>(hud, "OwnSkillSlots", hand, "EnemySkillSlots", Child(hud, "EnemyHand"));
+            Add<RectTransform>(hand).sizeDelta = new Vector2(800, 200);
+            hand.transform.position = new Vector3(400, 100);
+
+            var battle = new GameObject("Battle") { tag = "GameWorld" };
+            With<UiPointerDrawer>(battle, "referenceObject", EngineLoop.NewPrefab("Arrow"));
+            Add<TouchControl>(battle);
+            Add<Battle>(battle);
+            return hud;
+        }
+
+        /// <summary>
+        /// Where the enemy stands, seen at screen point (1284, 108) by the scene's camera.
+        /// </summary>
+        private static readonly Vector3 EnemyAt = new Vector3(3, -4);
+
+        private static BattleMove LastMove()
+        {
+            return Game.Server.Received.OfType<BattleMove>().LastOrDefault();
+        }
+
+        private static int Count<T>()
+        {
+            return Game.Server.Received.OfType<T>().Count();
+        }
+
+        [Fact]
+        public void BattleStartShowsBothSidesAndAnswersEachChain()
+        {
+            var hud = BattleScene();
+            var ready = Count<ReadyToProceed>();
+            var field = session.Battle.Field;
+
+            Assert.True(Game.Frames(() => Count<ReadyToProceed>() > ready && StormObjectLocator.EnumerateSceneSkills().Any()));
+            Assert.Equal(2, StormObjectLocator.EnumerateSceneUnits().Count);
+            Assert.Equal(2, Obj.FindObjectsOfType<UnitUiLayer>().Length);
+            Assert.Equal(field.Player.CardsInHands.Count, StormObjectLocator.EnumerateSceneSkills().Count);
+            Assert.Equal(field.Player2.PlayerName, hud.transform.Find("EnemyName").GetComponent<Text>().text);
+            Assert.True(Game.Frames(() => hud.transform.Find("Ap").GetComponent<Text>().text == "10/10"));
+            Assert.Equal(10, hud.transform.Find("Feathers").childCount);
+
+            session.Send(new BattleEventChain { FieldState = field });
+            Assert.True(Game.Frames(() => Count<ReadyToProceed>() > ready + 1));
+        }
+
+        [Fact]
+        public void DraggingCardsOutOfTheHandUsesThemOnTheirTarget()
+        {
+            var logic = BattleScene().GetComponent<BattleSkillsLogic>();
+            Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse && StormObjectLocator.EnumerateSceneSkills().Count > 1));
+            EngineLoop.RunFrame();
+            var cards = StormObjectLocator.EnumerateSceneSkills();
+            var enemy = StormObjectLocator.EnumerateSceneUnits().Single(u => u.IsEnemyUnit);
+            cards[1].DomainModel.Target = CardTarget.Owner;
+
+            foreach (var card in cards.Take(2).Reverse())
+            {
+                // Straight to the right, from the hand to the enemy.
+                var drag = new PointerEventData(null) { pressPosition = new Vector2(600, 108), position = new Vector2(1284, 108), pointerPressRaycast = new RaycastResult { gameObject = card.Pivot } };
+                Input.mousePosition = drag.position;
+                logic.OnDrag(drag);
+                // The feathers the card costs are marked while it is dragged.
+                Assert.Equal(card.Cost, logic.transform.Find("Feathers").GetComponentsInChildren<Animator>().Count(f => f.GetBool("InUse")));
+                logic.OnEndDrag(drag);
+                Assert.True(Game.Until(() => LastMove() != null && LastMove().Emitter == card.BattleId));
+            }
+
+            Assert.True(LastMove().Receiver == enemy.BattleId);
+            Assert.True(Game.Server.Received.OfType<BattleMove>().Single(m => m.Emitter == cards[1].BattleId).Receiver.IsEmpty());
+        }
+
+        [Fact]
+        public void DraggingAUnitOntoAnEnemyAttacksIt()
+        {
+            BattleScene();
+            Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
+            var units = StormObjectLocator.EnumerateSceneUnits();
+            var mine = units.Single(u => u.IsFriendlyUnit);
+            var enemy = units.Single(u => u.IsEnemyUnit);
+
+            Input.mousePosition = new Vector3(960, 540);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.mousePosition = new Vector3(1284, 108);
+            EngineLoop.RunFrame();
+            // The target is tinted orange, in Color's 0..1 channels.
+            Assert.Equal(new Color(1f, 142f / 255f, 0f), enemy.Pivot.GetComponentInChildren<UnitHighlightsLayer>().UnitSelectionSprite.color);
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrame();
+
+            Assert.True(Game.Until(() => LastMove() != null && LastMove().Emitter == mine.BattleId));
+            Assert.True(LastMove().Receiver == enemy.BattleId);
+        }
+
+        [Fact]
+        public void TheTutorialRefusesToEndTheTurnWhileAMoveRemains()
+        {
+            var hud = BattleScene();
+            var button = Scene<Button>(hud, "EndTurn");
+            button.onClick.AddPersistentListener(With<EndTurnButton>(button.gameObject, "EndTurnAnimator", Add<Animator>(button.gameObject)).Click);
+            var vendor = Child(hud, "Vendor");
+            var hand = Child(hud, "Hand");
+            Scene<RobberBattleTooltips>(hud, "Tooltips", "EndTurnPivot", button.gameObject, "SkillLogic", hud, "BubbleTextPrefab", Add<TextValueHelper>(EngineLoop.NewPrefab("Bubble")).gameObject,
+                "Vendor", With<VendorTooltips>(vendor, "Pivot", Child(vendor, "Pivot"), "VendorText", Text(vendor, "Text"), "animator", Add<Animator>(vendor)),
+                "Tooltips", With<HandTooltip>(hand, "Pivot", Child(hand, "Pivot"), "Animator", Add<Animator>(hand), "DragToolTip", new DragTooltipData(), "ClickToolTipData", new ClickToolTipData()));
+            Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
+            var ends = Count<BattleMove>();
+
+            button.OnPointerClick(new PointerEventData(null));
+            Assert.Equal(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.YouCanStillAttack), vendor.GetComponent<VendorTooltips>().VendorText.text);
+
+            var me = session.Battle.Field.Player;
+            me.PickedUnits.ForEach(u => u.TurnsLeft = 0);
+            me.CardsInHands.ForEach(c => c.Useable = false);
+            session.Send(session.Battle.Field);
+            Assert.True(Game.Frames(() => Battle.ActiveBattlePlayer.PickedUnits[0].TurnsLeft == 0));
+            button.OnPointerClick(new PointerEventData(null));
+            Assert.True(Game.Until(() => Count<BattleMove>() > ends));
+            Assert.True(LastMove().EndTurn);
+            Assert.Equal(ends + 1, Count<BattleMove>());
+        }
+
+        [Fact]
+        public void SurrenderFromTheSettingsWindowReachesTheServer()
+        {
+            var hud = BattleScene();
+            Assert.True(Game.Frames(() => Battle.IsInBattle));
+            var window = Scene<GameSettingsWindow>(hud, "Settings");
+            var surrender = Scene<Surrender>(window.gameObject, "Surrender", "window", window);
+            EngineLoop.RunFrame();
+            Assert.True(surrender.gameObject.activeSelf);
+
+            surrender.OnSurrenderClick();
+            Assert.True(Game.Until(() => LastMove() != null && LastMove().Surrender));
+            EngineLoop.RunFrame();
+            Assert.True(window == null);
+        }
+
+        [Fact]
+        public void ATauntGoesToTheServerAndTheOpponentsShows()
+        {
+            var hud = BattleScene();
+            var mine = Scene<DisplayBattleTaunts>(hud, "MyTaunt", "animator", Add<Animator>(hud), "TauntText", Text(hud, "MyTauntText"));
+            var theirs = Scene<DisplayBattleTaunts>(hud, "EnemyTaunt", "animator", Add<Animator>(hud), "TauntText", Text(hud, "EnemyTauntText"), "IsEnemyTaunt", true);
+            var panel = Scene<TauntSelectionPanel>(hud, "Taunts", "animator", Add<Animator>(hud), "playerTaunts", mine);
+            Assert.True(Game.Frames(() => Battle.IsInBattle));
+
+            panel.TauntHello();
+            Assert.Equal(BattleTaunt.Greetings.ToLocalizedString(), mine.TauntText.text);
+            Assert.True(Game.Until(() => Game.Server.Received.OfType<BattleActivity>().LastOrDefault()?.Taunt == BattleTaunt.Greetings));
+
+            session.Send(BattleActivity.FromTaunt(BattleTaunt.Threat));
+            Assert.True(Game.Frames(() => theirs.TauntText.text == BattleTaunt.Threat.ToLocalizedString()));
+        }
+
+        [Fact]
+        public void TappingACardOrAUnitShowsItsInformation()
+        {
+            var hud = BattleScene();
+            var slot = EngineLoop.NewPrefab("EffectSlot");
+            With<EffectSlot>(slot, "EffectIcon", Add<Image>(slot), "EffectDescription", Text(slot, "Description"), "sprites", With<BattleEffectSprites>(slot, "effectSprites", new Sprite[0]));
+            var panel = EngineLoop.NewPrefab("EffectsPanel");
+            With<EffectsPanel>(panel, "EffectSlotPrefab", slot, "EffectSlotRoot", Child(panel, "Slots"), "NoEffectsMarker", Child(panel, "None"));
+            var info = EngineLoop.NewPrefab("SkillInfoWindow");
+            With<SkillInfoWindow>(info, "ApCost", Text(info, "Ap"), "InfoButton", Child(info, "Info"), "Skillcon", Add<Image>(info), "SkillName", Text(info, "Name"),
+                "SkillDescription", Text(info, "Description"), "EffectsPanel", panel.GetComponent<EffectsPanel>());
+            With<BattleSkill>(Resources.Load<GameObject>(PrefabList.PathOf("BattleSkill")), "SkillInfoWindow", info);
+            Scene<DisplayBattleEffectsPanel>(hud, "Effects", "EffectsPanel", panel);
+            var enemy = session.Battle.Field.Player2.PickedUnits[0];
+            enemy.EffectsOn.Add(new BattleEffectDto { BattleId = enemy.BattleId, EffectType = BattleEffectType.Poison });
+            session.Send(session.Battle.Field);
+            Assert.True(Game.Frames(() => StormObjectLocator.EnumerateSceneUnits().Any(u => u.IsEnemyUnit && u.BattleModel.EffectsOn.Any())));
+            var card = StormObjectLocator.EnumerateSceneSkills().First();
+
+            ((IPointerClickHandler)card.GetComponent<ObservablePointerClickTrigger>()).OnPointerClick(new PointerEventData(null));
+            Assert.Equal(card.DomainModel.ShortName, Obj.FindObjectOfType<SkillInfoWindow>().transform.Find("Name").GetComponent<Text>().text);
+
+            StormObjectLocator.EnumerateSceneUnits().Single(u => u.IsEnemyUnit).SendMessage("OnMouseUpAsButton");
+            var shown = Obj.FindObjectsOfType<EffectsPanel>().Single(p => p.transform.Find("None").gameObject.activeSelf == false);
+            Assert.Contains(enemy.EffectsOn[0].Name, shown.GetComponentInChildren<EffectSlot>().GetComponentInChildren<Text>().text);
+        }
+
+        private static Component AddInternal(GameObject go, string type)
+        {
+            return go.AddComponent(typeof(Battle).Assembly.GetType(type));
+        }
+
+        [Fact]
+        public void TheServersEventsShow()
+        {
+            var hud = BattleScene();
+            var damage = Prefab("DamageText");
+            With<HealthChangedText>(damage, "HealthText", Text(damage, "Text"), "Animator", Add<Animator>(damage));
+            Prefab("Poison");
+            var icon = Prefab("HangingEffect");
+            Set(AddInternal(icon, "Assets.Scripts.Scenes.Battle.UnitsUi.HangingEffect"), "spriteRenderer", Add<SpriteRenderer>(icon));
+            With<BattleEffectSprites>(Resources.Load<GameObject>(PrefabList.PathOf("UnitUiLayer")), "effectSprites", new[] { new Sprite { name = "Poison" } });
+            var enemyState = Scene<EnemyConnectionState>(hud, "EnemyState", "OnlineState", new Sprite(), "OfflineState", new Sprite());
+            var hurry = Scene<BattleHurryUpNotificator>(hud, "HurryUp", "HurryUpAnimator", Add<Animator>(hud), "TimeLeft", Text(hud, "TimeLeft"), "HurryUpText", Text(hud, "HurryText"));
+            var yourTurn = Child(hud, "YourTurn");
+            Set(AddInternal(yourTurn, "Assets.Scripts.Scenes.Battle.ShowYourTurnText"), "Pivot", Child(yourTurn, "Pivot"));
+            Assert.True(Game.Frames(() => Obj.FindObjectsOfType<UnitUiLayer>().Length == 2));
+            var field = session.Battle.Field;
+            var me = field.Player.PickedUnits[0].BattleId;
+            var foe = field.Player2.PickedUnits[0].BattleId;
+            var poison = BattleEntityId.SetupFrom(field.Player2.PlayerId, GameEntityId.FromString("Poison"), "1");
+
+            session.Send(new BattleEventChain { Events = {
+                new BattleEvent { ValueEvent = new BattleValueChangeEvent { Type = ValueChangeType.UnitHealthChanged, Receiver = foe, NewValue = 40, Delta = -60 } },
+                new BattleEvent { ValueEvent = new BattleValueChangeEvent { Type = ValueChangeType.ActionPointsChanged, Emitter = me, NewValue = 7, MaxValue = 10 } },
+                new BattleEvent { EffectEvent = BattleEffectEvent.EffectApear(BattleEffectType.Poison, 1, poison, foe) } } });
+            session.Send(StormPlayerStatusChanged.FromOffline(field.Player2.PlayerId));
+            var layer = new Func<UnitUiLayer>(() => Obj.FindObjectsOfType<UnitUiLayer>().Single(l => l.BattleIdMatches(foe)));
+            var hasIcon = new Func<bool>(() => layer().transform.Find("Effects/Poison") != null);
+            Assert.True(Game.Frames(() => hasIcon() && hud.transform.Find("Ap").GetComponent<Text>().text == "7/10" && enemyState.GetComponent<Image>().sprite == enemyState.OfflineState));
+            Assert.Equal("40", layer().GetComponent<HealthBar>().HealthValue.text);
+            Assert.Equal("30", hurry.TimeLeft.text);
+            Assert.True(yourTurn.transform.Find("Pivot").gameObject.activeSelf);
+
+            session.Send(new BattleEventChain { Events = { new BattleEvent { EffectEvent = BattleEffectEvent.EffectDisapear(BattleEffectType.Poison, 1, poison, foe) } } });
+            Assert.True(Game.Frames(() => !hasIcon()));
+        }
+
+        [Fact]
+        public void TheBattlesEndOpensItsWindowAndATapLeavesTheScene()
+        {
+            var hud = BattleScene();
+            var loose = Prefab("LooseWindow");
+            With<BattleLooseWindow>(loose, "Rank", Text(loose, "Rank"));
+            Prefab("FullScreenShadow");
+            Scene<ApiWindowManager>(hud, "Windows");
+            AsyncLevelLoader.SceneToLoad = null;
+            Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
+
+            GameWorld.Instance.Battle.NotifySurrender();
+            Assert.True(Game.Frames(() => Obj.FindObjectOfType<BattleLooseWindow>() != null && GameObject.FindGameObjectWithTag("GameWorld").GetComponent<TouchControl>().Disabled));
+            Game.Frames(() => false, 20);
+            Assert.Null(AsyncLevelLoader.SceneToLoad);
+
+            Obj.FindObjectOfType<BattleLooseWindow>().OnPointerClick(new PointerEventData(null));
+            Assert.True(Game.Frames(() => AsyncLevelLoader.SceneToLoad == "WorldMap"));
+        }
+    }
+}
