@@ -71,12 +71,7 @@ namespace Assets.Tests
         {
             for (var i = 0; i < fields.Length; i += 2)
             {
-                FieldInfo f = null;
-                for (var t = c.GetType(); f == null; t = t.BaseType)
-                {
-                    f = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                }
-                f.SetValue(c, fields[i + 1]);
+                Game.Field(c.GetType(), (string)fields[i]).SetValue(c, fields[i + 1]);
             }
             return c;
         }
@@ -122,7 +117,7 @@ namespace Assets.Tests
             var world = Game.SignIn();
             world.Tutorial.StartNextTutorialBattle();
             Assert.True(Game.Until(() => world.PumpEvent() && world.Battle.IsInBattle && Battle.IsMyBattleId(world.Battle.ActiveBattle.FieldState.Player.PickedUnits[0].BattleId)));
-            session = Game.Server.Sessions.Last(s => s.Player != null && s.Player.Id == world.LoggedPlayerId);
+            session = Game.Session();
             GameObject.FindGameObjectWithTag("GameWorld").SetActive(false);
 
             var field = world.Battle.ActiveBattle.FieldState;

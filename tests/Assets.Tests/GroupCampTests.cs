@@ -41,6 +41,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Assets.Tests.Game;
 
 namespace Assets.Tests
 {
@@ -54,10 +55,7 @@ namespace Assets.Tests
         /// </summary>
         private static GameWorld Camp()
         {
-            var world = Game.SignIn();
-            var ready = false;
-            world.Player.OnChangeNameRequired += (s, e) => ready = true;
-            Assert.True(Game.Frames(() => ready));
+            var world = SignedIn();
             EngineLoop.ThrowExceptions = true;
             new GameObject("MainCanvas") { tag = "MainCanvas" }.AddComponent<RectTransform>();
             new GameObject("OverlayCanvas") { tag = "OverlayCanvas" }.AddComponent<RectTransform>();
@@ -73,8 +71,6 @@ namespace Assets.Tests
             mark = Game.Server.Received.Length;
             return world;
         }
-
-        private static ServerSession Session(GameWorld world) => Game.Server.Sessions.First(s => s.Player != null && s.Player.Id == world.LoggedPlayerId);
 
         private static T Sent<T>() where T : ProtocolMessageBase
         {
@@ -102,7 +98,7 @@ namespace Assets.Tests
         /// </summary>
         private static void NoCoins(GameWorld world)
         {
-            var session = Session(world);
+            var session = Session();
             session.Player.Resources.Coins = 0;
             session.Send(session.Player.Resources);
             Assert.True(Game.Frames(() => world.Resources.Info.Coins == 0));
@@ -145,13 +141,6 @@ namespace Assets.Tests
             child.transform.SetParent(parent.transform, false);
             return child;
         }
-
-        private static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        private static T Get<T>(object target, string field) => (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
         /// <summary>
         /// An inactive object with the filled component, to be set up before it wakes.
@@ -261,7 +250,7 @@ namespace Assets.Tests
         public void CampShowsTheCitysBackgroundFlagDressedUnitsAndChestsAndAPromotionOpensTheTowns()
         {
             var world = Camp();
-            var session = Session(world);
+            var session = Session();
             session.Player.Map.WorldPoints[0].ChestIndex = 0;
             session.Send(session.Player.Map);
             Assert.True(Game.Frames(() => world.WorldMap.Snapshot.WorldPoints[0].ChestIndex == 0));
@@ -491,7 +480,7 @@ namespace Assets.Tests
         /// </summary>
         private static TrainingPanelLogic Training(GameWorld world, int mushrooms)
         {
-            var session = Session(world);
+            var session = Session();
             session.Player.Resources.Mushrooms = mushrooms;
             session.Player.Training.SecondsToFinishResearch = 600;
             session.Send(session.Player.Resources);

@@ -44,6 +44,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Assets.Tests.Game;
 using Object = UnityEngine.Object;
 
 namespace Assets.Tests
@@ -54,30 +55,6 @@ namespace Assets.Tests
     /// </summary>
     public class MetaTests
     {
-        /// <summary>
-        /// Signed in, with the sign-in's messages (the last asks for a name) pumped.
-        /// </summary>
-        private static GameWorld SignedIn()
-        {
-            var world = Game.SignIn();
-            var asked = false;
-            ImmGate.Base.Events.ImmGateEventHandler<PlayerNameRequiredMessage> onAsked = (s, e) => asked = true;
-            world.Player.OnChangeNameRequired += onAsked;
-            Assert.True(Game.Frames(() => asked));
-            world.Player.OnChangeNameRequired -= onAsked;
-            return world;
-        }
-
-        private static IEnumerable<T> Sent<T>(int before)
-        {
-            return Game.Server.Received.Skip(before).OfType<T>();
-        }
-
-        private static ServerSession Session(GameWorld world)
-        {
-            return Game.Server.Sessions.Last(s => s.Player != null && s.Player.Id == world.LoggedPlayerId);
-        }
-
         /// <summary>
         /// The canvases windows go on, the shadow full-screen pop-ups get and the scene's window manager.
         /// </summary>
@@ -118,24 +95,6 @@ namespace Assets.Tests
             {
                 Part<T>(owner, field);
             }
-        }
-
-        private static T Get<T>(object owner, string field)
-        {
-            return (T)Field(owner.GetType(), field).GetValue(owner);
-        }
-
-        private static FieldInfo Field(Type type, string name)
-        {
-            for (; type != null; type = type.BaseType)
-            {
-                var f = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    return f;
-                }
-            }
-            throw new MissingFieldException(name);
         }
 
         /// <summary>
@@ -181,7 +140,7 @@ namespace Assets.Tests
             unit.AddComponent<GameUnit>();
             Resources.Register(PrefabList.PathOf(unit.name), unit);
 
-            var session = Session(world);
+            var session = Session();
             session.Send(BasicMessage.FromBasicType(BasicMessageType.VisibleMessage, "Hello"));
             session.Send(new TextNotificationDto { Message = "News" });
             var award = new ItemsAwardDto();
@@ -280,7 +239,7 @@ namespace Assets.Tests
             shown.onBtnClickParam(true);
             Assert.True(Get<Animator>(shown, "animator").GetBool("AchivementsPanelOpen"));
 
-            Session(world).Send(new QuestCompletedDto { Title = "Done", Anchor = StormDailyQuest.StillThere });
+            Session().Send(new QuestCompletedDto { Title = "Done", Anchor = StormDailyQuest.StillThere });
             Assert.Equal("Done", Window<DailyQuestCompleted>().QuestTitle.text);
             EngineLoop.RunSeconds(2.9f);
             Assert.NotNull(Object.FindObjectOfType<DailyQuestCompleted>());
@@ -353,11 +312,11 @@ namespace Assets.Tests
             var popUps = AppNative.ShownPopUps.Count;
             Func<bool[]> answers = () => Sent<RateUsResult>(before).Select(r => r.NeverShow).ToArray();
 
-            Session(world).Send(RateUsMessage.From());
+            Session().Send(RateUsMessage.From());
             Assert.True(Game.Frames(() => AppNative.ShownPopUps.Count == popUps + 1));
             AStormNative.TestOnlyAnswerRateUsPopUp(MessageState.Rated);
             Assert.True(Game.Until(() => answers().Length == 1));
-            Session(world).Send(RateUsMessage.From());
+            Session().Send(RateUsMessage.From());
             Assert.True(Game.Frames(() => AppNative.ShownPopUps.Count == popUps + 2));
             AStormNative.TestOnlyAnswerRateUsPopUp(MessageState.Remind);
 
@@ -395,7 +354,7 @@ namespace Assets.Tests
             Assert.False(offline.Object.activeSelf);
             Assert.Same(battery.FullLevelImage, battery.GetComponent<Image>().sprite);
 
-            var session = Session(world);
+            var session = Session();
             session.Send(CoinsChangedMessage.From(50, 1050));
             session.Send(new CurrentRatingMessage { Value = 1020 });
             world.Player.NotifyNewPlayerName(SetupPlayerName.From("Hero"));

@@ -23,6 +23,7 @@ using UnityEngine.Events;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Assets.Tests.Game;
 using Object = UnityEngine.Object;
 
 namespace Assets.Tests
@@ -32,32 +33,6 @@ namespace Assets.Tests
         private static readonly Sprite AxeIcon = Sprite.Create(null, new Rect(), Vector2.zero);
         private static readonly Sprite ChestIcon = Sprite.Create(null, new Rect(), Vector2.zero);
         private static int activated;
-
-        private static FieldInfo Field(object target, string name)
-        {
-            for (var t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    return f;
-                }
-            }
-            throw new ArgumentException(name);
-        }
-
-        /// <summary>
-        /// Sets a serialized field as the inspector would.
-        /// </summary>
-        private static void Set(object target, string name, object value)
-        {
-            Field(target, name).SetValue(target, value);
-        }
-
-        private static T Get<T>(object target, string name)
-        {
-            return (T)Field(target, name).GetValue(target);
-        }
 
         private static GameObject Node(GameObject parent, string name)
         {
@@ -89,11 +64,6 @@ namespace Assets.Tests
             return Object.FindObjectOfType<ConfirmationWindow>();
         }
 
-        private static T[] Sent<T>(int from)
-        {
-            return Game.Server.Received.Skip(from).OfType<T>().ToArray();
-        }
-
         /// <summary>
         /// One row of the daily shop, as the shop prefab holds it.
         /// </summary>
@@ -115,12 +85,7 @@ namespace Assets.Tests
         /// </summary>
         private static ShopScene OpenShop()
         {
-            var world = Game.SignIn();
-            var asked = false;
-            ImmGateEventHandler<PlayerNameRequiredMessage> onAsked = (s, e) => asked = true;
-            world.Player.OnChangeNameRequired += onAsked;
-            Assert.True(Game.Frames(() => asked));
-            world.Player.OnChangeNameRequired -= onAsked;
+            SignedIn();
             new GameObject("MainCanvas") { tag = "MainCanvas" };
             new GameObject("OverlayCanvas") { tag = "OverlayCanvas" };
             Resources.Register(PrefabList.PathOf("FullScreenShadow"), EngineLoop.NewPrefab("FullScreenShadow"));
@@ -237,7 +202,7 @@ namespace Assets.Tests
         public void TooFewCoinsForTheDailyResourceOffersTheMarketWhichKeepsTheShop()
         {
             var shop = OpenShop();
-            var session = Game.Server.Sessions.Single(s => s.Player != null && s.Player.Id == GameWorld.Instance.LoggedPlayerId);
+            var session = Session();
             session.Player.Resources.Coins = 10;
             session.Send(session.Player.Resources);
             Assert.True(Game.Frames(() => Part<Text>(shop, "Coins").text == "10"));

@@ -25,6 +25,7 @@ using StormTypes.Messages.FromServer.World;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Assets.Tests.Game;
 using Object = UnityEngine.Object;
 
 namespace Assets.Tests
@@ -32,21 +33,6 @@ namespace Assets.Tests
     public class WorldMapTests
     {
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static FieldInfo Field(Type type, string name)
-        {
-            return type == null ? null : type.GetField(name, Fields) ?? Field(type.BaseType, name);
-        }
-
-        private static void Set(object target, string field, object value)
-        {
-            Field(target.GetType(), field).SetValue(target, value);
-        }
-
-        private static T Get<T>(object target, string field)
-        {
-            return (T)Field(target.GetType(), field).GetValue(target);
-        }
 
         /// <summary>
         /// The prefab as its asset would hold it, registered under its name: the component, and for
@@ -85,33 +71,6 @@ namespace Assets.Tests
         {
             new GameObject("MainCanvas") { tag = "MainCanvas" }.AddComponent<Canvas>();
             new GameObject("OverlayCanvas") { tag = "OverlayCanvas" }.AddComponent<Canvas>();
-        }
-
-        private static ServerSession Session()
-        {
-            return Game.Server.Sessions.Single(s => s.Player != null && s.Player.Id == GameWorld.Instance.LoggedPlayerId);
-        }
-
-        /// <summary>
-        /// The requests the server got after the first <paramref name="from"/>.
-        /// </summary>
-        private static T[] Sent<T>(int from)
-        {
-            return Game.Server.Received.Skip(from).OfType<T>().ToArray();
-        }
-
-        /// <summary>
-        /// Signs in and pumps the new player's initial state, which ends with the name request.
-        /// </summary>
-        private static GameWorld SignedIn()
-        {
-            var world = Game.SignIn();
-            var named = false;
-            ImmGate.Base.Events.ImmGateEventHandler<PlayerNameRequiredMessage> handler = (s, e) => named = true;
-            world.Player.OnChangeNameRequired += handler;
-            Assert.True(Game.Frames(() => named));
-            world.Player.OnChangeNameRequired -= handler;
-            return world;
         }
 
         /// <summary>
