@@ -296,23 +296,6 @@ namespace UnityEngine
                 .Select(p => Pick(p.Value, systemTypeInstance)).Where(a => a != null).ToArray();
         }
 
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var request = new ResourceRequest { asset = Load(path, type) };
-            request.Complete();
-            return request;
-        }
-
         // All objects: scene ones (active or not), prefab assets and registered assets.
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {

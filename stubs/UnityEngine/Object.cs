@@ -567,11 +567,6 @@ namespace UnityEngine
             EngineLoop.AddInvoke(this, methodName, time, 0f);
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineLoop.AddInvoke(this, methodName, time, Mathf.Max(repeatRate, 1e-5f));
-        }
-
         public void CancelInvoke()
         {
             EngineLoop.CancelInvoke(this, null);
@@ -585,19 +580,6 @@ namespace UnityEngine
         public bool IsInvoking(string methodName = null)
         {
             return EngineLoop.IsInvoking(this, methodName);
-        }
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            return (ScriptableObject)Activator.CreateInstance(type, true);
         }
     }
 
