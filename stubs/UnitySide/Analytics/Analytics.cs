@@ -68,18 +68,13 @@ namespace UnityEngine.Analytics.Experimental
     }
 }
 
-public interface IYandexAppMetrica
-{
-    void ReportEvent(string message);
-}
-
-public class AppMetrica : IYandexAppMetrica
+public class AppMetrica
 {
     private static readonly AppMetrica instance = new AppMetrica();
 
     public static readonly List<string> RecordedEvents = new List<string>();
 
-    public static IYandexAppMetrica Instance { get { return instance; } }
+    public static AppMetrica Instance { get { return instance; } }
 
     public void ReportEvent(string message)
     {

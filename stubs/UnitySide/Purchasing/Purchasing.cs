@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store that answers every purchase unpaid, and a receipt
-// validator that refuses every receipt. Only a test's own call (TestOnlyApproveNextPurchase) makes a purchase succeed.
+// validator that refuses every receipt. Only a test's own call (TestOnlyApproveNextPurchase) makes the store answer paid.
 using System;
 using System.Collections;
 using UnityEngine.Events;

@@ -174,7 +174,7 @@ namespace Assets.Scripts.DressBuilders
                 return typeof(SecondaryWeaponBuilder);
             }
 
-            // Returns null for Unknown and for any unmapped type; callers pass this on to
+            // Returns null for None and for any unmapped type; callers pass this on to
             // EnumPartNames and the type comparison.
             return null;
         }
@@ -318,7 +318,7 @@ namespace Assets.Scripts.DressBuilders
         /// <param name="unit"></param>
         public static void UndressAll(this GameObject unit)
         {
-            // Unknown is skipped because it has no builder type.
+            // None is skipped because it has no builder type.
             foreach (ItemType itemType in Enum.GetValues(typeof(ItemType)).Cast<ItemType>().Where(t=> t!= ItemType.None))
             {
                 UndressItem(unit, itemType);

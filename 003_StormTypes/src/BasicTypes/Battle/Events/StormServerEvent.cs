@@ -172,9 +172,6 @@ namespace StormTypes.BasicTypes.Battle.Events
     }
 
     /// <summary>
-    /// Event for discovering new instances
-    /// </summary>
-    /// <summary>
     /// An effect appears on a unit.
     /// </summary>
     public class SpawnEffectEvent : BattleEffectEvent
@@ -188,6 +185,9 @@ namespace StormTypes.BasicTypes.Battle.Events
     {
     }
 
+    /// <summary>
+    /// Event for discovering new instances
+    /// </summary>
     public class StormObjectEvent : StormAnimationMessage
     {
         public enum EventType

@@ -32,13 +32,13 @@ namespace Assets.Scripts.Scenes.Battle
         [SerializeField]
         private bool ContainCustomBackground;
 
-        private EventBlockList eventBlockList = new EventBlockList();
+        private EventBlockList eventBlockList = new();
 
         private bool serverWaitingForAnimationDoneEvent;
 
-        private readonly Queue<StormServerMessage> consistentEventsQueue = new Queue<StormServerMessage>();
+        private readonly Queue<StormServerMessage> consistentEventsQueue = new();
 
-        private readonly CompositeDisposable disposables = new CompositeDisposable();
+        private readonly CompositeDisposable disposables = new();
 
         public static BattleInfoDto BattleStartedInfo;
 
@@ -101,7 +101,7 @@ namespace Assets.Scripts.Scenes.Battle
         /// <summary>
         /// Aktivní battle hráče
         /// </summary>
-        public static StormPlayerInBattleDto ActiveBattlePlayer => ActualBattleSnapshot.FromUid(GameWorld.Instance.LoggedPlayerId).Me;
+        public static StormPlayerInBattleDto ActiveBattlePlayer => ActualBattleSnapshot.FromUid(GameWorld.Instance.LoggedPlayerId)!.Me;
 
         /// <summary>
         /// Aktualní battle entita
@@ -455,7 +455,7 @@ namespace Assets.Scripts.Scenes.Battle
                 yield return ProcessValueChangeEvent(chainEvent.ValueEvent);
             }
 
-            if (chainEvent.CardEvent is BattleCardEvent cardEvent)
+            if (chainEvent.CardEvent is { } cardEvent)
             {
                 yield return InterfaceHelper.FindObjects<IStormCardEventListener>(false).Select(listener => listener.OnCardEvent(cardEvent)).GetEnumerator();
             }

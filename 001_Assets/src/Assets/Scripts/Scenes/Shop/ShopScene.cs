@@ -116,7 +116,7 @@ namespace Assets.Scripts.Scenes.Shop
         private void Shop_OnUpdateResourceView(object sender, DailyShopUpdateMessage e)
         {
             var dayShopDto = GameWorld.Instance.DayliShop.ShopDaily;
-            // Unknown means the message leaves that part unchanged, so the fragment and the
+            // Invalid means the message leaves that part unchanged, so the fragment and the
             // resource are refreshed independently. The icon is looked up from the stored daily
             // shop, not from the message.
             if (e.Fragment != ItemFragment.Invalid)

@@ -169,7 +169,7 @@ namespace Assets.Scripts.Scenes.Tutorials {
 
         public IEnumerator OnBattleInitialized() {
 
-            // The friendly head-slot unit is kept as the back unit and the torso-slot unit as the
+            // The friendly BackRow unit is kept as the back unit and the FrontRow unit as the
             // front; either stays null when no such unit is found.
             BackUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.BackRow);
             FrontUnit = StormObjectLocator.EnumerateSceneUnits().FirstOrDefault(t => t.IsFriendlyUnit && t.BattleModel.SlotType == SlotType.FrontRow);

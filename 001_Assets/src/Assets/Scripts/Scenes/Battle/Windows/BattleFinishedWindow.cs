@@ -32,7 +32,7 @@ namespace Assets.Scripts.Scenes.Battle.Windows
 
 
         /// <summary>
-        /// Only the Looser conclusion opens the loss prefab; every other conclusion opens the win
+        /// Only the Loose conclusion opens the loss prefab; every other conclusion opens the win
         /// window.
         /// </summary>
         public static BasicWindow From(BattleFinishedMessage bfi)

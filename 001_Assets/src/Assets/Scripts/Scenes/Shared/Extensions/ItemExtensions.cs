@@ -43,8 +43,8 @@ namespace Assets.Scripts.Scenes.Shared.Extensions
 
         public static bool HasEnoughResourcesToUpgrade( this StormItem i)
         {
-            // The next-level item and its price are looked up before the None check, so they are
-            // computed even for None.
+            // The next-level item and its price are looked up before the Invalid check, so they are
+            // computed even for Invalid.
             var nextLvl = i.GetNextLevelItem();
             var upgradePrice = nextLvl.ToUpgradePrice();
 

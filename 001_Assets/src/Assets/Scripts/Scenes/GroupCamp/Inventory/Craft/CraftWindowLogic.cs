@@ -45,7 +45,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
         {
             try
             {
-                // Nothing to upgrade when either item is None, for example when no next level
+                // Nothing to upgrade when either item is Invalid, for example when no next level
                 // exists.
                 if (model == StormItem.Invalid || nextLevelItem == StormItem.Invalid)
                 {

@@ -26,7 +26,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
 
         public void SetupFrom(StormTypes.Entities.Items.StormItem nextLevelItem)
         {
-            // For None only the icon is cleared; text and animator flags keep whatever the slot
+            // For Invalid only the icon is cleared; text and animator flags keep whatever the slot
             // showed before.
             if (nextLevelItem == StormTypes.Entities.Items.StormItem.Invalid)
             {
