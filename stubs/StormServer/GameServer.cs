@@ -50,11 +50,6 @@ namespace StormServer
         }
 
         /// <summary>
-        /// For tests only: in-app purchases are answered as paid instead of unpaid.
-        /// </summary>
-        public bool InAppPurchasesSucceedForTests { get; set; }
-
-        /// <summary>
         /// While set, every sign-in is answered that the server is on maintenance.
         /// </summary>
         public bool OnMaintenance { get; set; }

@@ -17,8 +17,8 @@ namespace StormServer
             server.On<BuyResourceRequest>(OnBuy);
             server.On<BuyChestRequest>(OnBuyChest);
             server.On<MushroomsToCoinsExchangeRequest>(OnExchange);
-            // Nothing is validated: a purchase is unpaid unless a test has set the switch.
-            server.On<InAppPurchaseInfo>((s, m) => s.Send(s.Server.InAppPurchasesSucceedForTests ? InAppPurchaseResolutionMessage.Success() : InAppPurchaseResolutionMessage.Failed()));
+            // Nothing is validated: every purchase is answered unpaid.
+            server.On<InAppPurchaseInfo>((s, m) => s.Send(InAppPurchaseResolutionMessage.Failed()));
         }
 
         /// <summary>

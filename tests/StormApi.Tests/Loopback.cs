@@ -77,7 +77,7 @@ namespace StormApi.Tests
     }
 
     /// <summary>
-    /// Every block built on a loopback world as GameWorld builds them, signed in as a new player:
+    /// The blocks the tests call, built on a loopback world as GameWorld builds them, signed in as a new player:
     /// the name request, the last of the initial state, has reached the blocks. Like the game's
     /// StormApiWrapper, it hands the world's messages to the blocks one at a time and never while
     /// a call to a block made through Await runs.
@@ -87,12 +87,6 @@ namespace StormApi.Tests
         private readonly object gate = new object();
         public readonly Loopback Loop;
         public readonly PlayerApiBlock Player;
-        public readonly WorldMapApiBlock WorldMap;
-        public readonly DailyShopApiBlock Shop;
-        public readonly ResourcesApiBlock Resources;
-        public readonly AchievesApiBlock Achieves;
-        public readonly TrainingApiBlock Training;
-        public readonly TutorialApiBlock Tutorial;
         public readonly QuestsApiBlock Quests;
         public readonly DebugApiBlock Debug;
         public readonly BattleApiBlock Battle;
@@ -109,12 +103,6 @@ namespace StormApi.Tests
                                          }
                                      };
             Player = new PlayerApiBlock(this, world.Client);
-            WorldMap = new WorldMapApiBlock(this, world.Client);
-            Shop = new DailyShopApiBlock(this, world.Client);
-            Resources = new ResourcesApiBlock(this, world.Client);
-            Achieves = new AchievesApiBlock(this, world.Client);
-            Training = new TrainingApiBlock(this, world.Client);
-            Tutorial = new TutorialApiBlock(this, world.Client);
             Quests = new QuestsApiBlock(this, world.Client);
             Debug = new DebugApiBlock(this, world.Client);
             Battle = new BattleApiBlock(this, world.Client);
@@ -132,19 +120,13 @@ namespace StormApi.Tests
         }
 
         /// <summary>
-        /// Hooks a handler with subscribe, runs act, and returns the first event argument that
-        /// matches, waiting for it at most ten seconds.
+        /// Hooks a handler with subscribe, runs act, and returns the first event argument, waiting
+        /// for it at most ten seconds.
         /// </summary>
-        public T Await<T>(Action<ImmGateEventHandler<T>> subscribe, Action act, Func<T, bool> match = null)
+        public T Await<T>(Action<ImmGateEventHandler<T>> subscribe, Action act)
         {
             var got = new ConcurrentQueue<T>();
-            subscribe((s, e) =>
-                      {
-                          if (match == null || match(e))
-                          {
-                              got.Enqueue(e);
-                          }
-                      });
+            subscribe((s, e) => got.Enqueue(e));
             lock (gate)
             {
                 act();

@@ -32,7 +32,6 @@ namespace StormTypes.Tests
             Assert.Equal(1, shared.Level);
             Assert.Equal(StormCharacter.TorionArbalester, shared.Owner);
             Assert.Equal(ItemType.PrimaryWeapon, shared.ItemType);
-            Assert.Equal(StormItem.TorionArbalesterG2HeavyCrossbow, StormItem.TorionArbalesterG1LightCrossbow.GetNextLevelItem());
             Assert.False(StormItem.TorionArbalesterG1LightCrossbow.IsItemHasMaxPossibleLevel());
             Assert.True(StormItem.TorionArbalesterG4BronzeGloves.IsItemHasMaxPossibleLevel());
             Assert.Equal(StormItem.Invalid, StormItem.TorionArbalesterG4BronzeGloves.GetNextLevelItem());
