@@ -12,12 +12,7 @@ namespace UnityEngine
         public bool orthographic { get; set; } = true;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float fieldOfView { get; set; } = 60f;
         public float depth { get; set; }
-        public Color backgroundColor { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
 
         // The first enabled camera tagged MainCamera.
@@ -49,16 +44,6 @@ namespace UnityEngine
             return upp == 0 ? Vector3.zero
                 : new Vector3(local.x / upp + Screen.width / 2f, local.y / upp + Screen.height / 2f, local.z);
         }
-
-        public Vector3 ScreenToViewportPoint(Vector3 position)
-        {
-            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
-        }
     }
 
     public class RuntimeAnimatorController : Object
@@ -72,8 +57,6 @@ namespace UnityEngine
         public float length { get; internal set; }
         public float speed { get { return 1f; } }
         public bool loop { get { return false; } }
-        public int shortNameHash { get { return Animator.StringToHash(Name ?? ""); } }
-        public int fullPathHash { get { return shortNameHash; } }
 
         public bool IsName(string name)
         {
@@ -91,22 +74,10 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public bool isInitialized { get { return gameObject.activeInHierarchy && runtimeAnimatorController != null; } }
 
         // The triggers set and not yet reset, for a test to read.
         public IEnumerable<string> ActiveTriggers { get { return triggers; } }
-
-        public static int StringToHash(string name)
-        {
-            unchecked
-            {
-                var h = 17;
-                foreach (var c in name)
-                    h = h * 31 + c;
-                return h;
-            }
-        }
 
         private T Get<T>(string name)
         {
@@ -209,36 +180,8 @@ namespace UnityEngine
         }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name)
-        {
-            return new Shader { name = name };
-        }
-    }
-
     public class Material : Object
     {
-        public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-        }
-
-        private Material()
-        {
-        }
-
-        public void SetFloat(string name, float value) { }
-        public void SetColor(string name, Color value) { }
     }
 
     public class Renderer : Component
@@ -246,10 +189,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public Material material { get; set; }
-        public Material sharedMaterial { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public virtual Bounds bounds
         {
@@ -262,7 +202,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
 
         public override Bounds bounds
         {
@@ -280,21 +219,13 @@ namespace UnityEngine
     {
         public string text { get; set; }
         public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
     }
-
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public bool overrideSorting { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-        public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
 
         public static void ForceUpdateCanvases()
         {
@@ -306,7 +237,6 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 
     public sealed class AudioClip : Object
@@ -319,48 +249,22 @@ namespace UnityEngine
         }
     }
 
-    // Plays nothing; remembers what it was asked to play.
+    // Plays nothing.
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public bool isPlaying { get; private set; }
-        public AudioClip LastPlayedClip { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = clip != null;
-            LastPlayedClip = clip;
-        }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
-        {
-            LastPlayedClip = oneShot;
-        }
-
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-    }
-
-    public sealed class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public bool isStopped { get { return !isPlaying; } }
-        public void Play(bool withChildren = true) { isPlaying = true; }
-        public void Stop(bool withChildren = true) { isPlaying = false; }
-        public void Pause(bool withChildren = true) { isPlaying = false; }
-        public void Clear(bool withChildren = true) { }
-        public void Simulate(float t, bool withChildren = true) { }
+        public void Play() { }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
+        public void Stop() { }
+        public void Pause() { }
     }
 
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
-        public bool isTrigger { get; set; }
 
         public virtual Bounds bounds
         {
@@ -381,20 +285,6 @@ namespace UnityEngine
         public override Bounds bounds
         {
             get { return new Bounds(transform.position + (Vector3)offset, Vector3.Scale(size, transform.lossyScale)); }
-        }
-    }
-
-    public sealed class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                var d = radius * 2 * Mathf.Max(transform.lossyScale.x, transform.lossyScale.y);
-                return new Bounds(transform.position + (Vector3)offset, new Vector3(d, d));
-            }
         }
     }
 
@@ -432,11 +322,6 @@ namespace UnityEngine
             var c = OverlapPoint(origin);
             return c == null ? new RaycastHit2D() : new RaycastHit2D { collider = c, point = origin };
         }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity)
-        {
-            return OverlapPointAll(origin).Select(c => new RaycastHit2D { collider = c, point = origin }).ToArray();
-        }
     }
 
     // Immediate-mode GUI draws nothing here: boxes are ignored and buttons are never pressed.
@@ -444,12 +329,10 @@ namespace UnityEngine
     {
         public static void Box(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
     }
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) { }
     }
 }

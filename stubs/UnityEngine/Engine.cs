@@ -5,40 +5,24 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    // Time advances by EngineLoop.FrameSeconds each frame; realtimeSinceStartup is simulated the same way.
+    // Time advances by EngineLoop.FrameSeconds each frame.
     public static class Time
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        private static float levelLoadTime;
 
         internal static void BeginFrame(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
-            deltaTime = seconds * timeScale;
+            deltaTime = seconds;
             time += deltaTime;
-        }
-
-        internal static void LevelLoaded()
-        {
-            levelLoadTime = time;
         }
 
         internal static void Clear()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0f;
+            time = deltaTime = 0f;
             frameCount = 0;
-            timeScale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 
@@ -73,12 +57,6 @@ namespace UnityEngine
                 return values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            lock (values)
-                values.Remove(key);
-        }
-
         public static void DeleteAll()
         {
             lock (values)
@@ -92,25 +70,21 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    // Messages go to EngineLoop.LogEntries, Application.logMessageReceived and (EngineLoop.EchoLog) the Console.
+    // Messages go to EngineLoop.LogEntries and (EngineLoop.EchoLog) the Console.
     public static class Debug
     {
         private static void Write(LogType type, object message)
         {
             var text = message == null ? "Null" : message.ToString();
             EngineLoop.AddLog(type, text);
-            Application.RaiseLog(text, type == LogType.Exception ? text : "", type);
         }
 
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
 
@@ -124,10 +98,6 @@ namespace UnityEngine
         {
             if (!condition)
                 Write(LogType.Assert, message);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
-        {
         }
     }
 
@@ -149,27 +119,14 @@ namespace UnityEngine
     // The device settings are settable here (Unity's are read-only); EngineLoop.Reset restores the defaults.
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-
         public static RuntimePlatform platform { get; set; }
         public static SystemLanguage systemLanguage { get; set; }
         public static string identifier { get; set; }
         public static bool isEditor { get; set; }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
         public static string version { get; set; }
-        public static string persistentDataPath { get { return System.IO.Path.GetTempPath(); } }
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
-        public static event LogCallback logMessageReceived;
-        public static event Action quitting;
 
-        // What the game asked for: URLs opened, and whether it asked to quit.
+        // The URLs the game asked to open.
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static bool QuitRequested { get; private set; }
 
         static Application()
         {
@@ -183,15 +140,7 @@ namespace UnityEngine
             identifier = "com.example.game";
             version = "1.0";
             isEditor = false;
-            QuitRequested = false;
             OpenedUrls.Clear();
-        }
-
-        internal static void RaiseLog(string condition, string stackTrace, LogType type)
-        {
-            var handler = logMessageReceived;
-            if (handler != null)
-                handler(condition, stackTrace, type);
         }
 
         public static void OpenURL(string url)
@@ -202,9 +151,6 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            QuitRequested = true;
-            if (quitting != null)
-                quitting();
         }
     }
 
@@ -212,18 +158,12 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get; set; } = "stand-in-device-0001";
-        public static string deviceModel { get; set; } = "Stand-in";
-        public static string operatingSystem { get; set; } = Environment.OSVersion.ToString();
-        public static float batteryLevel { get; set; } = -1f;
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi { get; set; } = 96f;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
     }
 
     // Assets by path, as Unity's Resources folders hold them. Resources.Register adds one (the stand-in's hook).
@@ -234,11 +174,6 @@ namespace UnityEngine
         public static void Register(string path, Object asset)
         {
             assets[Normalize(path)] = asset;
-        }
-
-        public static void Unregister(string path)
-        {
-            assets.Remove(Normalize(path));
         }
 
         internal static void Clear()
@@ -302,65 +237,40 @@ namespace UnityEngine
             return EngineLoop.Objects.SelectMany(go => new Object[] { go }.Concat(go.components.Cast<Object>()))
                 .Concat(assets.Values).OfType<T>().Distinct().ToArray();
         }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var operation = new AsyncOperation();
-            operation.Complete();
-            return operation;
-        }
     }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     // No device: the mouse is the only pointer; a test moves it (mousePosition) and presses it (SetMouseButton).
     public static class Input
     {
-        private static readonly Dictionary<int, int[]> buttons = new Dictionary<int, int[]>();
+        private static readonly HashSet<int> pressed = new HashSet<int>();
 
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return 0; } }
-        public static bool touchSupported { get { return false; } }
-        public static bool multiTouchEnabled { get; set; }
 
         public static Touch GetTouch(int index)
         {
             throw new ArgumentException("Index out of bounds.");
         }
 
-        // Holds or releases a mouse button from now on; GetMouseButtonDown/Up answer true in the frame that follows.
-        public static void SetMouseButton(int button, bool pressed)
+        // Holds or releases a mouse button from now on.
+        public static void SetMouseButton(int button, bool down)
         {
-            int[] state;
-            if (!buttons.TryGetValue(button, out state))
-                buttons[button] = state = new[] { 0, -1, -1 };
-            if ((state[0] == 1) == pressed)
-                return;
-            state[0] = pressed ? 1 : 0;
-            state[pressed ? 1 : 2] = Time.frameCount + 1;
+            if (down)
+                pressed.Add(button);
+            else
+                pressed.Remove(button);
         }
 
-        private static int[] State(int button)
-        {
-            int[] state;
-            return buttons.TryGetValue(button, out state) ? state : new[] { 0, -1, -1 };
-        }
-
-        public static bool GetMouseButton(int button) { return State(button)[0] == 1; }
-        public static bool GetMouseButtonDown(int button) { return State(button)[1] == Time.frameCount; }
-        public static bool GetMouseButtonUp(int button) { return State(button)[2] == Time.frameCount; }
+        public static bool GetMouseButton(int button) { return pressed.Contains(button); }
 
         internal static void Clear()
         {
-            buttons.Clear();
+            pressed.Clear();
             mousePosition = Vector3.zero;
         }
     }
@@ -375,55 +285,18 @@ namespace UnityEngine
     {
     }
 
-    public class PropertyAttribute : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute
-    {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
-    }
-
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : PropertyAttribute
+    public sealed class RangeAttribute : Attribute
     {
         public readonly float min, max;
         public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public readonly string tooltip;
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : PropertyAttribute
-    {
-        public readonly float height;
-        public SpaceAttribute() { height = 8f; }
-        public SpaceAttribute(float height) { this.height = height; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public readonly int minLines, maxLines;
-        public TextAreaAttribute() { minLines = 3; maxLines = 3; }
-        public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-            : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

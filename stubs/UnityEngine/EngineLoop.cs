@@ -2,12 +2,12 @@
 //
 // EngineLoop is the stand-in's own API (Unity has no such class); examples and tests drive the engine with it:
 //   RunFrame()                   runs one frame: time advances, WaitForFixedUpdate resumes, Start, Update,
-//                                Invoke and coroutines (null, WaitForSeconds, WaitUntil, ...), LateUpdate,
+//                                Invoke and coroutines (null, WaitForSeconds, ...), LateUpdate,
 //                                scene loads, WaitForEndOfFrame resumes, then deferred Destroy calls happen.
 //   RunFrames(n)                 runs n frames.
 //   RunUntil(done, maxFrames)    runs frames until done() is true (checked before each frame); returns done().
 //   RunSeconds(seconds)          runs frames until Time.time has advanced by seconds.
-//   FrameSeconds                 game time one frame takes (default 1/30 s; Time.deltaTime = it * Time.timeScale).
+//   FrameSeconds                 game time one frame takes (default 1/30 s; Time.deltaTime = it).
 //   FrameSleepMilliseconds       real time each frame sleeps (default 0), so other threads get to run.
 //   Reset()                      destroys every object (OnDisable/OnDestroy run) and clears Resources' assets,
 //                                PlayerPrefs, scenes, the log, time, input, pending work and settings.
@@ -15,7 +15,6 @@
 //                                messages; Instantiate makes live copies. Objects parented under it join it.
 //   RegisterScene(name, build)   adds a scene to the build list; build runs when the scene loads and creates
 //                                the scene's objects (a scene holds nothing otherwise).
-//   SendApplicationPause(bool), SendApplicationFocus(bool)   send those messages to active behaviours.
 //   LogEntries, ClearLog()       every Debug message so far; EchoLog (default true) also prints them to Console.
 //   ThrowExceptions              when true, an exception in a message or coroutine leaves RunFrame; when false
 //                                (default, as in Unity) it is logged with Debug.LogException and the frame goes on.
@@ -157,16 +156,6 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build)
         {
             Scenes.Add(new KeyValuePair<string, Action>(name, build));
-        }
-
-        public static void SendApplicationPause(bool paused)
-        {
-            SendToActive("OnApplicationPause", false, paused);
-        }
-
-        public static void SendApplicationFocus(bool focused)
-        {
-            SendToActive("OnApplicationFocus", false, focused);
         }
 
         internal static void AddLog(LogType type, string message)
@@ -401,29 +390,18 @@ namespace UnityEngine
             }
         }
 
-        // Invoke / InvokeRepeating.
+        // Invoke.
 
         private class Invocation
         {
             public MonoBehaviour Target;
             public string Method;
             public float At;
-            public float Repeat;
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
-            invocations.Add(new Invocation { Target = target, Method = method, At = Time.time + delay, Repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            invocations.RemoveAll(i => i.Target == target && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invocations.Any(i => i.Target == target && (method == null || i.Method == method));
+            invocations.Add(new Invocation { Target = target, Method = method, At = Time.time + delay });
         }
 
         private static void RunInvocations()
@@ -432,10 +410,7 @@ namespace UnityEngine
             {
                 if (i.At > Time.time + 1e-5f || !invocations.Contains(i))
                     continue;
-                if (i.Repeat > 0)
-                    i.At += i.Repeat;
-                else
-                    invocations.Remove(i);
+                invocations.Remove(i);
                 if (i.Target.destroyed)
                     continue;
                 if (FindMessage(i.Target.GetType(), i.Method, 0) == null)

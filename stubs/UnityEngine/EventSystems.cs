@@ -14,11 +14,8 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
 
     public class UIBehaviour : MonoBehaviour
     {
@@ -35,7 +32,6 @@ namespace UnityEngine.EventSystems
         }
 
         public bool used { get; private set; }
-        public GameObject selectedObject { get; set; }
         public void Use() { used = true; }
     }
 
@@ -44,35 +40,19 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
         public float distance;
         public int depth;
-        public Vector3 worldPosition;
-        public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
-            eligibleForClick = true;
         }
 
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public InputButton button { get; set; }
-        public int pointerId { get; set; }
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
         public Camera enterEventCamera { get; set; }
         public Camera pressEventCamera { get; set; }
     }
@@ -82,8 +62,6 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
-
-        public GameObject currentSelectedGameObject { get; private set; }
 
         protected virtual void OnEnable()
         {
@@ -97,11 +75,6 @@ namespace UnityEngine.EventSystems
                 current = null;
         }
 
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            currentSelectedGameObject = selected;
-        }
-
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -112,7 +85,7 @@ namespace UnityEngine.EventSystems
                 .Select(g => g.gameObject).Distinct()
                 .OrderByDescending(go => Depth(go)).ThenByDescending(go => order.IndexOf(go));
             foreach (var go in hits)
-                raycastResults.Add(new RaycastResult { gameObject = go, screenPosition = eventData.position });
+                raycastResults.Add(new RaycastResult { gameObject = go });
         }
 
         // Later siblings draw over earlier ones: a path of sibling indices orders the hierarchy.
@@ -122,13 +95,6 @@ namespace UnityEngine.EventSystems
             for (var t = go.transform; t != null; t = t.parent)
                 path = t.GetSiblingIndex().ToString("D6") + "/" + path;
             return path;
-        }
-
-        public bool IsPointerOverGameObject()
-        {
-            var results = new List<RaycastResult>();
-            RaycastAll(new PointerEventData(this) { position = Input.mousePosition }, results);
-            return results.Count > 0;
         }
     }
 
@@ -159,26 +125,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerExitHandler> pointerExitHandler
         {
             get { return (h, d) => h.OnPointerExit((PointerEventData)d); }
-        }
-
-        public static EventFunction<IBeginDragHandler> beginDragHandler
-        {
-            get { return (h, d) => h.OnBeginDrag((PointerEventData)d); }
-        }
-
-        public static EventFunction<IDragHandler> dragHandler
-        {
-            get { return (h, d) => h.OnDrag((PointerEventData)d); }
-        }
-
-        public static EventFunction<IEndDragHandler> endDragHandler
-        {
-            get { return (h, d) => h.OnEndDrag((PointerEventData)d); }
-        }
-
-        public static EventFunction<IDropHandler> dropHandler
-        {
-            get { return (h, d) => h.OnDrop((PointerEventData)d); }
         }
 
         private static IEnumerable<T> Handlers<T>(GameObject target)
@@ -215,21 +161,6 @@ namespace UnityEngine.EventSystems
             for (var t = root == null ? null : root.transform; t != null; t = t.parent)
             {
                 if (Execute(t.gameObject, eventData, callbackFunction))
-                    return t.gameObject;
-            }
-            return null;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-        {
-            return Handlers<T>(go).Any();
-        }
-
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (var t = root == null ? null : root.transform; t != null; t = t.parent)
-            {
-                if (CanHandleEvent<T>(t.gameObject))
                     return t.gameObject;
             }
             return null;

@@ -54,11 +54,6 @@ namespace UnityEngine.Events
             listeners.Clear();
         }
 
-        public int GetPersistentEventCount()
-        {
-            return persistent.Count;
-        }
-
         public void SetPersistentListenerState(int index, UnityEventCallState state)
         {
             if (index >= 0 && index < persistent.Count)

@@ -23,11 +23,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
-
         private static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.destroyed;
@@ -94,13 +89,6 @@ namespace UnityEngine
             Destroy(obj, t);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            var go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
-            if (go != null)
-                go.transform.root.gameObject.dontDestroyOnLoad = true;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null, false);
@@ -165,7 +153,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool isAsset;
-        [NonSerialized] internal bool dontDestroyOnLoad;
         private bool active = true;
 
         public GameObject() : this("New Game Object")
@@ -234,11 +221,6 @@ namespace UnityEngine
                 EngineLoop.ActivationChanged(this, !was);
         }
 
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
         internal void Attach(Component c)
         {
             c.gameObjectRef = this;
@@ -256,11 +238,8 @@ namespace UnityEngine
                 return type == typeof(RectTransform) ? transform.ToRectTransform() : transform;
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) == null)
-                        AddComponent(t);
-                }
+                if (GetComponent(req.m_Type0) == null)
+                    AddComponent(req.m_Type0);
             }
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
@@ -380,17 +359,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.Objects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
+            return EngineLoop.Objects.FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
         }
     }
 
@@ -424,11 +393,6 @@ namespace UnityEngine
         {
             get { return gameObject.tag; }
             set { gameObject.tag = value; }
-        }
-
-        public bool CompareTag(string value)
-        {
-            return gameObject.tag == value;
         }
 
         public T GetComponent<T>()
@@ -516,11 +480,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken, enableSent, started;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineLoop.StartCoroutine(this, routine);
@@ -564,22 +523,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            EngineLoop.AddInvoke(this, methodName, time, 0f);
-        }
-
-        public void CancelInvoke()
-        {
-            EngineLoop.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineLoop.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName = null)
-        {
-            return EngineLoop.IsInvoking(this, methodName);
+            EngineLoop.AddInvoke(this, methodName, time);
         }
     }
 

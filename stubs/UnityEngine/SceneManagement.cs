@@ -1,23 +1,18 @@
 // Stand-in for the Unity engine (UnityEngine.dll): scenes by name. A scene holds no objects here; loading one
-// destroys the objects not kept with DontDestroyOnLoad and runs the build action EngineLoop.RegisterScene gave it.
+// destroys the scene's objects and runs the build action EngineLoop.RegisterScene gave it.
 using System;
 using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name { get; private set; }
-        public int buildIndex { get; private set; }
-        public bool isLoaded { get { return name != null; } }
         public bool IsValid() { return name != null; }
 
         // The objects at the top of the hierarchy, active or not, without prefab assets (the stand-in keeps one scene's objects).
@@ -29,15 +24,9 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        private static Scene active = new Scene("", -1);
+        private static Scene active = new Scene("");
         private static string pendingName;
         private static AsyncOperation pendingOperation;
-
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCountInBuildSettings { get { return EngineLoop.Scenes.Count; } }
 
         public static Scene GetActiveScene()
         {
@@ -45,27 +34,17 @@ namespace UnityEngine.SceneManagement
         }
 
         // Like Unity, the load happens at the end of the current frame.
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static void LoadScene(string sceneName)
         {
             pendingName = sceneName;
             pendingOperation = null;
         }
 
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            LoadScene(EngineLoop.Scenes[sceneBuildIndex].Key, mode);
-        }
-
         // Progress rises over a few frames to 0.9 and holds there until allowSceneActivation; then the scene loads.
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             pendingName = sceneName;
             return pendingOperation = new AsyncOperation();
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            return LoadSceneAsync(EngineLoop.Scenes[sceneBuildIndex].Key, mode);
         }
 
         internal static void Tick()
@@ -89,28 +68,20 @@ namespace UnityEngine.SceneManagement
 
         private static void Load(string name)
         {
-            var old = active;
             foreach (var go in EngineLoop.Objects.ToArray())
             {
-                if (ReferenceEquals(go.transform.parentTransform, null) && !go.isAsset && !go.dontDestroyOnLoad)
+                if (ReferenceEquals(go.transform.parentTransform, null) && !go.isAsset)
                     EngineLoop.DestroyNow(go);
             }
-            if (sceneUnloaded != null && old.name != "")
-                sceneUnloaded(old);
             var index = EngineLoop.Scenes.FindIndex(s => s.Key == name);
-            active = new Scene(name, index);
-            Time.LevelLoaded();
+            active = new Scene(name);
             if (index >= 0 && EngineLoop.Scenes[index].Value != null)
                 EngineLoop.Scenes[index].Value();
-            if (activeSceneChanged != null)
-                activeSceneChanged(old, active);
-            if (sceneLoaded != null)
-                sceneLoaded(active, LoadSceneMode.Single);
         }
 
         internal static void Clear()
         {
-            active = new Scene("", -1);
+            active = new Scene("");
             pendingName = null;
             pendingOperation = null;
         }

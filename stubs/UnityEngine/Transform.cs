@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform parentTransform;
@@ -53,18 +51,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -105,11 +91,6 @@ namespace UnityEngine
         private static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.World ? translation : rotation * translation;
         }
 
         public void SetParent(Transform p)
@@ -205,12 +186,6 @@ namespace UnityEngine
             SetSiblingIndex(int.MaxValue);
         }
 
-        public void DetachChildren()
-        {
-            foreach (var c in children.ToArray())
-                c.SetParent(null);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
@@ -253,63 +228,18 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
-
-        private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
-        private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 m_SizeDelta = new Vector2(100, 100);
         private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
-        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
         public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-
-        private Rect ParentRect
-        {
-            get
-            {
-                var p = parent as RectTransform;
-                return p != null ? p.rect : Rect.zero;
-            }
-        }
-
-        private Vector2 AnchorReference
-        {
-            get
-            {
-                var pr = ParentRect;
-                var n = new Vector2(Mathf.Lerp(anchorMin.x, anchorMax.x, pivot.x), Mathf.Lerp(anchorMin.y, anchorMax.y, pivot.y));
-                return pr.position + Vector2.Scale(pr.size, n);
-            }
-        }
-
-        public Vector2 anchoredPosition
-        {
-            get { return (Vector2)localPosition - AnchorReference; }
-            set
-            {
-                var p = AnchorReference + value;
-                localPosition = new Vector3(p.x, p.y, localPosition.z);
-            }
-        }
 
         public Rect rect
         {
             get
             {
-                var size = Vector2.Scale(ParentRect.size, anchorMax - anchorMin) + sizeDelta;
-                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+                return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
             }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var parentSize = ParentRect.size;
-            if (axis == Axis.Horizontal)
-                sizeDelta = new Vector2(size - parentSize.x * (anchorMax.x - anchorMin.x), sizeDelta.y);
-            else
-                sizeDelta = new Vector2(sizeDelta.x, size - parentSize.y * (anchorMax.y - anchorMin.y));
         }
 
         public void GetLocalCorners(Vector3[] corners)

@@ -15,45 +15,23 @@ namespace UnityEngine.UI
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public Material material { get; set; }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
-        public virtual void SetAllDirty() { }
         public virtual void SetNativeSize() { }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable { get; set; } = true;
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] private string m_Text = "";
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public int fontSize { get; set; } = 14;
-        public bool supportRichText { get; set; } = true;
-        public bool resizeTextForBestFit { get; set; }
-        public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
-        public float preferredHeight { get { return fontSize * 1.2f; } }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
         [SerializeField] private Sprite m_Sprite;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Sprite overrideSprite { get; set; }
-        public Type type { get; set; }
-        public FillMethod fillMethod { get; set; }
-        public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
 
         public override void SetNativeSize()
         {
@@ -67,8 +45,6 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_Interactable = true;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Graphic targetGraphic { get; set; }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
         // Not interactable when an enclosing CanvasGroup says so, as in Unity.
         public virtual bool IsInteractable()
@@ -79,16 +55,12 @@ namespace UnityEngine.UI
             {
                 if (!group.interactable)
                     return false;
-                if (group.ignoreParentGroups)
-                    break;
             }
             return true;
         }
 
         public virtual void Select()
         {
-            if (EventSystem.current != null)
-                EventSystem.current.SetSelectedGameObject(gameObject);
         }
 
         public virtual void OnPointerDown(PointerEventData eventData) { }
@@ -117,8 +89,6 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public enum ToggleTransition { None, Fade }
-
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
@@ -127,8 +97,6 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_IsOn;
         [SerializeField] private ToggleGroup m_Group;
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
-        public ToggleTransition toggleTransition;
 
         public ToggleGroup group
         {
@@ -150,25 +118,17 @@ namespace UnityEngine.UI
         public bool isOn
         {
             get { return m_IsOn; }
-            set { Set(value, true); }
-        }
-
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            Set(value, false);
-        }
-
-        private void Set(bool value, bool notify)
-        {
-            if (m_IsOn == value)
-                return;
-            if (!value && m_Group != null && IsActive() && !m_Group.allowSwitchOff && !m_Group.AnyOtherTogglesOn(this))
-                return;
-            m_IsOn = value;
-            if (value && m_Group != null && IsActive())
-                m_Group.NotifyToggleOn(this);
-            if (notify)
+            set
+            {
+                if (m_IsOn == value)
+                    return;
+                if (!value && m_Group != null && IsActive() && !m_Group.AnyOtherTogglesOn(this))
+                    return;
+                m_IsOn = value;
+                if (value && m_Group != null && IsActive())
+                    m_Group.NotifyToggleOn(this);
                 onValueChanged.Invoke(value);
+            }
         }
 
         protected virtual void OnEnable()
@@ -194,8 +154,6 @@ namespace UnityEngine.UI
     {
         [NonSerialized] private readonly List<Toggle> toggles = new List<Toggle>();
 
-        public bool allowSwitchOff { get; set; }
-
         internal void RegisterToggle(Toggle toggle)
         {
             if (!toggles.Contains(toggle))
@@ -220,31 +178,10 @@ namespace UnityEngine.UI
                     t.isOn = false;
             }
         }
-
-        public bool AnyTogglesOn()
-        {
-            return toggles.Any(t => t.isOn);
-        }
-
-        public IEnumerable<Toggle> ActiveToggles()
-        {
-            return toggles.Where(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            var switchOff = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (var t in toggles.ToArray())
-                t.isOn = false;
-            allowSwitchOff = switchOff;
-        }
     }
 
     public class Slider : Selectable
     {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-
         [Serializable]
         public class SliderEvent : UnityEvent<float>
         {
@@ -252,43 +189,25 @@ namespace UnityEngine.UI
 
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private float m_Value;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public Direction direction { get; set; }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, true); } }
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
 
         public virtual float value
         {
             get { return m_Value; }
-            set { Set(value, true); }
+            set { Set(value); }
         }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(minValue, maxValue) ? 0 : Mathf.InverseLerp(minValue, maxValue, value); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-        }
-
-        public void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
-        }
-
-        private void Set(float input, bool notify)
+        private void Set(float input)
         {
             var v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers)
-                v = Mathf.Round(v);
             if (m_Value == v)
                 return;
             m_Value = v;
-            if (notify)
-                m_OnValueChanged.Invoke(v);
+            m_OnValueChanged.Invoke(v);
         }
     }
 
@@ -301,42 +220,20 @@ namespace UnityEngine.UI
 
         [SerializeField] private Vector2 m_NormalizedPosition = new Vector2(0, 1);
 
-        public RectTransform content;
-        public RectTransform viewport;
-        public bool horizontal = true;
         public bool vertical = true;
-        public bool inertia = true;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-
-        public Vector2 velocity { get; set; }
-
-        public Vector2 normalizedPosition
-        {
-            get { return m_NormalizedPosition; }
-            set
-            {
-                if (m_NormalizedPosition == value)
-                    return;
-                m_NormalizedPosition = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
-        }
 
         public float verticalNormalizedPosition
         {
             get { return m_NormalizedPosition.y; }
-            set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
-        }
-
-        public void StopMovement()
-        {
-            velocity = Vector2.zero;
+            set
+            {
+                var position = new Vector2(m_NormalizedPosition.x, value);
+                if (m_NormalizedPosition == position)
+                    return;
+                m_NormalizedPosition = position;
+                onValueChanged.Invoke(position);
+            }
         }
     }
 
@@ -347,20 +244,9 @@ namespace UnityEngine.UI
         {
         }
 
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         [SerializeField] private string m_Text = "";
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
-        public Text textComponent;
-        public Graphic placeholder;
-        public int characterLimit;
-
-        public bool isFocused { get; private set; }
 
         public string text
         {
@@ -368,55 +254,19 @@ namespace UnityEngine.UI
             set
             {
                 var v = value ?? "";
-                if (characterLimit > 0 && v.Length > characterLimit)
-                    v = v.Substring(0, characterLimit);
                 if (m_Text == v)
                     return;
                 m_Text = v;
-                if (textComponent != null)
-                    textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }
-
-        public void ActivateInputField() { isFocused = true; }
-
-        public void DeactivateInputField()
-        {
-            isFocused = false;
-            onEndEdit.Invoke(m_Text);
-        }
     }
 
-    public class RectOffset
-    {
-        public int left, right, top, bottom;
-    }
-
-    public abstract class LayoutGroup : UIBehaviour
-    {
-        public RectOffset padding = new RectOffset();
-    }
-
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing;
-        public bool childForceExpandWidth = true;
-        public bool childForceExpandHeight = true;
-        public bool childControlWidth;
-        public bool childControlHeight;
-    }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    public class HorizontalLayoutGroup : UIBehaviour
     {
     }
 
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    public class VerticalLayoutGroup : UIBehaviour
     {
-    }
-
-    public class Mask : UIBehaviour
-    {
-        public bool showMaskGraphic = true;
     }
 }

@@ -7,8 +7,6 @@ using UnityEngine.UI;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-
     public enum PurchaseFailureReason
     {
         PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled,
@@ -17,16 +15,12 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        public ProductDefinition(string storeSpecificId)
         {
-            this.id = id;
             this.storeSpecificId = storeSpecificId;
-            this.type = type;
         }
 
-        public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
     }
 
     public class Product
@@ -41,8 +35,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; private set; }
         public string receipt { get; private set; }
         public string transactionID { get; private set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
-        public bool availableToPurchase { get { return true; } }
     }
 
     // A buy button: a click asks the store for its product; the answer comes on a later frame.
@@ -100,7 +92,7 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(IAPButton button)
             {
-                var definition = new ProductDefinition(button.productId, button.productId, ProductType.Consumable);
+                var definition = new ProductDefinition(button.productId);
                 var receipt = approvedReceipt;
                 approvedReceipt = null;
                 if (receipt == null)
@@ -120,17 +112,10 @@ namespace UnityEngine.Purchasing.Security
 {
     public interface IPurchaseReceipt
     {
-        string productID { get; }
-        string transactionID { get; }
-        DateTime purchaseDate { get; }
     }
 
     public class IAPSecurityException : Exception
     {
-        public IAPSecurityException()
-        {
-        }
-
         public IAPSecurityException(string message) : base(message)
         {
         }
