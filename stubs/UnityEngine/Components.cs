@@ -82,12 +82,14 @@ namespace UnityEngine
     }
 
     // Stores parameters; nothing animates. The current state is the last one Play or SetTrigger named, and it
-    // has always finished (normalizedTime 1).
+    // has always finished (normalizedTime 1). The first state Play names stands for the controller's default
+    // state, which Rebind returns to.
     public class Animator : Behaviour
     {
         [NonSerialized] private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         [NonSerialized] private readonly HashSet<string> triggers = new HashSet<string>();
         [NonSerialized] private string state;
+        [NonSerialized] private string defaultState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
@@ -139,6 +141,7 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {
+            defaultState = defaultState ?? stateName;
             state = stateName;
         }
 
@@ -146,7 +149,7 @@ namespace UnityEngine
         {
             parameters.Clear();
             triggers.Clear();
-            state = null;
+            state = defaultState;
         }
 
         public void Update(float deltaTime)

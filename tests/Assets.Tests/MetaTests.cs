@@ -39,6 +39,7 @@ using StormTypes.Messages.FromClient.RateUs;
 using StormTypes.Messages.FromServer.Basic;
 using StormTypes.Messages.FromServer.Player;
 using StormTypes.Messages.FromServer.RateUs;
+using StormTypes.Messages.FromServer.Tutorial;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -399,6 +400,8 @@ namespace Assets.Tests
         public void ShadowTutorialFollowsTheTutorialStateAndLetsTapsThrough()
         {
             var world = SignedIn();
+            WindowsScene();
+            Part<Text>(Prefab<PlayerNotificationWindow>(PrefabName.PlayerNotificationWindow), "Text");
             new GameObject("EventSystem").AddComponent<EventSystem>();
             var tapped = 0;
             var button = new GameObject("Button", typeof(RectTransform)).AddComponent<Image>();
@@ -421,6 +424,11 @@ namespace Assets.Tests
             shadow.OnPointerClick(new PointerEventData(EventSystem.current));
             Assert.Equal(1, tapped);
             Assert.True(animator.IsTriggerSet("Tap"));
+
+            Session().Send(new TextNotificationDto { Message = "News" });
+            Session().Send(new TutorialSnapshotDto { TutorialState = TutorialState.Shadow1 });
+            Window<PlayerNotificationWindow>().OnPointerClick(null);
+            Assert.True(Game.Frames(() => animator.IsTriggerSet(TutorialState.Shadow1.ToString())));
             NoErrors();
         }
 

@@ -308,6 +308,7 @@ namespace Assets.Tests
             Game.Frames(() => false, 20);
 
             Assert.Contains(EngineLoop.LogEntries, e => e.Message == "Invalid receipt, not unlocking content");
+            Assert.Null(Object.FindObjectOfType<InAppPendingWindow>());
             Assert.Empty(AppMetrica.RecordedEvents);
             Assert.Empty(Sent<InAppPurchaseInfo>(from));
         }

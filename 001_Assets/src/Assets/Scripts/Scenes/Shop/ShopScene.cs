@@ -171,6 +171,7 @@ namespace Assets.Scripts.Scenes.Shop
             catch (IAPSecurityException)
             {
                 Debug.Log("Invalid receipt, not unlocking content");
+                pendingWindow.OnPurchaseFailed();
                 validPurchase = false;
             }
             if (validPurchase)

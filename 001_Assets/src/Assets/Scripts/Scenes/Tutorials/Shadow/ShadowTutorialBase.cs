@@ -195,8 +195,8 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
             {
                 return;
             }
-            // Throws KeyNotFoundException for any key missing from TriggersOrder, including
-            // tutorial state names that have no entry.
+            // Throws KeyNotFoundException for any key missing from TriggersOrder; every tutorial
+            // state name has an entry.
             var devision = TutorialTriggers.TriggersOrder[_key];
             if (!PlayerPrefs.HasKey(TutorCombiner.Format(_key)))
             {

@@ -110,8 +110,7 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
             }
 
             UnityEngine.Debug.Log("OK state is:"+ state);
-            // Sends the raw state name, so every TutorialState value reaching this line needs an
-            // entry in TriggersOrder.
+            // Sends the raw state name; TriggersOrder has an entry for every TutorialState value.
             SendTutorAnalyticsEvent(state.ToString());
             if (state == TutorialState.FirstCampArrived)
             {
