@@ -188,14 +188,21 @@ namespace StormServer
                    };
         }
 
+        /// <summary>
+        /// A unit the profile gives no row stands in the back row.
+        /// </summary>
+        public static SlotType Row(StormUnitDto unit)
+        {
+            return unit.SlotType == SlotType.Incorrect ? SlotType.BackRow : unit.SlotType;
+        }
+
         private static StormUnitInBattleDto InBattle(string playerId, StormUnitDto unit)
         {
             var id = BattleEntityId.SetupFrom(playerId, GameEntityId.FromString(unit.Character.ToString()));
             return new StormUnitInBattleDto
                    {
                        Character = unit.Character,
-                       // A unit the profile gives no row stands in the back row.
-                       SlotType = unit.SlotType == SlotType.Incorrect ? SlotType.BackRow : unit.SlotType,
+                       SlotType = Row(unit),
                        BaseHealth = unit.BaseHealth,
                        PickedItemsIds = unit.PickedItemsIds.ToList(),
                        TotalHealth = unit.TotalHealth,

@@ -38,7 +38,8 @@ namespace StormServer
         }
 
         /// <summary>
-        /// The next level costs the experience and gold of SkillsSharedFormulas' table.
+        /// The next level costs the experience and gold of SkillsSharedFormulas' table. The client
+        /// raises the level on the card it holds, so the profile is not sent again.
         /// </summary>
         private static void OnImproveSkill(ServerSession s, SkillImproveRequest m)
         {
@@ -54,7 +55,6 @@ namespace StormServer
             experience.Increase(skill.Anchor, -price.ExperienceToUpgrade);
             skill.Level++;
             s.Send(player.SkillExperience);
-            s.Send(player.Profile);
             s.Send(player.Resources);
         }
 
@@ -120,7 +120,12 @@ namespace StormServer
                 Fail(s);
                 return;
             }
+            var at = picked.IndexOf(m.NewCharacter);
             picked[picked.IndexOf(m.OldCharacter)] = m.NewCharacter;
+            if (at >= 0)
+            {
+                picked[at] = m.OldCharacter;
+            }
             s.Send(s.Player.Profile);
         }
     }

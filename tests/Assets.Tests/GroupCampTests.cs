@@ -214,9 +214,12 @@ namespace Assets.Tests
         private static GroupCamp GroupCampScene(params WorldCity[] backgrounds)
         {
             var respawn = new GameObject("Respawn") { tag = "Player1Respawn" };
-            var row = new GameObject("Incorrect");
-            row.transform.SetParent(respawn.transform);
-            new GameObject("Place").transform.SetParent(row.transform);
+            foreach (var name in new[] { "FrontRow", "BackRow" })
+            {
+                var row = new GameObject(name);
+                row.transform.SetParent(respawn.transform);
+                new GameObject("Place").transform.SetParent(row.transform);
+            }
             var chest = Fill(Child(new GameObject("ChestPlace"), "Chest").AddComponent<LocalPointLogic>());
             Set(chest, "TimerText", Child(chest.gameObject, "T").AddComponent<TextMesh>());
             Set(chest, "TimerTextOutline", Child(chest.gameObject, "O").AddComponent<TextMesh>());
@@ -265,10 +268,12 @@ namespace Assets.Tests
             Assert.Equal("Place", unit.transform.parent.name);
             Assert.Contains(unit.gameObject.EnumerateAllChild(), c => c.name == "FrontFoot");
 
+            session.Send(WorldPromotionEvent.FromCity(WorldCity.WoodCuttersVillage));
             session.Send(new NewUnitEnabledDto { Unit = new StormUnitDto { Character = StormCharacter.Heatseeker } });
             session.Send(WorldPromotionEvent.FromCity(WorldCity.Green));
             Assert.True(Game.Frames(() => Find<TownsInfoWindow>() != null));
             EngineLoop.RunFrame();
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<TownsInfoWindow>());
             Assert.Contains("UpTo" + (int)WorldCity.Green, Find<TownsInfoWindow>().animator.ActiveTriggers);
         }
 
@@ -444,6 +449,7 @@ namespace Assets.Tests
         public void ImprovingASkillShowsTheLevelItReachesAndTellsTheServer()
         {
             var world = Camp();
+            Session().Player.SkillExperience.SkillExperience.Increase(world.Player.PlayerInfo.AvailableUnits[0].PickedSkillIds[0], 10);
             var panel = SkillsCollection();
             var card = Cards(panel, "PickedSkillsRoot").First(c => c.Model.Anchor == world.Player.PlayerInfo.AvailableUnits[0].PickedSkillIds[0]);
             var skill = OpenSkill(card);
@@ -454,6 +460,9 @@ namespace Assets.Tests
             Assert.Equal(card.Model.Anchor, Sent<SkillImproveRequest>().SkillToImprove);
             Assert.Equal("2", Get<Text>(Find<LevelUpSkill>(), "Level").text);
             Assert.Equal(2, card.Model.Level);
+            Assert.True(Game.Frames(() => world.Resources.Info.Coins == 990));
+            skill.Improve();
+            Assert.Equal("3", Get<Text>(skill.GetComponent<SkillExperienceInformation>(), "Level").text);
         }
 
         [Fact]
@@ -526,6 +535,8 @@ namespace Assets.Tests
             TownsWindowPrefab(WorldCity.IntroCamp, WorldCity.ForestCamp);
 
             new GameObject("Flag").AddComponent<Flag>().OnPointerClick(Tap());
+            EngineLoop.RunFrame();
+            Assert.False(Find<TownsInfoWindow>().animator.enabled);
 
             var slots = Find<TownsInfoWindow>().GetComponentsInChildren<TownSlot>();
             Assert.Equal(new[] { "IntroCamp", "ForestCamp" }, slots.Select(t => Get<Text>(t, "title").text).ToArray());

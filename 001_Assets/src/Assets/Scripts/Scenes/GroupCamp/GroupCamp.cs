@@ -7,6 +7,7 @@ using Assets.Scripts.Scenes.WorldMap.Points;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using ImmGate.Base.Events;
 using StormTypes.BasicTypes.Map;
+using StormTypes.Entities.Characters;
 using StormTypes.Messages.FromServer.Player;
 using StormTypes.Messages.FromServer.World;
 using UnityEngine;
@@ -126,8 +127,8 @@ namespace Assets.Scripts.Scenes.GroupCamp
             Debug.Log("================== private void OnCityPromoted( " + lastShowCity + " >> " + wpe.NewCity);
             UpdateFlag(wpe.NewCity);
 
-            // Throws if the city has no entry in the table.
-            var unit = CityCharacter.eachCityContainThisCharacter[wpe.NewCity];
+            StormCharacter unit;
+            CityCharacter.eachCityContainThisCharacter.TryGetValue(wpe.NewCity, out unit);
             //get unit for city
             var units = gameWorld.Player.PlayerInfo.AvailableUnits;
             var un = units.FirstOrDefault(u => unit == u.Character);

@@ -109,9 +109,9 @@ namespace Assets.Scripts.Scenes.Shared.Windows.GroupCamp
         public void Start()
         {
             Debug.Log(string.Format("public void Start cityTo  {0}", cityTo.ToString()));
-            // DarkWood as a destination skips the travel animation and leaves the animator
+            // A cityTo left at its default skips the travel animation and leaves the animator
             // disabled.
-            if (cityTo != WorldCity.DarkWood)
+            if (cityTo != WorldCity.Invalid)
             {
                 animator.enabled = true;
                 string trigerName = string.Empty;
