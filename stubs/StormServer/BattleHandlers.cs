@@ -188,21 +188,14 @@ namespace StormServer
                    };
         }
 
-        /// <summary>
-        /// A unit the profile gives no row stands in the back row.
-        /// </summary>
-        public static SlotType Row(StormUnitDto unit)
-        {
-            return unit.SlotType == SlotType.Incorrect ? SlotType.BackRow : unit.SlotType;
-        }
-
         private static StormUnitInBattleDto InBattle(string playerId, StormUnitDto unit)
         {
             var id = BattleEntityId.SetupFrom(playerId, GameEntityId.FromString(unit.Character.ToString()));
             return new StormUnitInBattleDto
                    {
                        Character = unit.Character,
-                       SlotType = Row(unit),
+                       // A unit the profile gives no row stands in the back row.
+                       SlotType = unit.SlotType == SlotType.Incorrect ? SlotType.BackRow : unit.SlotType,
                        BaseHealth = unit.BaseHealth,
                        PickedItemsIds = unit.PickedItemsIds.ToList(),
                        TotalHealth = unit.TotalHealth,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using StormTypes;
+using StormTypes.BasicTypes.Inventory;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.Quests;
 using StormTypes.BasicTypes.Rating;
@@ -123,8 +124,7 @@ namespace StormServer
 
         private static StormUnitDto NewUnit(StormCharacter character)
         {
-            var unit = new StormUnitDto { Character = character, BaseHealth = 100 };
-            unit.SlotType = BattleHandlers.Row(unit);
+            var unit = new StormUnitDto { Character = character, BaseHealth = 100, SlotType = SlotType.BackRow };
             unit.AvailableSkills.AddRange(character.ToAvailableSkill().Select(s => new StormCardDto { Anchor = s.Anchor, Level = 1, Cost = s.ApCost }));
             unit.PickedSkillIds.AddRange(unit.AvailableSkills.Take(CharactersSharedFormulas.MaxSkillsCanBePickedPerUnit).Select(s => s.Anchor));
             unit.PickedItemsIds.AddRange(character.ToAvailableItems().Where(i => i.Level == ItemsSharedFormulas.ItemMinPossibleLevel).Select(i => i.Anchor));
