@@ -37,6 +37,11 @@ namespace StormServer
             public readonly BattleSnapshotDto Field = new BattleSnapshotDto { TurnNo = 1 };
             public ServerSession[] Sides;
             public WorldPointDto Point;
+
+            /// <summary>
+            /// The players whose battle scene has yet to answer ReadyToProceed; the first turn starts when none is left.
+            /// </summary>
+            public List<ServerSession> Preparing;
         }
 
         public static void Register(GameServer server)
@@ -50,7 +55,7 @@ namespace StormServer
             server.On<BattleMove>(OnMove);
             // Taunts and other activities go to the opponent.
             server.On<BattleActivity>((s, m) => Send(s.Battle, m, s));
-            server.On<ReadyToProceed>((s, m) => s.Send(HurryUp.Instantiate(TurnSeconds)));
+            server.On<ReadyToProceed>(OnReady);
         }
 
         /// <summary>
@@ -76,9 +81,9 @@ namespace StormServer
         /// <summary>
         /// Without a second session the bot plays Player2 with one unit of the given character.
         /// </summary>
-        public static void Start(ServerSession first, ServerSession second, StormCharacter bot, WorldPointDto point)
+        public static void Start(ServerSession first, ServerSession second, StormCharacter bot, WorldPointDto point, string scene = "Battle")
         {
-            var battle = new Battle { Sides = new[] { first, second }, Point = point };
+            var battle = new Battle { Sides = new[] { first, second }, Point = point, Preparing = new[] { first, second }.Where(x => x != null).ToList() };
             battle.Field.Player = Side(first.Player.Id, first.Player.Profile.PlayerName, first.Player.Profile.PickedUnits);
             battle.Field.Player2 = second != null
                                        ? Side(second.Player.Id, second.Player.Profile.PlayerName, second.Player.Profile.PickedUnits)
@@ -91,8 +96,24 @@ namespace StormServer
             {
                 second.Battle = battle;
             }
-            Send(battle, new BattleInfoDto { Scene = "Battle", FieldState = battle.Field });
-            Send(battle, new TurnStarted(battle.Field.ActivePlayerId));
+            Send(battle, new BattleInfoDto { Scene = scene, FieldState = battle.Field });
+        }
+
+        private static void OnReady(ServerSession s, ReadyToProceed m)
+        {
+            s.Send(HurryUp.Instantiate(TurnSeconds));
+            var battle = s.Battle;
+            if (battle == null)
+            {
+                return;
+            }
+            lock (battle)
+            {
+                if (battle.Preparing.Remove(s) && battle.Preparing.Count == 0)
+                {
+                    Send(battle, new TurnStarted(battle.Field.ActivePlayerId));
+                }
+            }
         }
 
         private static void OnMove(ServerSession s, BattleMove m)
@@ -117,15 +138,16 @@ namespace StormServer
                     next.CardsInHands.ForEach(c => c.Useable = true);
                     battle.Field.ActivePlayerId = next.PlayerId;
                     battle.Field.TurnNo++;
-                    Send(battle, new TurnStarted(next.PlayerId));
                     Send(battle, battle.Field);
+                    Send(battle, new TurnStarted(next.PlayerId));
                 }
                 else
                 {
                     var card = sides.Me.CardsInHands.FirstOrDefault(c => c.BattleId == m.Emitter);
                     if (card != null)
                     {
-                        card.Useable = false;
+                        // A used card leaves the hand.
+                        sides.Me.PickedUnits.ForEach(u => u.CardsInHands.Remove(card));
                         sides.Me.ActionPoints = System.Math.Max(0, sides.Me.ActionPoints - card.Cost);
                     }
                     sides.Enemy.PickedUnits.Where(u => u.BattleId == m.Receiver).ToList().ForEach(u => u.CurrentHp = 0);

@@ -3,6 +3,7 @@ using System.Linq;
 
 using StormTypes.BasicTypes.Reward;
 using StormTypes.Entities.Characters;
+using StormTypes.Entities.Scenes;
 using StormTypes.Messages.FromClient.Achieves;
 using StormTypes.Messages.FromClient.Training;
 using StormTypes.Messages.FromClient.Tutorial;
@@ -68,13 +69,17 @@ namespace StormServer
             var tutorial = s.Player.Tutorial;
             var opponent = tutorial.TutorialState == TutorialState.BearBattleReady ? StormCharacter.BlackBear
                          : tutorial.TutorialState == TutorialState.GladiatorBattleReady ? StormCharacter.IshmarGladiator : StormCharacter.AxeRogue;
+            // A tutorial battle is played in its tutorial's scene, any later one in "Battle".
+            var scene = tutorial.TutorialState == TutorialState.BearBattleReady ? TutorialScene.TutorialBear
+                      : tutorial.TutorialState == TutorialState.GladiatorBattleReady ? TutorialScene.TutorialIronclad
+                      : tutorial.TutorialState == TutorialState.RobbersBattleReady ? TutorialScene.TutorialRobbers : TutorialScene.Invalid;
             if (tutorial.TutorialState < TutorialState.FullyCompleted)
             {
                 tutorial.TutorialState++;
             }
             var point = WorldMapHandlers.StartBattleForPoint(s);
             s.Send(tutorial);
-            BattleHandlers.Start(s, null, opponent, point);
+            BattleHandlers.Start(s, null, opponent, point, scene == TutorialScene.Invalid ? "Battle" : scene.ToString());
         }
     }
 }

@@ -110,13 +110,14 @@ namespace Assets.Tests
 
         /// <summary>
         /// The battle scene as it holds its objects, with the prefabs it instantiates, for a tutorial
-        /// battle the server has started and the player's client has taken.
+        /// battle the fight button has started, the scene before it handing on all the server sent.
         /// </summary>
         private static GameObject BattleScene()
         {
             var world = Game.SignIn();
             world.Tutorial.StartNextTutorialBattle();
-            Assert.True(Game.Until(() => world.PumpEvent() && world.Battle.IsInBattle && Battle.IsMyBattleId(world.Battle.ActiveBattle.FieldState.Player.PickedUnits[0].BattleId)));
+            Assert.True(Game.Frames(() => world.Battle.IsInBattle && Battle.IsMyBattleId(world.Battle.ActiveBattle.FieldState.Player.PickedUnits[0].BattleId)));
+            Game.Frames(() => false, 10);
             session = Game.Session();
             GameObject.FindGameObjectWithTag("GameWorld").SetActive(false);
 
@@ -183,6 +184,9 @@ namespace Assets.Tests
         public void BattleStartShowsBothSidesAndAnswersEachChain()
         {
             var hud = BattleScene();
+            var button = Scene<Button>(hud, "EndTurn");
+            var turn = Add<Animator>(button.gameObject);
+            button.onClick.AddPersistentListener(With<EndTurnButton>(button.gameObject, "EndTurnAnimator", turn).Click);
             var ready = Count<ReadyToProceed>();
             var field = session.Battle.Field;
 
@@ -193,6 +197,12 @@ namespace Assets.Tests
             Assert.Equal(field.Player2.PlayerName, hud.transform.Find("EnemyName").GetComponent<Text>().text);
             Assert.True(Game.Frames(() => hud.transform.Find("Ap").GetComponent<Text>().text == "10/10"));
             Assert.Equal(10, hud.transform.Find("Feathers").childCount);
+            Assert.True(Game.Frames(() => turn.IsTriggerSet("ToYour")));
+
+            // The bot passes at once: the next turn is the player's again.
+            button.OnPointerClick(new PointerEventData(null));
+            Assert.True(turn.IsTriggerSet("ToEnemy"));
+            Assert.True(Game.Frames(() => turn.IsTriggerSet("ToYour") && !turn.IsTriggerSet("ToEnemy")));
 
             session.Send(new BattleEventChain { FieldState = field });
             Assert.True(Game.Frames(() => Count<ReadyToProceed>() > ready + 1));
@@ -222,6 +232,9 @@ namespace Assets.Tests
 
             Assert.True(LastMove().Receiver == enemy.BattleId);
             Assert.True(Game.Server.Received.OfType<BattleMove>().Single(m => m.Emitter == cards[1].BattleId).Receiver.IsEmpty());
+            // The field states that answer the moves, played up to the battle's end, leave the used card out of the hand.
+            Assert.True(Game.Frames(() => GameObject.FindGameObjectWithTag("GameWorld").GetComponent<TouchControl>().Disabled));
+            Assert.DoesNotContain(StormObjectLocator.EnumerateSceneSkills(), s => s.BattleId == cards[1].BattleId);
         }
 
         [Fact]

@@ -15,6 +15,7 @@ using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormServer;
 using StormTypes.BasicTypes.Map;
+using StormTypes.BasicTypes.WorldMap;
 using StormTypes.Entities.Characters;
 using StormTypes.Messages.FromClient.Battle;
 using StormTypes.Messages.FromClient.Ladder;
@@ -263,19 +264,26 @@ namespace Assets.Tests
         }
 
         [Fact]
-        public void BattleForPointStartedFromTheMapIsWon()
+        public void BattleForPointStartedFromTheMapOpensItsSceneAndIsWon()
         {
             var map = Map();
             var world = GameWorld.Instance;
+            AsyncLevelLoader.SceneToLoad = null;
 
             map.SearchAndFight();
-            Assert.True(Game.Frames(() => Marker(2) != null && world.Battle.ActiveBattle?.FieldState.Player.PlayerId == world.LoggedPlayerId && !StormApiWrapper.ApiEventsPaused));
+            Assert.True(Game.Frames(() => Marker(2) != null && !StormApiWrapper.ApiEventsPaused));
             Assert.True(AnimatorOf(Marker(2)).GetBool("InBattle"));
             Assert.Equal((Vector2)Marker(2).transform.position, (Vector2)Camera.main.transform.position);
+            // The zoom over, the battle opens the scene the server names: the tutorial's first battle's.
+            Assert.True(Game.Frames(() => AsyncLevelLoader.SceneToLoad == "TutorialBear"));
+            Assert.Equal(AsyncLevelLoader.LoadingScreenSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            WorldPointDto point;
+            Assert.True(world.WorldMap.LocatePoint(world.WorldMap.ActiveBattlePoint, out point));
             var field = world.Battle.ActiveBattle.FieldState;
             world.Battle.NotifyMove(BattleMove.From(field.Player.CardsInHands[0].BattleId, field.Player2.PickedUnits[0].BattleId));
 
-            Assert.True(Game.Frames(() => AnimatorOf(Marker(2)).GetBool("ReadyForResearch") && !AnimatorOf(Marker(2)).GetBool("InBattle")));
+            // The loading screen's scene holds nothing here to hand the server's messages on.
+            Assert.True(Game.Until(() => world.PumpEvent() && point.IsReadyForResearch()));
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes.GroupCamp;
+using Assets.Scripts.Scenes.LoadingScreen;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.WorldMap.Points;
 using Assets.Scripts.Shared;
@@ -10,6 +11,7 @@ using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using StormTypes.Messages.FromServer.Tutorial;
 using StormTypes.Messages.FromClient.World;
 using StormTypes.Messages.FromServer.World;
+using StormTypes.BasicTypes.Battle;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.WorldMap;
 using UnityEngine;
@@ -69,6 +71,7 @@ namespace Assets.Scripts.Scenes.WorldMap
         {
             WorldMap.OnCityPromoted -= OnCityPromoted;
             WorldMap.OnBattleStarted -= BattleForPointStarted;
+            GameWorld.Instance.Battle.OnBattleInfo -= OpenBattleScene;
         }
 
         public void SearchAndFight()
@@ -183,7 +186,15 @@ namespace Assets.Scripts.Scenes.WorldMap
                 // This pause is paired with the resume at the end of PlayBattleStartedAnimation.
                 StormApiWrapper.PauseApiEvents();
                 StartCoroutine(PlayBattleStartedAnimation(locatedPointGo));
+                // The battle's info comes once the zoom resumes events, and opens the scene the server names.
+                GameWorld.Instance.Battle.OnBattleInfo += OpenBattleScene;
             }
+        }
+
+        void OpenBattleScene(object sender, BattleInfoDto e)
+        {
+            Battle.Battle.BattleStartedInfo = e;
+            AsyncLevelLoader.LoadSceneUsingLoadingScreen(e.Scene);
         }
 
         GameObject GetOrCreatePoint(WorldPointDto dto)
