@@ -26,6 +26,7 @@ using StormTypes.BasicTypes;
 using StormTypes.BasicTypes.Battle.Effects;
 using StormTypes.BasicTypes.Battle.Events;
 using StormTypes.BasicTypes.Battle.Skills;
+using StormTypes.Entities.Characters;
 using StormTypes.Messages.Bidirectional.Battle;
 using StormTypes.Messages.FromClient.Battle;
 using StormTypes.Messages.FromServer.Basic;
@@ -35,6 +36,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Assets.Tests.Game;
 using Battle = Assets.Scripts.Scenes.Battle.Battle;
 using Obj = UnityEngine.Object;
 
@@ -46,13 +48,6 @@ namespace Assets.Tests
         /// The signed-in player's connection on the stand-in server.
         /// </summary>
         private static ServerSession session;
-
-        private static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
 
         private static T Add<T>(GameObject go) where T : Component
         {
@@ -93,16 +88,9 @@ namespace Assets.Tests
             return Add<Text>(Child(parent, name));
         }
 
-        private static GameObject Prefab(string name)
+        private static void UnitPrefab(StormCharacter character)
         {
-            var p = EngineLoop.NewPrefab(name);
-            Resources.Register(PrefabList.PathOf(name), p);
-            return p;
-        }
-
-        private static void UnitPrefab(string character)
-        {
-            var p = Prefab(character);
+            var p = RegisterUnit(character).gameObject;
             With<GameUnit>(p, "Pivot", Child(p, "Pivot"), "Head", Child(p, "Head"), "BoomPivot", Child(p, "Boom"),
                 "BubblePivot", Child(p, "Bubble"), "BuffsPivot", Child(p, "Buffs"), "animator", Add<Animator>(p));
             Add<BoxCollider2D>(p);
@@ -122,7 +110,7 @@ namespace Assets.Tests
             GameObject.FindGameObjectWithTag("GameWorld").SetActive(false);
 
             var field = world.Battle.ActiveBattle.FieldState;
-            field.Player.PickedUnits.Concat(field.Player2.PickedUnits).ToList().ForEach(u => UnitPrefab(u.Character.ToString()));
+            field.Player.PickedUnits.Concat(field.Player2.PickedUnits).ToList().ForEach(u => UnitPrefab(u.Character));
             var ui = Prefab("UnitUiLayer");
             var bar = With<HealthBar>(ui, "Pivot", Child(ui, "Bar"), "UnitName", Text(ui, "Name"), "DamageValue", Text(ui, "Damage"),
                 "ShieldValue", Text(ui, "Shield"), "HealthValue", Text(ui, "Hp"), "HealthSlider", Add<Slider>(Child(ui, "Slider")), "ShieldRoot", Child(ui, "ShieldRoot"));
@@ -200,7 +188,7 @@ namespace Assets.Tests
             Assert.True(Game.Frames(() => turn.IsTriggerSet("ToYour")));
 
             // The bot passes at once: the next turn is the player's again.
-            button.OnPointerClick(new PointerEventData(null));
+            Tap(button);
             Assert.True(turn.IsTriggerSet("ToEnemy"));
             Assert.True(Game.Frames(() => turn.IsTriggerSet("ToYour") && !turn.IsTriggerSet("ToEnemy")));
 
@@ -274,7 +262,7 @@ namespace Assets.Tests
             Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
             var ends = Count<BattleMove>();
 
-            button.OnPointerClick(new PointerEventData(null));
+            Tap(button);
             Assert.Equal(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.YouCanStillAttack), vendor.GetComponent<VendorTooltips>().VendorText.text);
 
             var me = session.Battle.Field.Player;
@@ -282,7 +270,7 @@ namespace Assets.Tests
             me.CardsInHands.ForEach(c => c.Useable = false);
             session.Send(session.Battle.Field);
             Assert.True(Game.Frames(() => Battle.ActiveBattlePlayer.PickedUnits[0].TurnsLeft == 0));
-            button.OnPointerClick(new PointerEventData(null));
+            Tap(button);
             Assert.True(Game.Until(() => Count<BattleMove>() > ends));
             Assert.True(LastMove().EndTurn);
             Assert.Equal(ends + 1, Count<BattleMove>());
@@ -340,7 +328,7 @@ namespace Assets.Tests
             Assert.True(Game.Frames(() => StormObjectLocator.EnumerateSceneUnits().Any(u => u.IsEnemyUnit && u.BattleModel.EffectsOn.Any())));
             var card = StormObjectLocator.EnumerateSceneSkills().First();
 
-            ((IPointerClickHandler)card.GetComponent<ObservablePointerClickTrigger>()).OnPointerClick(new PointerEventData(null));
+            ((IPointerClickHandler)card.GetComponent<ObservablePointerClickTrigger>()).OnPointerClick(Tap());
             Assert.Equal(card.DomainModel.ShortName, Obj.FindObjectOfType<SkillInfoWindow>().transform.Find("Name").GetComponent<Text>().text);
 
             StormObjectLocator.EnumerateSceneUnits().Single(u => u.IsEnemyUnit).SendMessage("OnMouseUpAsButton");
@@ -405,7 +393,7 @@ namespace Assets.Tests
             Game.Frames(() => false, 20);
             Assert.Null(AsyncLevelLoader.SceneToLoad);
 
-            Obj.FindObjectOfType<BattleLooseWindow>().OnPointerClick(new PointerEventData(null));
+            Obj.FindObjectOfType<BattleLooseWindow>().OnPointerClick(Tap());
             Assert.True(Game.Frames(() => AsyncLevelLoader.SceneToLoad == "WorldMap"));
         }
     }

@@ -23,7 +23,6 @@ using Assets.Scripts.Scenes.WorldMap.Points;
 using Assets.Scripts.Shared;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
-using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormServer;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.Resources;
@@ -61,11 +60,12 @@ namespace Assets.Tests
             new GameObject("OverlayCanvas") { tag = "OverlayCanvas" }.AddComponent<RectTransform>();
             new GameObject("EventSystem").AddComponent<EventSystem>();
             Prefab(PrefabName.FullScreenShadow);
-            Fill(Prefab(PrefabName.ConfirmWindow).AddComponent<ConfirmationWindow>());
-            Fill(Prefab(PrefabName.NonBattleSkill).AddComponent<NonBattleSkill>());
+            Fill(Prefab<ConfirmationWindow>(PrefabName.ConfirmWindow));
+            Fill(Prefab<NonBattleSkill>(PrefabName.NonBattleSkill));
             foreach (var unit in world.Player.PlayerInfo.AvailableUnits)
             {
-                RegisterUnit(unit);
+                Fill(RegisterUnit(unit.Character));
+                unit.PickedItemsIds.ForEach(RegisterItem);
             }
             RegisterItem(StormItem.AzgarBerserkerG1FurBoots);
             mark = Game.Server.Received.Length;
@@ -84,8 +84,6 @@ namespace Assets.Tests
             return !Game.Server.Received.Skip(mark).OfType<T>().Any();
         }
 
-        private static PointerEventData Tap() => new PointerEventData(EventSystem.current);
-
         private static T Find<T>() where T : UnityEngine.Object
         {
             return UnityEngine.Object.FindObjectOfType<T>();
@@ -102,13 +100,6 @@ namespace Assets.Tests
             session.Player.Resources.Coins = 0;
             session.Send(session.Player.Resources);
             Assert.True(Game.Frames(() => world.Resources.Info.Coins == 0));
-        }
-
-        private static GameObject Prefab(object name)
-        {
-            var prefab = EngineLoop.NewPrefab(name.ToString());
-            Resources.Register(PrefabList.PathOf(name.ToString()), prefab);
-            return prefab;
         }
 
         /// <summary>
@@ -134,14 +125,6 @@ namespace Assets.Tests
             return component;
         }
 
-        private static GameObject Child(GameObject parent, string name)
-        {
-            var child = new GameObject(name);
-            child.AddComponent<RectTransform>();
-            child.transform.SetParent(parent.transform, false);
-            return child;
-        }
-
         /// <summary>
         /// An inactive object with the filled component, to be set up before it wakes.
         /// </summary>
@@ -151,21 +134,6 @@ namespace Assets.Tests
             go.AddComponent<RectTransform>();
             go.SetActive(false);
             return Fill(go.AddComponent<T>());
-        }
-
-        /// <summary>
-        /// The unit's prefab: the unit with its pivots and a bone for the boots' foot.
-        /// </summary>
-        private static void RegisterUnit(StormUnitDto dto)
-        {
-            var prefab = Prefab(dto.Character.ToString());
-            prefab.AddComponent<RowSpriteLayerFixup>();
-            Fill(prefab.AddComponent<GameUnit>());
-            Child(Child(prefab, "[FrontFoot]"), "!");
-            foreach (var item in dto.PickedItemsIds)
-            {
-                RegisterItem(item);
-            }
         }
 
         private static void RegisterItem(StormItem item)
@@ -234,11 +202,11 @@ namespace Assets.Tests
 
         private static GameObject TownsWindowPrefab(params WorldCity[] cities)
         {
-            Fill(Prefab(PrefabName.SkillSlot).AddComponent<SkillSlot>());
+            Fill(Prefab<SkillSlot>(PrefabName.SkillSlot));
             var prefab = Prefab(PrefabName.TownsInfoWindow);
             var window = Fill(prefab.AddComponent<TownsInfoWindow>());
             window.townsList = new TownInfo[0];
-            window.contentPanel = Child(prefab, "Content").GetComponent<RectTransform>();
+            window.contentPanel = Child(prefab, "Content").AddComponent<RectTransform>();
             foreach (var city in cities)
             {
                 var slot = Child(window.contentPanel.gameObject, city.ToString()).AddComponent<TownSlot>();
@@ -304,7 +272,7 @@ namespace Assets.Tests
         /// </summary>
         private static GameObject CraftWindowPrefab()
         {
-            Fill(Prefab(PrefabName.NewItemCrafted).AddComponent<NewItemCrafted>());
+            Fill(Prefab<NewItemCrafted>(PrefabName.NewItemCrafted));
             var prefab = EngineLoop.NewPrefab("CraftWindow");
             prefab.AddComponent<RectTransform>();
             var window = Fill(prefab.AddComponent<CraftWindowLogic>());
@@ -397,7 +365,7 @@ namespace Assets.Tests
             Set(Fill(info.AddComponent<SkillInfoWindow>()), "EffectsPanel", effects);
             Fill(info.AddComponent<UpgradeableSkill>());
             Fill(info.AddComponent<SkillExperienceInformation>());
-            Fill(Prefab(PrefabName.LevelUpSkill).AddComponent<LevelUpSkill>());
+            Fill(Prefab<LevelUpSkill>(PrefabName.LevelUpSkill));
             var prefab = Prefab(PrefabName.SkillCollectionPanel);
             prefab.AddComponent<RectTransform>();
             var panel = Fill(prefab.AddComponent<SkillsCollectionPanel>());
@@ -494,7 +462,7 @@ namespace Assets.Tests
             session.Player.Training.SecondsToFinishResearch = 600;
             session.Send(session.Player.Resources);
             session.Send(session.Player.Training);
-            Fill(Prefab(PrefabName.TrainingSummaryWindow).AddComponent<SkillRewardWindow>());
+            Fill(Prefab<SkillRewardWindow>(PrefabName.TrainingSummaryWindow));
             new GameObject("Windows").AddComponent<ApiWindowManager>();
             var panel = Asleep<TrainingPanelLogic>("Training");
             panel.gameObject.SetActive(true);

@@ -5,33 +5,17 @@ using Assets.Scripts.Scenes;
 using Assets.Scripts.Scenes.Shared.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
-using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormTypes.Entities.Characters;
 using StormTypes.Entities.Items;
 using StormTypes.Entities.Units;
 using UnityEngine;
 using Xunit;
+using static Assets.Tests.Game;
 
 namespace Assets.Tests
 {
     public class LibraryTests
     {
-        /// <summary>
-        /// The unit's prefab as its asset file would hold it: the unit with a bare hand under the
-        /// bone its weapon goes to.
-        /// </summary>
-        private static GameUnit RegisterUnit(StormCharacter character)
-        {
-            var prefab = EngineLoop.NewPrefab(character.ToString());
-            prefab.AddComponent<RowSpriteLayerFixup>();
-            var unit = prefab.AddComponent<GameUnit>();
-            var bone = new GameObject("[FrontWeapon]");
-            bone.transform.SetParent(prefab.transform);
-            new GameObject("hand").transform.SetParent(bone.transform);
-            Resources.Register(PrefabList.PathOf(character.ToString()), prefab);
-            return unit;
-        }
-
         [Fact]
         public void UnitPrefabIsFoundByItsGameId()
         {
@@ -49,9 +33,7 @@ namespace Assets.Tests
         {
             EngineLoop.Reset();
             RegisterUnit(StormCharacter.TorionArbalester);
-            var item = EngineLoop.NewPrefab(StormItem.TorionArbalesterG0CommonCrossbow.ToString());
-            item.AddComponent<WeaponBuilder>().FrontWeapon = EngineLoop.NewPrefab("crossbow");
-            Resources.Register(PrefabList.PathOf(item.name), item);
+            Prefab<WeaponBuilder>(StormItem.TorionArbalesterG0CommonCrossbow).FrontWeapon = EngineLoop.NewPrefab("crossbow");
             var dto = new StormUnitDto { Character = StormCharacter.TorionArbalester };
             dto.PickedItemsIds.Add(StormItem.TorionArbalesterG0CommonCrossbow);
 

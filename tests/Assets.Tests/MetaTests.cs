@@ -19,7 +19,6 @@ using Assets.Scripts.Shared.InfoLayer.Player;
 using Assets.Scripts.Shared.Tooltips;
 using Assets.ThirdParty.Zenlenia.Unity.Localization;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
-using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormServer;
 using StormTypes.BasicTypes.Misc;
 using StormTypes.BasicTypes.Quests;
@@ -67,37 +66,6 @@ namespace Assets.Tests
             new GameObject("Windows").AddComponent<ApiWindowManager>();
         }
 
-        private static T Prefab<T>(PrefabName name) where T : Component
-        {
-            var prefab = EngineLoop.NewPrefab(name.ToString());
-            Resources.Register(PrefabList.PathOf(name.ToString()), prefab);
-            return prefab.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// A child object of owner holding a T, put in owner's field of that name (as a T or its object).
-        /// </summary>
-        private static T Part<T>(Component owner, string field = null) where T : Component
-        {
-            var go = new GameObject(field ?? typeof(T).Name, typeof(RectTransform));
-            go.transform.SetParent(owner.transform);
-            var part = typeof(T) == typeof(RectTransform) ? (T)(Component)go.transform : go.AddComponent<T>();
-            if (field != null)
-            {
-                var f = Field(owner.GetType(), field);
-                f.SetValue(owner, f.FieldType == typeof(GameObject) ? (object)go : part);
-            }
-            return part;
-        }
-
-        private static void Parts<T>(Component owner, params string[] fields) where T : Component
-        {
-            foreach (var field in fields)
-            {
-                Part<T>(owner, field);
-            }
-        }
-
         /// <summary>
         /// Nothing on the path logged an error or an exception.
         /// </summary>
@@ -136,10 +104,7 @@ namespace Assets.Tests
             var newUnit = Prefab<NewUnitsAvailableWindow>(PrefabName.NewUnitAvailable);
             Part<Text>(newUnit, "UnitName");
             Parts<RectTransform>(newUnit, "UnitPlace");
-            var unit = EngineLoop.NewPrefab(StormCharacter.AzgarSlinger.ToString());
-            unit.AddComponent<RowSpriteLayerFixup>();
-            unit.AddComponent<GameUnit>();
-            Resources.Register(PrefabList.PathOf(unit.name), unit);
+            RegisterUnit(StormCharacter.AzgarSlinger);
 
             var session = Session();
             session.Send(BasicMessage.FromBasicType(BasicMessageType.VisibleMessage, "Hello"));
@@ -421,7 +386,7 @@ namespace Assets.Tests
 
             Assert.True(Game.Frames(() => animator.IsTriggerSet(world.Tutorial.CurrentState.ToString())));
             Assert.True(campAnimator.IsTriggerSet(TutorialTriggers.SelectBerserker));
-            shadow.OnPointerClick(new PointerEventData(EventSystem.current));
+            shadow.OnPointerClick(Tap());
             Assert.Equal(1, tapped);
             Assert.True(animator.IsTriggerSet("Tap"));
 

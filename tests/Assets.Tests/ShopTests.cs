@@ -8,7 +8,6 @@ using Assets.Scripts.Scenes.Shared.Windows.Shared;
 using Assets.Scripts.Scenes.Shared.Windows.WorldMap;
 using Assets.Scripts.Scenes.Shop;
 using Assets.Scripts.Shared.InfoLayer;
-using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using ImmGate.Base.Events;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.BasicTypes.Shop;
@@ -18,7 +17,6 @@ using StormTypes.Entities.SkillShared;
 using StormTypes.Messages.FromClient.Shop;
 using StormTypes.Messages.FromServer.Player;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -34,31 +32,6 @@ namespace Assets.Tests
         private static readonly Sprite ChestIcon = Sprite.Create(null, new Rect(), Vector2.zero);
         private static int activated;
 
-        private static GameObject Node(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go;
-        }
-
-        private static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            return Node(parent, name).AddComponent<T>();
-        }
-
-        private static void SetTexts(object target, params string[] names)
-        {
-            foreach (var name in names)
-            {
-                Set(target, name, Child<Text>(((Component)target).gameObject, name));
-            }
-        }
-
-        private static void Tap(Component c)
-        {
-            c.GetComponent<Button>().OnPointerClick(new PointerEventData(null));
-        }
-
         private static ConfirmationWindow Dialog()
         {
             return Object.FindObjectOfType<ConfirmationWindow>();
@@ -69,12 +42,10 @@ namespace Assets.Tests
         /// </summary>
         private static DailyShopItem Row(GameObject shop, string name)
         {
-            var row = Child<DailyShopItem>(shop, name);
-            SetTexts(row, "TitleText", "AmounText", "PriceText");
-            Set(row, "IconImage", Child<Image>(row.gameObject, "Icon"));
-            var buy = Child<Button>(row.gameObject, "Buy");
-            Set(row, "BuyButton", buy);
-            Set(row, "BuyButtonGameObject", buy.gameObject);
+            var row = Child(shop, name).AddComponent<DailyShopItem>();
+            Parts<Text>(row, "TitleText", "AmounText", "PriceText");
+            Part<Image>(row, "IconImage");
+            Set(row, "BuyButtonGameObject", Part<Button>(row, "BuyButton").gameObject);
             return row;
         }
 
@@ -88,35 +59,29 @@ namespace Assets.Tests
             SignedIn();
             new GameObject("MainCanvas") { tag = "MainCanvas" };
             new GameObject("OverlayCanvas") { tag = "OverlayCanvas" };
-            Resources.Register(PrefabList.PathOf("FullScreenShadow"), EngineLoop.NewPrefab("FullScreenShadow"));
+            Prefab("FullScreenShadow");
 
-            var confirm = EngineLoop.NewPrefab("ConfirmWindow").AddComponent<ConfirmationWindow>();
+            var confirm = Prefab<ConfirmationWindow>("ConfirmWindow");
             Set(confirm, "animator", confirm.gameObject.AddComponent<Animator>());
-            SetTexts(confirm, "confirmationText", "OkButtonText", "YesButtonText", "CancelButtonText");
+            Parts<Text>(confirm, "confirmationText", "OkButtonText", "YesButtonText", "CancelButtonText");
             confirm.OnOkClick = new UnityEvent();
             confirm.OnCancelClick = new UnityEvent();
-            Child<Button>(confirm.gameObject, "Ok").onClick.AddPersistentListener(confirm.OkClick);
-            Resources.Register(PrefabList.PathOf("ConfirmWindow"), confirm.gameObject);
+            Child(confirm.gameObject, "Ok").AddComponent<Button>().onClick.AddPersistentListener(confirm.OkClick);
 
-            var pending = EngineLoop.NewPrefab("InAppPendingWindow").AddComponent<InAppPendingWindow>();
+            var pending = Prefab<InAppPendingWindow>("InAppPendingWindow");
             Set(pending, "animator", pending.gameObject.AddComponent<Animator>());
-            Resources.Register(PrefabList.PathOf("InAppPendingWindow"), pending.gameObject);
 
-            var chest = EngineLoop.NewPrefab("ChestInfoWindow").AddComponent<ChestInfoWindow>();
-            SetTexts(chest, "TitleText", "Money", "Scrols", "Resources", "Fragments", "PriceText");
-            Set(chest, "Icon", Child<Image>(chest.gameObject, "Icon"));
+            var chest = Prefab<ChestInfoWindow>("ChestInfoWindow");
+            Parts<Text>(chest, "TitleText", "Money", "Scrols", "Resources", "Fragments", "PriceText");
+            Part<Image>(chest, "Icon");
             Set(chest, "Icons", new[] { ChestType.MasterChest, ChestType.WarriorsChest }.Select(t => new ChestIcons { Type = t, Icon = ChestIcon }).ToList());
-            foreach (var name in new[] { "MoneyGO", "ScrolsGO", "MaterialsGO", "FragmentsGO" })
-            {
-                Set(chest, name, Node(chest.gameObject, name));
-            }
-            var axe = Node(Get<GameObject>(chest, "FragmentsGO"), "Axe");
+            Parts<RectTransform>(chest, "MoneyGO", "ScrolsGO", "MaterialsGO", "FragmentsGO");
+            var axe = Child(Get<GameObject>(chest, "FragmentsGO"), "Axe");
             axe.SetActive(false);
             Set(chest, "FragmentsGameObject", new List<ItemFragmentGameObject> { new ItemFragmentGameObject { Fragment = ItemFragment.Axe, Pivot = axe } });
-            Child<Button>(chest.gameObject, "Buy").onClick.AddPersistentListener(chest.BuyChest);
-            Resources.Register(PrefabList.PathOf("ChestInfoWindow"), chest.gameObject);
+            Child(chest.gameObject, "Buy").AddComponent<Button>().onClick.AddPersistentListener(chest.BuyChest);
 
-            var shop = EngineLoop.NewPrefab("Shop").AddComponent<ShopScene>();
+            var shop = Prefab<ShopScene>("Shop");
             shop.OnShopActivated = new UnityEvent();
             shop.OnShopDeactivated = new UnityEvent();
             activated = 0;
@@ -124,27 +89,24 @@ namespace Assets.Tests
             Set(shop, "FragmentSlotGameObject", Row(shop.gameObject, "Fragment").gameObject);
             Set(shop, "FragmentIcons", new List<ItemFragmentIconMap> { new ItemFragmentIconMap { Fragment = ItemFragment.Axe, Icon = AxeIcon } });
             Set(shop, "ResourceSlots", new List<ItemResourceSlot> { new ItemResourceSlot { Resource = StormResource.Iron, Obj = Row(shop.gameObject, "Iron").gameObject } });
-            var money = Child<MoneyInfo>(shop.gameObject, "Money");
-            money.CopperCoins = Child<Text>(money.gameObject, "Coins");
-            money.Crystals = Child<Text>(money.gameObject, "Crystals");
+            var money = Child(shop.gameObject, "Money").AddComponent<MoneyInfo>();
+            Parts<Text>(money, "CopperCoins", "Crystals");
             Set(money, "animator", money.gameObject.AddComponent<Animator>());
-            Set(money, "ReceivedCoins", Child<Text>(money.gameObject, "Received"));
+            Part<Text>(money, "ReceivedCoins");
             foreach (var type in new[] { ChestType.MasterChest, ChestType.WarriorsChest })
             {
-                var slot = Child<ChestSlot>(shop.gameObject, type.ToString());
+                var slot = Child(shop.gameObject, type.ToString()).AddComponent<ChestSlot>();
                 Set(slot, "CurenType", type);
-                Set(slot, "TitleText", Child<Text>(slot.gameObject, "Title"));
-                Get<Text>(slot, "TitleText").text = type.ToString();
+                Part<Text>(slot, "TitleText").text = type.ToString();
                 slot.gameObject.AddComponent<Button>().onClick.AddPersistentListener(slot.ShowInfoWnd);
             }
-            Child<Button>(shop.gameObject, "Bucket").onClick.AddPersistentListener(shop.ExchangeMushroomsToCoinsBucket);
-            var inApp = Child<Button>(shop.gameObject, "InApp");
+            Child(shop.gameObject, "Bucket").AddComponent<Button>().onClick.AddPersistentListener(shop.ExchangeMushroomsToCoinsBucket);
+            var inApp = Child(shop.gameObject, "InApp").AddComponent<Button>();
             inApp.onClick.AddPersistentListener(shop.OnInAppButtonClick);
             var iap = inApp.gameObject.AddComponent<IAPButton>();
             iap.productId = "mushrooms.pack";
             iap.onPurchaseComplete.AddPersistentListener(shop.InAppPurchaseSuccess);
             iap.onPurchaseFailed.AddPersistentListener(shop.InAppPurchasePurchaseFailed);
-            Resources.Register(PrefabList.PathOf("Shop"), shop.gameObject);
 
             var windows = new GameObject("Windows").AddComponent<ApiWindowManager>();
             var shopButton = new GameObject("ShopButton").AddComponent<Button>();
@@ -155,7 +117,10 @@ namespace Assets.Tests
             return Object.FindObjectOfType<ShopScene>();
         }
 
-        private static T Part<T>(Component root, string name) where T : Component
+        /// <summary>
+        /// The T under root on the object of that name.
+        /// </summary>
+        private static T Named<T>(Component root, string name) where T : Component
         {
             return root.GetComponentsInChildren<T>(true).Single(c => c.name == name);
         }
@@ -167,17 +132,17 @@ namespace Assets.Tests
 
             Assert.Equal("OverlayCanvas", shop.transform.parent.name);
             Assert.Equal(1, activated);
-            var fragment = Part<DailyShopItem>(shop, "Fragment");
+            var fragment = Named<DailyShopItem>(shop, "Fragment");
             Assert.Equal(ItemFragment.Axe.ToLocalizedString(), Get<Text>(fragment, "TitleText").text);
             Assert.Equal("2", Get<Text>(fragment, "AmounText").text);
             Assert.Equal("100", Get<Text>(fragment, "PriceText").text);
             Assert.Same(AxeIcon, Get<Image>(fragment, "IconImage").sprite);
-            var iron = Part<DailyShopItem>(shop, "Iron");
+            var iron = Named<DailyShopItem>(shop, "Iron");
             Assert.Equal("5", Get<Text>(iron, "AmounText").text);
             Assert.Equal("50", Get<Text>(iron, "PriceText").text);
             Assert.Equal(2, shop.GetComponentsInChildren<ChestSlot>().Length);
-            Assert.Equal("1000", Part<Text>(shop, "Coins").text);
-            Assert.Equal("100", Part<Text>(shop, "Crystals").text);
+            Assert.Equal("1000", Named<Text>(shop, "CopperCoins").text);
+            Assert.Equal("100", Named<Text>(shop, "Crystals").text);
         }
 
         [Fact]
@@ -185,11 +150,11 @@ namespace Assets.Tests
         {
             var shop = OpenShop();
             var from = Game.Server.Received.Length;
-            var fragment = Part<DailyShopItem>(shop, "Fragment");
+            var fragment = Named<DailyShopItem>(shop, "Fragment");
 
             Tap(Get<Button>(fragment, "BuyButton"));
             Assert.Equal(Translations.ConfirmExchangeRequest, Get<Text>(Dialog(), "confirmationText").text);
-            Tap(Part<Button>(Dialog(), "Ok"));
+            Tap(Named<Button>(Dialog(), "Ok"));
 
             Assert.True(Game.Frames(() => Sent<BuyResourceRequest>(from).Any()));
             Assert.Equal(ItemFragment.Axe, Sent<BuyResourceRequest>(from).Single().Fragment);
@@ -205,13 +170,13 @@ namespace Assets.Tests
             var session = Session();
             session.Player.Resources.Coins = 10;
             session.Send(session.Player.Resources);
-            Assert.True(Game.Frames(() => Part<Text>(shop, "Coins").text == "10"));
+            Assert.True(Game.Frames(() => Named<Text>(shop, "CopperCoins").text == "10"));
             var from = Game.Server.Received.Length;
 
-            Tap(Get<Button>(Part<DailyShopItem>(shop, "Iron"), "BuyButton"));
+            Tap(Get<Button>(Named<DailyShopItem>(shop, "Iron"), "BuyButton"));
             Assert.Equal(Translations.NotEnoughGoldGoToShopToBuy, Get<Text>(Dialog(), "confirmationText").text);
             Assert.Equal(Translations.GoToMarket, Get<Text>(Dialog(), "OkButtonText").text);
-            Tap(Part<Button>(Dialog(), "Ok"));
+            Tap(Named<Button>(Dialog(), "Ok"));
             EngineLoop.RunFrames(3);
 
             Assert.Null(Dialog());
@@ -225,7 +190,7 @@ namespace Assets.Tests
             var shop = OpenShop();
             var from = Game.Server.Received.Length;
 
-            Tap(Part<ChestSlot>(shop, "WarriorsChest"));
+            Tap(Named<ChestSlot>(shop, "WarriorsChest"));
             var chest = Object.FindObjectOfType<ChestInfoWindow>();
             Assert.Equal("WarriorsChest", Get<Text>(chest, "TitleText").text);
             Assert.Equal(new[] { "4000", "2200", "0", "15", "80" },
@@ -234,9 +199,9 @@ namespace Assets.Tests
             Assert.False(Get<GameObject>(chest, "MaterialsGO").activeSelf);
             Assert.True(Get<List<ItemFragmentGameObject>>(chest, "FragmentsGameObject")[0].Pivot.activeSelf);
 
-            Tap(Part<Button>(chest, "Buy"));
+            Tap(Named<Button>(chest, "Buy"));
 
-            Assert.True(Game.Frames(() => Part<Text>(shop, "Crystals").text == "20"));
+            Assert.True(Game.Frames(() => Named<Text>(shop, "Crystals").text == "20"));
             Assert.Equal(ChestType.WarriorsChest, Sent<BuyChestRequest>(from).Single().BuyType);
             Assert.Null(Object.FindObjectOfType<ChestInfoWindow>());
         }
@@ -246,13 +211,13 @@ namespace Assets.Tests
         {
             var shop = OpenShop();
             var from = Game.Server.Received.Length;
-            Tap(Part<ChestSlot>(shop, "MasterChest"));
+            Tap(Named<ChestSlot>(shop, "MasterChest"));
             var chest = Object.FindObjectOfType<ChestInfoWindow>();
 
-            Tap(Part<Button>(chest, "Buy"));
+            Tap(Named<Button>(chest, "Buy"));
             Assert.Equal(Translations.NotEnoughMushroomsGoToShopToBuy, Get<Text>(Dialog(), "confirmationText").text);
             Assert.Equal(Translations.GoToMarket, Get<Text>(Dialog(), "OkButtonText").text);
-            Tap(Part<Button>(Dialog(), "Ok"));
+            Tap(Named<Button>(Dialog(), "Ok"));
             EngineLoop.RunFrames(3);
 
             Assert.Null(Dialog());
@@ -267,14 +232,14 @@ namespace Assets.Tests
             var shop = OpenShop();
             var from = Game.Server.Received.Length;
 
-            Tap(Part<Button>(shop, "Bucket"));
+            Tap(Named<Button>(shop, "Bucket"));
             Assert.Equal(Translations.ConfirmExchangeRequest, Get<Text>(Dialog(), "confirmationText").text);
-            Tap(Part<Button>(Dialog(), "Ok"));
+            Tap(Named<Button>(Dialog(), "Ok"));
 
-            Assert.True(Game.Frames(() => Part<Text>(shop, "Coins").text == "6000"));
+            Assert.True(Game.Frames(() => Named<Text>(shop, "CopperCoins").text == "6000"));
             Assert.Equal(MushroomToCoinPackName.Bucket, Sent<MushroomsToCoinsExchangeRequest>(from).Single().PackName);
-            Assert.Equal(TextFormatter.ToStringQuantity(5000), Part<Text>(shop, "Received").text);
-            Assert.Contains("CoinsReceived", Part<Animator>(shop, "Money").ActiveTriggers);
+            Assert.Equal(TextFormatter.ToStringQuantity(5000), Named<Text>(shop, "ReceivedCoins").text);
+            Assert.Contains("CoinsReceived", Named<Animator>(shop, "Money").ActiveTriggers);
         }
 
         [Fact]
@@ -284,7 +249,7 @@ namespace Assets.Tests
             var from = Game.Server.Received.Length;
             AppMetrica.RecordedEvents.Clear();
 
-            Tap(Part<Button>(shop, "InApp"));
+            Tap(Named<Button>(shop, "InApp"));
             var pending = Object.FindObjectOfType<InAppPendingWindow>();
             Assert.StartsWith("Zone_", pending.transform.parent.name);
 
@@ -303,7 +268,7 @@ namespace Assets.Tests
             AppMetrica.RecordedEvents.Clear();
             IAPButton.IAPButtonStoreManager.TestOnlyApproveNextPurchase("{\"Store\":\"fake\"}");
 
-            Tap(Part<Button>(shop, "InApp"));
+            Tap(Named<Button>(shop, "InApp"));
             EngineLoop.RunFrames(3);
             Game.Frames(() => false, 20);
 

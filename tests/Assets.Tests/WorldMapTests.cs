@@ -11,7 +11,6 @@ using Assets.Scripts.Scenes.WorldMap;
 using Assets.Scripts.Scenes.WorldMap.Points;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Shared.InfoLayer;
-using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using Assets.ThirdParty.Zenlenia.Unity.Sprites;
 using StormServer;
 using StormTypes.BasicTypes.Map;
@@ -39,9 +38,9 @@ namespace Assets.Tests
         /// The prefab as its asset would hold it, registered under its name: the component, and for
         /// each of its serialized object fields a child holding what the field names (lists empty).
         /// </summary>
-        private static Component Prefab(Type componentType, string name)
+        private static Component FilledPrefab(Type componentType, string name)
         {
-            var prefab = EngineLoop.NewPrefab(name);
+            var prefab = Prefab(name);
             var component = prefab.AddComponent(componentType);
             for (var type = componentType; type.Assembly != typeof(MonoBehaviour).Assembly; type = type.BaseType)
             {
@@ -49,8 +48,7 @@ namespace Assets.Tests
                 {
                     if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
                     {
-                        var child = new GameObject(f.Name);
-                        child.transform.SetParent(prefab.transform, false);
+                        var child = Child(prefab, f.Name);
                         f.SetValue(component, f.FieldType == typeof(GameObject) ? (object)child : child.AddComponent(f.FieldType));
                     }
                     else if (typeof(IList).IsAssignableFrom(f.FieldType) && !f.FieldType.IsArray)
@@ -59,13 +57,12 @@ namespace Assets.Tests
                     }
                 }
             }
-            Resources.Register(PrefabList.PathOf(name), prefab);
             return component;
         }
 
-        private static T Prefab<T>(string name) where T : Component
+        private static T FilledPrefab<T>(string name) where T : Component
         {
-            return (T)Prefab(typeof(T), name);
+            return (T)FilledPrefab(typeof(T), name);
         }
 
         private static void Canvases()
@@ -97,8 +94,8 @@ namespace Assets.Tests
             var go = new GameObject("WorldMap");
             go.SetActive(false);
             var map = go.AddComponent<WorldMapScene>();
-            Set(map, "CurrentCityPrefab", Prefab<CityPointLogic>("CurrentCity").gameObject);
-            Set(map, "LocationPointPrefab", Prefab<LocalPointLogic>("LocationPoint").gameObject);
+            Set(map, "CurrentCityPrefab", FilledPrefab<CityPointLogic>("CurrentCity").gameObject);
+            Set(map, "LocationPointPrefab", FilledPrefab<LocalPointLogic>("LocationPoint").gameObject);
             Set(map, "LocationRoot", root);
             go.SetActive(true);
             return map;
@@ -132,9 +129,9 @@ namespace Assets.Tests
         public void TappedPointIsResearchedAtOnceForMushrooms()
         {
             Map();
-            Prefab<WorldPointDatabase>(PrefabName.WorldPointDatabase.ToString());
+            FilledPrefab<WorldPointDatabase>(PrefabName.WorldPointDatabase.ToString());
             var confirmType = typeof(BasicWindow).Assembly.GetType("Assets.Scripts.Scenes.Shared.Windows.WorldMap.ResearchLocationConfirmWindow");
-            Prefab(confirmType, "ResearchLocationConfirmWindow");
+            FilledPrefab(confirmType, "ResearchLocationConfirmWindow");
             var sent = Game.Server.Received.Length;
 
             Marker(1).OnPointerClick(null);
@@ -157,16 +154,16 @@ namespace Assets.Tests
             point.SetAsResearchComplete();
             Session().Send(new WorldPointEventDto { Point = point });
             Assert.True(Game.Frames(() => AnimatorOf(Marker(1)).GetBool("ResearchComplete")));
-            Prefab<RewardWindow>("RewardBackground");
-            var unit = Prefab<GameUnit>(StormCharacter.AzgarBerserker.ToString());
+            FilledPrefab<RewardWindow>("RewardBackground");
+            var unit = FilledPrefab<GameUnit>(StormCharacter.AzgarBerserker.ToString());
             unit.gameObject.AddComponent<RowSpriteLayerFixup>();
             var steps = new (BasicWindow Window, string Text, string Shows)[]
             {
-                (Prefab<RewardGoldWindow>("RewardGoldWindow"), "CoinAmount", "120"),
-                (Prefab<RewardMushroomsWindow>("RewardMushroomsWindow"), "MushroomsAmount", "1"),
-                (Prefab<RewardResourcesWindow>("RewardResourcesWindow"), "ResourceAmount", "1"),
-                (Prefab<RewardFragmentsWindow>("RewardFragmentWindow"), "FragmentQuantity", "1"),
-                (Prefab<SkillRewardWindow>("DropSkill"), "ExpDelta", "+20"),
+                (FilledPrefab<RewardGoldWindow>("RewardGoldWindow"), "CoinAmount", "120"),
+                (FilledPrefab<RewardMushroomsWindow>("RewardMushroomsWindow"), "MushroomsAmount", "1"),
+                (FilledPrefab<RewardResourcesWindow>("RewardResourcesWindow"), "ResourceAmount", "1"),
+                (FilledPrefab<RewardFragmentsWindow>("RewardFragmentWindow"), "FragmentQuantity", "1"),
+                (FilledPrefab<SkillRewardWindow>("DropSkill"), "ExpDelta", "+20"),
             };
 
             Marker(1).OnPointerClick(null);
@@ -207,7 +204,7 @@ namespace Assets.Tests
         {
             EngineLoop.Reset();
             Canvases();
-            var prefab = Prefab<WorldMapTownInoWindow>("WorldMapTownInoWindow");
+            var prefab = FilledPrefab<WorldMapTownInoWindow>("WorldMapTownInoWindow");
             prefab.towns = new[] { WorldCity.IntroCamp, WorldCity.ForestCamp }.Select(c => new TownInfoSlots { City = c, TownSlot = new GameObject(c.ToString()) }).ToArray();
             Array.ForEach(prefab.towns, t => { t.TownSlot.transform.SetParent(prefab.transform, false); t.TownSlot.SetActive(false); });
             var flag = new GameObject("Flag").AddComponent<MapFlag>();
@@ -225,7 +222,7 @@ namespace Assets.Tests
         private static void LadderScene()
         {
             Canvases();
-            Prefab<LadderSearchWindow>("LadderSearchWindow");
+            FilledPrefab<LadderSearchWindow>("LadderSearchWindow");
         }
 
         [Fact]
