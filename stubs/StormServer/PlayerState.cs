@@ -50,7 +50,7 @@ namespace StormServer
         public readonly TrainingTimer Training = new TrainingTimer();
 
         /// <summary>
-        /// A new player: no name yet, a picked unit and a spare one, each with its character's
+        /// A new player: no name yet, two picked units, one in each row, each with its character's
         /// skills and first-tier items, a spare item, a little of each resource and of the first
         /// skill's experience, the first camp's points with the first open for research, the
         /// tutorial at its start, a daily shop and one achievement to claim.
@@ -61,12 +61,12 @@ namespace StormServer
             Profile.PlayerName = string.Empty;
             foreach (var character in new[] { StormCharacter.AzgarBerserker, StormCharacter.AzgarSlinger })
             {
-                var unit = NewUnit(character);
+                var unit = NewUnit(character, character == StormCharacter.AzgarBerserker ? SlotType.FrontRow : SlotType.BackRow);
                 Profile.AvailableUnits.Add(unit);
                 Profile.AvailableItemsIds.AddRange(unit.PickedItemsIds);
+                Profile.PickedUnitsIds.Add(character);
             }
             Profile.AvailableItemsIds.Add(StormItem.AzgarBerserkerG1FurBoots);
-            Profile.PickedUnitsIds.Add(StormCharacter.AzgarBerserker);
             SkillExperience.SkillExperience.Set(Profile.AvailableUnits[0].PickedSkillIds[0], 10);
 
             Resources.Coins = 1000;
@@ -122,9 +122,9 @@ namespace StormServer
             return true;
         }
 
-        private static StormUnitDto NewUnit(StormCharacter character)
+        private static StormUnitDto NewUnit(StormCharacter character, SlotType row)
         {
-            var unit = new StormUnitDto { Character = character, BaseHealth = 100, SlotType = SlotType.BackRow };
+            var unit = new StormUnitDto { Character = character, BaseHealth = 100, SlotType = row };
             unit.AvailableSkills.AddRange(character.ToAvailableSkill().Select(s => new StormCardDto { Anchor = s.Anchor, Level = 1, Cost = s.ApCost }));
             unit.PickedSkillIds.AddRange(unit.AvailableSkills.Take(CharactersSharedFormulas.MaxSkillsCanBePickedPerUnit).Select(s => s.Anchor));
             unit.PickedItemsIds.AddRange(character.ToAvailableItems().Where(i => i.Level == ItemsSharedFormulas.ItemMinPossibleLevel).Select(i => i.Anchor));

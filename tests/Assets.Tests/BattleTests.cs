@@ -26,6 +26,7 @@ using StormTypes.BasicTypes;
 using StormTypes.BasicTypes.Battle.Effects;
 using StormTypes.BasicTypes.Battle.Events;
 using StormTypes.BasicTypes.Battle.Skills;
+using StormTypes.BasicTypes.Inventory;
 using StormTypes.Entities.Characters;
 using StormTypes.Messages.Bidirectional.Battle;
 using StormTypes.Messages.FromClient.Battle;
@@ -97,8 +98,8 @@ namespace Assets.Tests
         }
 
         /// <summary>
-        /// The battle scene as it holds its objects, with the prefabs it instantiates, for a tutorial
-        /// battle the fight button has started, the scene before it handing on all the server sent.
+        /// The battle scene for a tutorial battle the fight button has started, the scene before it
+        /// handing on all the server sent.
         /// </summary>
         private static GameObject BattleScene()
         {
@@ -106,10 +107,17 @@ namespace Assets.Tests
             world.Tutorial.StartNextTutorialBattle();
             Assert.True(Game.Frames(() => world.Battle.IsInBattle && Battle.IsMyBattleId(world.Battle.ActiveBattle.FieldState.Player.PickedUnits[0].BattleId)));
             Game.Frames(() => false, 10);
-            session = Game.Session();
             GameObject.FindGameObjectWithTag("GameWorld").SetActive(false);
+            return BattleSceneObjects();
+        }
 
-            var field = world.Battle.ActiveBattle.FieldState;
+        /// <summary>
+        /// The battle scene as it holds its objects, with the prefabs it instantiates, for the active battle.
+        /// </summary>
+        private static GameObject BattleSceneObjects()
+        {
+            session = Game.Session();
+            var field = GameWorld.Instance.Battle.ActiveBattle.FieldState;
             field.Player.PickedUnits.Concat(field.Player2.PickedUnits).ToList().ForEach(u => UnitPrefab(u.Character));
             var ui = Prefab("UnitUiLayer");
             var bar = With<HealthBar>(ui, "Pivot", Child(ui, "Bar"), "UnitName", Text(ui, "Name"), "DamageValue", Text(ui, "Damage"),
@@ -134,8 +142,10 @@ namespace Assets.Tests
             {
                 var respawn = new GameObject(side) { tag = side };
                 respawn.transform.position = side == "Player2Respawn" ? EnemyAt : Vector3.zero;
-                Array.ForEach(Enum.GetNames(typeof(StormTypes.BasicTypes.Inventory.SlotType)), slot => Child(Child(respawn, slot), "Place"));
+                Array.ForEach(Enum.GetNames(typeof(SlotType)), slot => Child(Child(respawn, slot), "Place"));
             }
+            // The player's back row stands behind the front row.
+            GameObject.FindGameObjectWithTag("Player1Respawn").transform.Find("BackRow").localPosition = new Vector3(-2, 0);
             var hud = new GameObject("Hud");
             Scene<SetupBattlePlayerNames>(hud, "EnemyName", "UseEnemyId", true);
             With<ActionPointUpdater>(hud, "ApText", Text(hud, "Ap"));
@@ -179,8 +189,8 @@ namespace Assets.Tests
             var field = session.Battle.Field;
 
             Assert.True(Game.Frames(() => Count<ReadyToProceed>() > ready && StormObjectLocator.EnumerateSceneSkills().Any()));
-            Assert.Equal(2, StormObjectLocator.EnumerateSceneUnits().Count);
-            Assert.Equal(2, Obj.FindObjectsOfType<UnitUiLayer>().Length);
+            Assert.Equal(3, StormObjectLocator.EnumerateSceneUnits().Count);
+            Assert.Equal(3, Obj.FindObjectsOfType<UnitUiLayer>().Length);
             Assert.Equal(field.Player.CardsInHands.Count, StormObjectLocator.EnumerateSceneSkills().Count);
             Assert.Equal(field.Player2.PlayerName, hud.transform.Find("EnemyName").GetComponent<Text>().text);
             Assert.True(Game.Frames(() => hud.transform.Find("Ap").GetComponent<Text>().text == "10/10"));
@@ -231,7 +241,7 @@ namespace Assets.Tests
             BattleScene();
             Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
             var units = StormObjectLocator.EnumerateSceneUnits();
-            var mine = units.Single(u => u.IsFriendlyUnit);
+            var mine = units.Single(u => u.IsFriendlyUnit && u.transform.position == Vector3.zero);
             var enemy = units.Single(u => u.IsEnemyUnit);
 
             Input.mousePosition = new Vector3(960, 540);
@@ -248,22 +258,70 @@ namespace Assets.Tests
             Assert.True(LastMove().Receiver == enemy.BattleId);
         }
 
+        /// <summary>
+        /// The tutorial's hints and the end-turn button they watch, as the tutorial scenes hold them.
+        /// </summary>
+        private static T Tooltips<T>(GameObject hud) where T : BaseBattleTooltips
+        {
+            var button = Scene<Button>(hud, "EndTurn");
+            button.onClick.AddPersistentListener(With<EndTurnButton>(button.gameObject, "EndTurnAnimator", Add<Animator>(button.gameObject)).Click);
+            var skills = hud.transform.Find("Hand").gameObject;
+            var vendor = Child(hud, "Vendor");
+            var hand = Child(hud, "Hand");
+            var bubble = EngineLoop.NewPrefab("Bubble");
+            return Scene<T>(hud, "Tooltips", "EndTurnPivot", button.gameObject, "EndTurnCheckPoint", Child(button.gameObject, "CheckPoint"), "SkillLogic", hud, "SkillZone", skills,
+                "BubbleTextPrefab", With<TextValueHelper>(bubble, "text", Text(bubble, "Text")).gameObject,
+                "Vendor", With<VendorTooltips>(vendor, "Pivot", Child(vendor, "Pivot"), "VendorText", Text(vendor, "Text"), "animator", Add<Animator>(vendor)),
+                "Tooltips", With<HandTooltip>(hand, "Pivot", Child(hand, "Pivot"), "Animator", Add<Animator>(hand), "DragToolTip", new DragTooltipData(), "ClickToolTipData", new ClickToolTipData()));
+        }
+
+        [Fact]
+        public void TheBearTutorialHasTheFrontUnitAttackFirst()
+        {
+            var map = WorldMapTests.Map();
+            var sent = Game.Server.Received.Length;
+            BearBattleTooltips tutorial = null;
+            LoadingScreen();
+            EngineLoop.RegisterScene("TutorialBear", () => tutorial = Tooltips<BearBattleTooltips>(BattleSceneObjects()));
+            map.SearchAndFight();
+            Assert.True(Game.Frames(() => tutorial != null && StormObjectLocator.EnumerateSceneUnits().Count == 3, 600));
+            var units = StormObjectLocator.EnumerateSceneUnits();
+            var front = units.Single(u => u.IsFriendlyUnit && u.BattleModel.SlotType == SlotType.FrontRow);
+            var back = units.Single(u => u.IsFriendlyUnit && u.BattleModel.SlotType == SlotType.BackRow);
+            var bear = units.Single(u => u.IsEnemyUnit);
+
+            // The intro's last words are the front unit's; then the scene is ready and the first turn comes.
+            var asYouSay = TooltipTranslations.GetText(TooltipTranslations.BubbleStates.AsYouSay);
+            Assert.True(Game.Frames(() => front.BubblePivot.GetComponentInChildren<Text>()?.text == asYouSay, 600));
+            Assert.True(Game.Frames(() => Battle.IsMyTurn && Sent<ReadyToProceed>(sent).Any()));
+            var hand = tutorial.Tooltips.DragToolTip;
+            Assert.True(Game.Frames(() => hand.IsActive && hand.DragFrom.ObjectToAffect == front.gameObject && hand.DragTo.ObjectToAffect == bear.gameObject));
+
+            Tap(tutorial.EndTurnPivot.GetComponent<Button>());
+            Assert.Equal(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.YouCanStillAttack), tutorial.Vendor.VendorText.text);
+
+            // The front unit, where the scene's camera centres, attacks the bear: the hint moves on to the back unit.
+            Input.mousePosition = new Vector3(960, 540);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.mousePosition = new Vector3(1284, 108);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            Assert.True(Game.Frames(() => hand.DragFrom.ObjectToAffect == back.gameObject && hand.DragTo.ObjectToAffect == bear.gameObject));
+            Assert.Contains(Sent<BattleMove>(sent), m => m.Emitter == front.BattleId && m.Receiver == bear.BattleId);
+            Assert.DoesNotContain(Sent<BattleMove>(sent), m => m.EndTurn);
+        }
+
         [Fact]
         public void TheTutorialRefusesToEndTheTurnWhileAMoveRemains()
         {
-            var hud = BattleScene();
-            var button = Scene<Button>(hud, "EndTurn");
-            button.onClick.AddPersistentListener(With<EndTurnButton>(button.gameObject, "EndTurnAnimator", Add<Animator>(button.gameObject)).Click);
-            var vendor = Child(hud, "Vendor");
-            var hand = Child(hud, "Hand");
-            Scene<RobberBattleTooltips>(hud, "Tooltips", "EndTurnPivot", button.gameObject, "SkillLogic", hud, "BubbleTextPrefab", Add<TextValueHelper>(EngineLoop.NewPrefab("Bubble")).gameObject,
-                "Vendor", With<VendorTooltips>(vendor, "Pivot", Child(vendor, "Pivot"), "VendorText", Text(vendor, "Text"), "animator", Add<Animator>(vendor)),
-                "Tooltips", With<HandTooltip>(hand, "Pivot", Child(hand, "Pivot"), "Animator", Add<Animator>(hand), "DragToolTip", new DragTooltipData(), "ClickToolTipData", new ClickToolTipData()));
+            var tutorial = Tooltips<RobberBattleTooltips>(BattleScene());
+            var button = tutorial.EndTurnPivot.GetComponent<Button>();
             Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
             var ends = Count<BattleMove>();
 
             Tap(button);
-            Assert.Equal(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.YouCanStillAttack), vendor.GetComponent<VendorTooltips>().VendorText.text);
+            Assert.Equal(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.YouCanStillAttack), tutorial.Vendor.VendorText.text);
 
             var me = session.Battle.Field.Player;
             me.PickedUnits.ForEach(u => u.TurnsLeft = 0);
@@ -355,7 +413,7 @@ namespace Assets.Tests
             var hurry = Scene<BattleHurryUpNotificator>(hud, "HurryUp", "HurryUpAnimator", Add<Animator>(hud), "TimeLeft", Text(hud, "TimeLeft"), "HurryUpText", Text(hud, "HurryText"));
             var yourTurn = Child(hud, "YourTurn");
             Set(AddInternal(yourTurn, "Assets.Scripts.Scenes.Battle.ShowYourTurnText"), "Pivot", Child(yourTurn, "Pivot"));
-            Assert.True(Game.Frames(() => Obj.FindObjectsOfType<UnitUiLayer>().Length == 2));
+            Assert.True(Game.Frames(() => Obj.FindObjectsOfType<UnitUiLayer>().Length == 3));
             var field = session.Battle.Field;
             var me = field.Player.PickedUnits[0].BattleId;
             var foe = field.Player2.PickedUnits[0].BattleId;

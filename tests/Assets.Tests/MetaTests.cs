@@ -338,12 +338,7 @@ namespace Assets.Tests
         public void IntroSecondTapLoadsTheBearTutorialThroughTheLoadingScreen()
         {
             SignedIn();
-            EngineLoop.RegisterScene(AsyncLevelLoader.LoadingScreenSceneName, () =>
-            {
-                new GameObject("Prefabs").AddComponent<PrefabListLoader>();
-                var loader = new GameObject("Loader").AddComponent<AsyncLevelLoader>();
-                loader.Progress = Part<Slider>(loader);
-            });
+            LoadingScreen();
             EngineLoop.RegisterScene("TutorialBear", null);
             var intro = new GameObject("Intro").AddComponent<IntroScene>();
             Parts<RectTransform>(intro, "SkipIntro");

@@ -75,7 +75,7 @@ namespace Assets.Tests
         /// The world map scene: the camera, the two first cities' pivots each with four point slots
         /// (ForestCamp at another z), and WorldMapScene with its marker prefabs.
         /// </summary>
-        private static WorldMapScene Map()
+        internal static WorldMapScene Map()
         {
             SignedIn();
             Canvases();

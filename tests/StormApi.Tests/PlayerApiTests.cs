@@ -46,7 +46,7 @@ namespace StormApi.Tests
                 g.Player.OnRateUsMessage += (s, e) => raised.Enqueue(e);
                 g.Player.OnRatingUpdated += (s, e) => raised.Enqueue(e);
                 g.Player.OnStormPlayerStatusChanged += (s, e) => raised.Enqueue(e);
-                var skill = g.Player.PlayerInfo.PickedUnits.Single().PickedSkillIds[1];
+                var skill = g.Player.PlayerInfo.PickedUnits[0].PickedSkillIds[1];
                 var reward = new WorldPointRewardDto { Coins = 7 };
                 reward.ScrollReward.Add(new ScrollRewardDto { Skill = skill, ExpDelta = 42, ExpTotal = 42 });
 

@@ -33,7 +33,8 @@ namespace StormApi.Tests
                 Assert.InRange(loop.World.RoundTripTime, 0, elapsed);
                 Assert.Equal((int)Math.Round(loop.World.RoundTripTime / 2f), loop.World.Ping);
                 Assert.Empty(player.PlayerInfo.PlayerName);
-                Assert.NotEmpty(player.PlayerInfo.PickedUnits.Single().AvailableSkills);
+                Assert.All(player.PlayerInfo.PickedUnits, u => Assert.NotEmpty(u.AvailableSkills));
+                Assert.Equal(2, player.PlayerInfo.PickedUnits.Count);
                 Assert.Equal(TutorialState.BearBattleReady, tutorial.CurrentState);
                 Assert.Equal(1000, resources.Info.Coins);
             }
