@@ -241,7 +241,7 @@ namespace Assets.Tests
             BattleScene();
             Assert.True(Game.Frames(() => Battle.NoMovesAwaitingResponse));
             var units = StormObjectLocator.EnumerateSceneUnits();
-            var mine = units.Single(u => u.IsFriendlyUnit && u.transform.position == Vector3.zero);
+            var mine = units.Single(u => u.IsFriendlyUnit && u.BattleModel.SlotType == SlotType.FrontRow);
             var enemy = units.Single(u => u.IsEnemyUnit);
 
             Input.mousePosition = new Vector3(960, 540);

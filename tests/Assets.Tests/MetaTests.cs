@@ -7,7 +7,6 @@ using Assets.Scripts.AudioEngine;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes;
 using Assets.Scripts.Scenes.Intro;
-using Assets.Scripts.Scenes.LoadingScreen;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shared.Windows.Quests;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
