@@ -34,6 +34,18 @@ namespace StormApi.Tests
         }
 
         [Fact]
+        public void UpgradingAnItemOfACharacterWithoutAUnitSwapsItAndSendsTheRequest()
+        {
+            using (var g = new Game())
+            {
+                g.Player.PlayerInfo.AvailableItemsIds.Add(StormItem.AttarianBowgirlG3RecurveBow);
+                g.Player.NotifyItemUpgradeRequest(ItemUpgradeRequest.Upgrade(StormItem.AttarianBowgirlG3RecurveBow));
+                Assert.Contains(StormItem.AttarianBowgirlG3RecurveBow.GetNextLevelItem(), g.Player.PlayerInfo.AvailableItemsIds);
+                Assert.True(Loopback.Until(() => g.Loop.Server.Received.OfType<ItemUpgradeRequest>().Any()));
+            }
+        }
+
+        [Fact]
         public void ServerPushesRaiseThePlayerEvents()
         {
             using (var g = new Game())

@@ -101,6 +101,7 @@ namespace StormApi.Tests
 
             Assert.True(resources.IsEnoughCoinsToPay(100));
             Assert.False(resources.IsEnoughCoinsToPay(new ItemUpgradePriceRecord(101)));
+            Assert.True(resources.IsEnoughResourcesToPay(new ItemUpgradePriceRecord(100)));
             Assert.True(resources.IsEnoughMushroomsToFinish(3600));
             Assert.False(resources.IsEnoughMushroomsToFinish(3601));
             Assert.True(resources.IsEnoughResourcesToPay(ItemUpgradePriceRecord.Weapon(0, StormResource.Cloth, 5, StormResource.Iron, 0, StormResource.Leather, 0, ItemFragment.Axe, 3)));

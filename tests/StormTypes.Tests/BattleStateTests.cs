@@ -36,6 +36,7 @@ namespace StormTypes.Tests
             Assert.False(snapshot.AnyTurnAvailableForActivePlayer());
             Assert.True(snapshot.AnyTurnAvailable());
             Assert.Throws<ArgumentException>(() => snapshot.FromUid("x"));
+            Assert.Equal("ActivePlayerId: ", BattleEventChain.FromEndTurn().ToString());
         }
     }
 }

@@ -14,6 +14,7 @@ namespace StormApi
     {
         public void ConnectAsync(string ipAddress, int port)
         {
+            this.running = true;
             // Background thread, so a client that is never disposed does not keep the process
             // alive.
             var t = new Thread(() =>

@@ -105,9 +105,10 @@ namespace StormApi
         {
             this.running = false;
             this.Close();
-            if (this.runningThread != null)
+            if (this.runningThread != null && this.runningThread != Thread.CurrentThread)
             {
-                // Aborts the loop thread too, since it may be blocked inside ProcessReceive.
+                // Aborts the loop thread too, since it may be blocked inside ProcessReceive; on
+                // the loop thread itself the cleared flag ends the loop.
                 this.runningThread.Abort();
             }
         }

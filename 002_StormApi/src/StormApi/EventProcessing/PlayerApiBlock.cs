@@ -159,12 +159,14 @@ namespace StormApi.EventProcessing
             {
                 PlayerInfo.AvailableItemsIds.Remove(r.item);
                 PlayerInfo.AvailableItemsIds.Add(upgradedItem);
-                // GetUnitBy may return null if the owner has no unit; the lines below then
-                // dereference it.
+                // GetUnitBy returns null if the owner has no unit; then only the player's list changes.
                 var unit = GetUnitBy(ItemToSharedItemBlock.ToSharedItem(r.item).Owner);
-                unit.PickedItemsIds.RemoveAll(t => t == r.item);
-                unit.PickedItemsIds.Add(upgradedItem);
-                DoUnitInfoUpdated(unit);
+                if (unit != null)
+                {
+                    unit.PickedItemsIds.RemoveAll(t => t == r.item);
+                    unit.PickedItemsIds.Add(upgradedItem);
+                    DoUnitInfoUpdated(unit);
+                }
                 DoOnPlayerInfoUpdated();
             }
 

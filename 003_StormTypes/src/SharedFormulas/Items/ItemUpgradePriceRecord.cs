@@ -51,11 +51,12 @@ namespace StormTypes.SharedFormulas.Items
         }
 
         /// <summary>
-        /// Coins-only price; Resources stays null here, unlike the other constructors.
+        /// Coins-only price; Resources is empty.
         /// </summary>
         public ItemUpgradePriceRecord(int coins)
         {
             Coins = coins;
+            Resources = new QuantityDictionary<StormResource>();
         }
 
         /// <summary>

@@ -68,8 +68,7 @@ namespace StormTypes.Messages.FromServer.Battle
 
         public override string ToString()
         {
-            // Throws if FieldState has not been set.
-            return string.Format("ActivePlayerId: {0}", FieldState.ActivePlayerId);
+            return string.Format("ActivePlayerId: {0}", FieldState?.ActivePlayerId);
         }
 
         private void ThrowIfChainSealed()

@@ -15,8 +15,7 @@ namespace StormTypes.Messages.FromClient.Player.Units.Inventory
 
         public override string ToString()
         {
-            // Throws if ItemsToDress is null, because Count is read unguarded.
-            return $"{nameof(Character)}: {this.Character}, {nameof(ItemsToDress)}: {ItemsToDress.Count}";
+            return $"{nameof(Character)}: {this.Character}, {nameof(ItemsToDress)}: {ItemsToDress?.Count}";
         }
     }
 }
