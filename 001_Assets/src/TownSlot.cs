@@ -61,9 +61,10 @@ public class TownSlot : MonoBehaviour
     {
         title.text = info.City.ToString();
 
-        // Marks even-numbered towns as taking a hero, based only on the enum value, not on the
-        // player's units.
-        SlotAnimator.SetBool("TakeHeroHere", (int)info.City % 2 == 0);
+        // Marks the town as Awake does: TownCenter, or a hero town whose hero the player owns.
+        StormCharacter hero;
+        SlotAnimator.SetBool("TakeHeroHere", info.City == WorldCity.TownCenter || EachCityContainThisCharacter.TryGetValue(info.City, out hero)
+            && GameWorld.Instance.Player.PlayerInfo.AvailableUnits.Any(t => t.Character == hero));
     }
 
     /// <summary>

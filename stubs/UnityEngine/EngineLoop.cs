@@ -10,7 +10,8 @@
 //   FrameSeconds                 game time one frame takes (default 1/30 s; Time.deltaTime = it).
 //   FrameSleepMilliseconds       real time each frame sleeps (default 0), so other threads get to run.
 //   Reset()                      destroys every object (OnDisable/OnDestroy run) and clears Resources' assets,
-//                                PlayerPrefs, scenes, the log, time, input, pending work and settings.
+//                                PlayerPrefs, scenes, the log, time, input, pending work, settings and the
+//                                platform sign-in (Social's local user is signed out again).
 //   NewPrefab(name)              a GameObject kept out of the scene like a prefab asset: its components get no
 //                                messages; Instantiate makes live copies. Objects parented under it join it.
 //   RegisterScene(name, build)   adds a scene to the build list; build runs when the scene loads and creates
@@ -140,6 +141,7 @@ namespace UnityEngine
             Time.Clear();
             Input.Clear();
             Application.Clear();
+            Social.Active = new SocialPlatforms.Platform();
             Screen.width = 1920;
             Screen.height = 1080;
             FrameSeconds = 1f / 30f;

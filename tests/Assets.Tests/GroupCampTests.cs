@@ -24,6 +24,7 @@ using Assets.Scripts.Shared;
 using Assets.ThirdParty.Zenlenia.Unity.Extensions;
 using Assets.ThirdParty.Zenlenia.Unity.PrefabCache;
 using StormServer;
+using StormTypes.BasicTypes.Inventory;
 using StormTypes.BasicTypes.Map;
 using StormTypes.BasicTypes.Resources;
 using StormTypes.BasicTypes.Strings;
@@ -246,6 +247,21 @@ namespace Assets.Tests
         }
 
         [Fact]
+        public void AUnitWithoutARowStandsInTheCampOutsideTheRows()
+        {
+            var world = Camp();
+            var session = Session();
+            session.Player.Unit(StormCharacter.AzgarSlinger).SlotType = SlotType.Incorrect;
+            session.Send(session.Player.Profile);
+            Assert.True(Game.Frames(() => world.Player.GetUnitBy(StormCharacter.AzgarSlinger).SlotType == SlotType.Incorrect));
+
+            GroupCampScene(WorldCity.IntroCamp);
+
+            Assert.Null(StormObjectLocator.FindGameUnitOnScene(StormCharacter.AzgarSlinger).transform.parent);
+            Assert.Equal("Place", StormObjectLocator.FindGameUnitOnScene(StormCharacter.AzgarBerserker).transform.parent.name);
+        }
+
+        [Fact]
         public void SwappingTheUnitTellsTheServerAndTheCampShowsTheNewUnit()
         {
             Camp();
@@ -317,6 +333,26 @@ namespace Assets.Tests
         }
 
         [Fact]
+        public void AUnitShownAgainReloadsItsItemsOncePerUpdate()
+        {
+            Camp();
+            GroupCampScene(WorldCity.IntroCamp);
+            var panel = Inventory(CraftWindowPrefab());
+            var berserker = StormObjectLocator.FindGameUnitOnScene(StormCharacter.AzgarBerserker);
+            panel.ShowPanelFor(berserker);
+            panel.ShowPanelFor(berserker);
+            var loads = 0;
+            panel.OnItemLoadIntoSlot.AddListener((slot, item) => loads++);
+
+            Get<Button>(panel.BootsSlot, "UpgradeButton").OnPointerClick(Tap());
+            Find<CraftWindowLogic>().UpgradeCurrentItem();
+
+            Assert.True(Game.Frames(() => loads > 1));
+            EngineLoop.RunFrames(10);
+            Assert.Equal(1 + berserker.NonBattleModel.PickedItems.Count, loads);
+        }
+
+        [Fact]
         public void UpgradingAnItemWithoutTheCoinsOffersTheShopAndSendsNothing()
         {
             var world = Camp();
@@ -348,6 +384,13 @@ namespace Assets.Tests
             Assert.Same(unit.gameObject, CameraTracker.ObjectInFocus);
             Assert.Equal(new Vector2(10, 4), (Vector2)tracker.transform.position);
             Assert.Equal(tracker.ZoomOrthographicSize, tracker.GetComponent<Camera>().orthographicSize);
+
+            tracker.enabled = false;
+            EngineLoop.RunFrame();
+            tracker.enabled = true;
+            var slinger = StormObjectLocator.FindGameUnitOnScene(StormCharacter.AzgarSlinger);
+            slinger.OnPointerClick(Tap());
+            Assert.True(Game.Frames(() => CameraTracker.ObjectInFocus == slinger.gameObject, 60));
         }
 
         /// <summary>
@@ -512,6 +555,24 @@ namespace Assets.Tests
             slots[1].GoToWorldMap();
             Assert.Equal("WorldMap", AsyncLevelLoader.SceneToLoad);
             Assert.Equal(WorldCity.ForestCamp, GameSettings.CentrateOnCity);
+        }
+
+        [Fact]
+        public void ATownSlotSetUpForATownMarksItsHeroOnlyWhenThePlayerOwnsIt()
+        {
+            var world = Camp();
+            Session().Send(new NewUnitEnabledDto { Unit = new StormUnitDto { Character = StormCharacter.Nehaliast } });
+            Assert.True(Game.Frames(() => world.Player.GetUnitBy(StormCharacter.Nehaliast) != null));
+            TownsWindowPrefab(WorldCity.IntroCamp);
+            new GameObject("Flag").AddComponent<Flag>().OnPointerClick(Tap());
+            var slot = Find<TownSlot>();
+            slot.townsInfo = new[] { WorldCity.KnightBarracks, WorldCity.MoonWood }.Select(c => new TownInfo { City = c }).ToArray();
+            var animator = Get<Animator>(slot, "SlotAnimator");
+
+            slot.SetupFrom(WorldCity.KnightBarracks);
+            Assert.False(animator.GetBool("TakeHeroHere"));
+            slot.SetupFrom(WorldCity.MoonWood);
+            Assert.True(animator.GetBool("TakeHeroHere"));
         }
     }
 }

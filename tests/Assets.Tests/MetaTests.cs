@@ -7,6 +7,8 @@ using Assets.Scripts.AudioEngine;
 using Assets.Scripts.GameEntities;
 using Assets.Scripts.Scenes;
 using Assets.Scripts.Scenes.Intro;
+using Assets.Scripts.Scenes.LoadingScreen;
+using Assets.Scripts.Scenes.Shared;
 using Assets.Scripts.Scenes.Shared.Windows;
 using Assets.Scripts.Scenes.Shared.Windows.Quests;
 using Assets.Scripts.Scenes.Shared.Windows.Shared;
@@ -268,6 +270,23 @@ namespace Assets.Tests
         }
 
         [Fact]
+        public void SigningInToThePlatformAtLaunchAsksForNoReconnect()
+        {
+            EngineLoop.Reset();
+            WindowsScene();
+            ConfirmPrefab();
+            PlayerPrefs.SetInt(GameWorld.ServerPortSetting, Game.Server.Port);
+            // Unity tells the scene's scripts at launch that the application is not paused.
+            new GameObject("Social").AddComponent<SocialNetworkStatusMonitoring>().SendMessage("OnApplicationPause", false);
+
+            GameWorld.Instance.Reconnect();
+
+            Assert.True(Game.Until(() => GameWorld.Instance.IsLoggedIn));
+            EngineLoop.RunSeconds(3.5f);
+            Assert.Null(Object.FindObjectOfType<ConfirmationWindow>());
+        }
+
+        [Fact]
         public void RateUsAnswersReachTheServerAndRatedOpensTheStore()
         {
             var world = SignedIn();
@@ -356,6 +375,26 @@ namespace Assets.Tests
         }
 
         [Fact]
+        public void TheLoadingScreenLoadsTheSceneAskedForAfterItDroppedOneOffline()
+        {
+            var world = SignedIn();
+            LoadingScreen();
+            EngineLoop.RegisterScene("WorldMap", null);
+            EngineLoop.RegisterScene("GroupCamp", null);
+            Session().Close();
+            Assert.True(Game.Frames(() => !world.IsOnline));
+            AsyncLevelLoader.LoadSceneUsingLoadingScreen("WorldMap");
+            Assert.True(Game.Frames(() => SceneManager.GetActiveScene().name == AsyncLevelLoader.LoadingScreenSceneName && AsyncLevelLoader.SceneToLoad == ""));
+
+            world.Reconnect();
+            Assert.True(Game.Until(() => world.IsLoggedIn));
+            AsyncLevelLoader.LoadSceneUsingLoadingScreen("GroupCamp");
+
+            Assert.True(Game.Frames(() => SceneManager.GetActiveScene().name != AsyncLevelLoader.LoadingScreenSceneName));
+            Assert.Equal("GroupCamp", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
         public void ShadowTutorialFollowsTheTutorialStateAndLetsTapsThrough()
         {
             var world = SignedIn();
@@ -389,6 +428,26 @@ namespace Assets.Tests
             Window<PlayerNotificationWindow>().OnPointerClick(null);
             Assert.True(Game.Frames(() => animator.IsTriggerSet(TutorialState.Shadow1.ToString())));
             NoErrors();
+        }
+
+        [Fact]
+        public void AShadowTutorialShownAgainTakesEachTapOnce()
+        {
+            SignedIn();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            var layer = new GameObject("TutorialLayer", typeof(RectTransform));
+            layer.SetActive(false);
+            var camp = layer.AddComponent<GroupCampTutorial>();
+            Part<Animator>(camp, "animator").Play("Idle");
+            var shadow = Part<RaycastThroughUi>(camp, "throughUiCaster");
+            shadow.gameObject.AddComponent<Image>();
+            layer.SetActive(true);
+            layer.SetActive(false);
+            layer.SetActive(true);
+
+            shadow.OnPointerClick(Tap());
+
+            Assert.Single(EngineLoop.LogEntries, e => e.Message == "ProcessTap");
         }
 
         [Fact]

@@ -198,9 +198,10 @@ namespace Assets.Scripts.DressBuilders
             GameObject bone = FindChildByName(unit, "[" + childName + "]") ??
                       FindChildByName(unit, "<" + childName + ">");
 
-            // A part with no matching bone stays unparented at the root of the scene.
+            // A part with no matching bone is destroyed rather than left at the root of the scene.
             if (bone == null)
             {
+                UnityEngine.Object.Destroy(dressObject);
                 return;
             }
 

@@ -172,7 +172,7 @@ namespace Assets.Scripts.Scenes
             bool flipX)
         {
             var unitInstantiated = Object.Instantiate(unit);
-            unitInstantiated.transform.SetParent(spawnPoint.transform);
+            unitInstantiated.transform.SetParent(spawnPoint != null ? spawnPoint.transform : null);
             unitInstantiated.transform.localPosition = Vector3.zero;
             if (flipX)
                 unitInstantiated.transform.localScale = new Vector3(
@@ -185,7 +185,7 @@ namespace Assets.Scripts.Scenes
         /// <summary>
         /// Groups the units by SlotType and spawns each group under the respawn child whose name
         /// matches the slot, ignoring case. With no matching child, the parent is null and the
-        /// units are left where InstantiateUnitTo placed them.
+        /// units are left where InstantiateUnitTo placed them, at the root of the scene.
         /// </summary>
         public static List<GameEntityWithGameObject<T>> ReloadUnits<T>(string respawnTag, IEnumerable<T> units, bool flipX = false) where T : StormUnitBaseDto
         {
@@ -206,9 +206,9 @@ namespace Assets.Scripts.Scenes
         }
 
         /// <summary>
-        /// When the root already has children, each unit goes into the next child slot in order, so
-        /// the third unit goes under child 2. This assumes there are at least as many slots as
-        /// units.
+        /// When the root had children before the units were spawned under it, each unit goes into
+        /// the next child slot in order, so the third unit goes under child 2. This assumes there
+        /// are at least as many slots as units.
         /// </summary>
         public static IEnumerable<GameEntityWithGameObject<T>> FillRootObjectWithGamePrefabs<T>(GameObject rootObject,
             List<T> nameList, bool flipX) where T : StormUnitBaseDto
@@ -227,7 +227,7 @@ namespace Assets.Scripts.Scenes
                 if (rootObject != null)
                 {
                     Transform parent = rootObject.transform;
-                    if (rootObject.transform.childCount != 0)
+                    if (rootObject.transform.childCount > groupped.Count)
                     {
                         parent = rootObject.transform.GetChild(index++);
                     }

@@ -38,6 +38,15 @@ namespace Assets.Scripts.Scenes.GroupCamp
         {
             StopAllCoroutines();
         }
+
+        /// <summary>
+        /// Restarts the tracking OnDisable stopped; the first start is left to Start.
+        /// </summary>
+        private void OnEnable()
+        {
+            if (attachedCamera != null)
+                StartCoroutine(TrackObject());
+        }
         /// <summary>
         /// Clears the shared focus and target so a later scene does not try to track an object from
         /// the previous one.
@@ -68,7 +77,7 @@ namespace Assets.Scripts.Scenes.GroupCamp
         }
 
         /// <summary>
-        /// Runs for the whole life of the component and is stopped only by OnDisable.
+        /// Runs while the component is enabled: stopped by OnDisable and started again by OnEnable.
         /// </summary>
         public IEnumerator TrackObject()
         {

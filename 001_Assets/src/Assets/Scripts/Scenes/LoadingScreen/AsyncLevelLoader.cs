@@ -19,6 +19,7 @@ namespace Assets.Scripts.Scenes.LoadingScreen
 		/// </summary>
 		public float PauseBetweenFinalLoad = 0.5f;// we have to give a time to sprites and animations 
 		private AsyncOperation asyncOperation;
+		private string asyncOperationScene;
 		private bool loadingFinished = false;
 
 		bool IsLoadingDone()
@@ -84,7 +85,10 @@ namespace Assets.Scripts.Scenes.LoadingScreen
 		{
 			if (!HasSomeSceneToLoad() || loadingFinished)
 				return;
-			if (!string.IsNullOrEmpty(SceneToLoad) && asyncOperation == null) {
+			// A load for another scene, such as one asked for after the offline branch dropped the
+			// earlier one, is replaced by a load of the scene asked for now.
+			if (!string.IsNullOrEmpty(SceneToLoad) && (asyncOperation == null || asyncOperationScene != SceneToLoad)) {
+				asyncOperationScene = SceneToLoad;
 				asyncOperation = SceneManager.LoadSceneAsync(SceneToLoad);
 				asyncOperation.allowSceneActivation = false;
 			}

@@ -13,7 +13,8 @@ namespace Assets.Scripts.Scenes.Shared
 	/// </summary>
 	public class SocialNetworkStatusMonitoring : MonoBehaviour
 	{
-	    private bool socialWasActive;
+	    // Null until a pause records it: the engine's call with false at launch follows no pause.
+	    private bool? socialWasActive;
 
 		private void OnApplicationFocus(bool focused)
 	    {
@@ -35,12 +36,12 @@ namespace Assets.Scripts.Scenes.Shared
 	        var t = 0f;
 	        while (t < 3f)
 	        {
-	            if(!socialWasActive && Social.localUser.authenticated) // GameCenter entrance
+	            if(socialWasActive == false && Social.localUser.authenticated) // GameCenter entrance
 	            {
 	                ShowAccountChangedMessage( Translations.SocialAccountEntranceDetected);
 	                yield break;
 	            }
-	            if (socialWasActive && !Social.localUser.authenticated) // GameCenter logout
+	            if (socialWasActive == true && !Social.localUser.authenticated) // GameCenter logout
 	            {
 	                ShowAccountChangedMessage( Translations.SocialAccountLogoutDetected);
 	                yield break;
@@ -63,7 +64,7 @@ namespace Assets.Scripts.Scenes.Shared
 	            StopAllCoroutines();
 	            socialWasActive = Social.localUser.authenticated;
 	        }
-            else
+            else if (socialWasActive.HasValue)
                 StartCoroutine(XResumeState());
 	    }
 

@@ -23,8 +23,8 @@ namespace Assets.Scripts.Shared.InfoLayer
         private Image component;
 
         /// <summary>
-        /// Reads the capacity file as a whole percentage. Any read or parse failure gives -1, which
-        /// is below the blink threshold, so the icon then shows the low sprite and blinks.
+        /// Reads the capacity file as a whole percentage. Any read or parse failure keeps the last
+        /// known level.
         /// </summary>
         private int GetAndroidBatteryLevel()
         {
@@ -36,7 +36,7 @@ namespace Assets.Scripts.Shared.InfoLayer
             catch (System.Exception)
             {
             }
-            return -1;
+            return BatteryLevel;
         }
 
         public int GetBatteryPercentLevel()

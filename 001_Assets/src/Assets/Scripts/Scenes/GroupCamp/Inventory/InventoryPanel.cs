@@ -233,8 +233,8 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
             if (unitSelected)
             {
                 ActivatePanel(unitToShow);
-                // Each show subscribes again; it relies on Hide or OnDisable to unsubscribe in
-                // between.
+                // Unsubscribes first, so showing again while open keeps a single handler.
+                GameWorld.Instance.Player.OnUnitInfoUpdated -= OnUnitInfoUpdated;
                 GameWorld.Instance.Player.OnUnitInfoUpdated += OnUnitInfoUpdated;
             }
         }

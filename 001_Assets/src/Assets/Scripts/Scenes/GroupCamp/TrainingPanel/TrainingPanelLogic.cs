@@ -120,13 +120,13 @@ namespace Assets.Scripts.Scenes.GroupCamp.TrainingPanel
 		void UpdateTimerValue()
 		{
 			int secondsRemaining = GetTrainingSecondsRemaining();
-			// Hours wrap at a day: 90000 seconds shows as 01:00:00, because t.Days is not printed.
+			// Hours count whole days too: 90000 seconds shows as 25:00:00.
 			TimeSpan t = TimeSpan.FromSeconds(secondsRemaining);
 			EndNowText.text = MushroomsImmediateFormulas.GetPriceForImmediateResearch(secondsRemaining).ToString();
 			HighlightCompleteButton(secondsRemaining < 1);
 			if (TimerText != null) {
 				string answer = string.Format("{0:D2}:{1:D2}:{2:D2}",
-														t.Hours,
+														(int)t.TotalHours,
 														t.Minutes,
 														t.Seconds);
 				TimerText.text = answer;

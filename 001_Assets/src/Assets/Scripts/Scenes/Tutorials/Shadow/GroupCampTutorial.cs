@@ -344,8 +344,8 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         private bool IsBerserkerInFocus()
         {
-            // True for any focused object, not only the Berserker.
-            return CameraTracker.ObjectInFocus != null;
+            var unit = CameraTracker.ObjectInFocus != null ? CameraTracker.ObjectInFocus.GetComponent<GameUnit>() : null;
+            return unit != null && unit.Character == StormCharacter.AzgarBerserker;
         }
 
         protected override void OnDisableNvi()

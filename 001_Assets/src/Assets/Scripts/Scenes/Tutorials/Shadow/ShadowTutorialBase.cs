@@ -102,10 +102,10 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 return;
             }
             SendTutorialStart();
-            // Listeners are added on every enable and never removed, so each re-enable adds
-            // another pair and taps get processed more than once.
-            throughUiCaster.OnClickPassedThrough.AddListener(() => { ProcessTap(); });
-            throughUiCaster.OnClickCantPassThrough.AddListener(() => { ClickCantPassThrough(); });
+            // Listeners are added on every enable and removed in OnDisable, so each tap is
+            // processed once.
+            throughUiCaster.OnClickPassedThrough.AddListener(ProcessTap);
+            throughUiCaster.OnClickCantPassThrough.AddListener(ClickCantPassThrough);
             OnEnableNvi();
         }
 
@@ -124,6 +124,8 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         void OnDisable()
         {
+            throughUiCaster.OnClickPassedThrough.RemoveListener(ProcessTap);
+            throughUiCaster.OnClickCantPassThrough.RemoveListener(ClickCantPassThrough);
             OnDisableNvi();
         }
 
@@ -204,8 +206,6 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 var key = devision.ToString();
                 SendGATutorEvent(key);
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep(devision, "First_Tutorial");
-                // TutorialComplete is sent with every new step as well as at the end.
-                UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialComplete("First_Tutorial");
             }
         }
 
