@@ -206,6 +206,8 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
                 var key = devision.ToString();
                 SendGATutorEvent(key);
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep(devision, "First_Tutorial");
+                // TutorialComplete is sent with every new step as well as at the end.
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialComplete("First_Tutorial");
             }
         }
 
