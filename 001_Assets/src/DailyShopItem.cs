@@ -50,6 +50,8 @@ public class DailyShopItem : MonoBehaviour
         }
         else
         {
+            // A row set up before for a sold offer shows its buy button again.
+            BuyButtonGameObject.SetActive(true);
             // Listeners are removed before adding, so setting up the row again does not stack
             // duplicate buy handlers.
             BuyButton.onClick.RemoveAllListeners();
@@ -70,6 +72,7 @@ public class DailyShopItem : MonoBehaviour
         }
         else
         {
+            BuyButtonGameObject.SetActive(true);
             BuyButton.onClick.RemoveAllListeners();
             BuyButton.onClick.AddListener(BuyResoource);
         }

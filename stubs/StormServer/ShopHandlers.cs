@@ -46,8 +46,9 @@ namespace StormServer
                 item.Sold = true;
                 player.Resources.AvailableResources.Increase(m.Resource, item.Amount);
             }
-            s.Send(isFragment ? DailyShopUpdateMessage.From(m.Fragment) : DailyShopUpdateMessage.From(m.Resource));
+            // The shop goes first: the client redraws the updated offer from the shop it holds.
             s.Send(player.Shop);
+            s.Send(isFragment ? DailyShopUpdateMessage.From(m.Fragment) : DailyShopUpdateMessage.From(m.Resource));
             s.Send(player.Resources);
         }
 

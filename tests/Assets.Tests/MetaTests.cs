@@ -80,6 +80,19 @@ namespace Assets.Tests
             return found;
         }
 
+        /// <summary>
+        /// A tap on the object, handed as the event system does to it or the nearest parent that handles clicks.
+        /// </summary>
+        private static void Click(GameObject hit)
+        {
+            ExecuteEvents.ExecuteHierarchy(hit, new PointerEventData(EventSystem.current) { pointerPressRaycast = new RaycastResult { gameObject = hit } }, ExecuteEvents.pointerClickHandler);
+        }
+
+        private static void TapOutside(BasicWindow window)
+        {
+            Click(window.transform.Find("ClickZone").gameObject);
+        }
+
         private static ConfirmationWindow ConfirmPrefab()
         {
             var confirm = Prefab<ConfirmationWindow>(PrefabName.ConfirmWindow);
@@ -122,13 +135,16 @@ namespace Assets.Tests
             dialog.OkClick();
             var notification = Window<PlayerNotificationWindow>();
             Assert.Equal("News", Get<Text>(notification, "Text").text);
-            notification.OnPointerClick(null);
+            Click(Get<Text>(notification, "Text").gameObject);
+            EngineLoop.RunFrame();
+            Assert.True(notification != null);
+            TapOutside(notification);
             var item = Window<ItemDroppedWindow>();
             Assert.Equal("Axe", Get<Text>(item, "ItemName").text);
             item.OnPointerClick(null);
             var shown = Window<NewUnitsAvailableWindow>();
             Assert.NotNull(shown.GetComponentInChildren<GameUnit>());
-            shown.OnPointerClick(null);
+            TapOutside(shown);
             Assert.True(Game.Frames(() => !StormApiWrapper.ApiEventsPaused));
             NoErrors();
         }
@@ -386,7 +402,7 @@ namespace Assets.Tests
 
             Session().Send(new TextNotificationDto { Message = "News" });
             Session().Send(new TutorialSnapshotDto { TutorialState = TutorialState.Shadow1 });
-            Window<PlayerNotificationWindow>().OnPointerClick(null);
+            TapOutside(Window<PlayerNotificationWindow>());
             Assert.True(Game.Frames(() => animator.IsTriggerSet(TutorialState.Shadow1.ToString())));
             NoErrors();
         }
@@ -418,6 +434,41 @@ namespace Assets.Tests
             vendor.ShowText(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.DidYouHear));
             Assert.False(vendor.Hidden);
             Assert.Equal(StringList.GetString("tutor.DidYouHear", StormSystemLanguage.English), vendor.VendorText.text);
+
+            // A drag from a unit in the world to a card on the canvas: the hand starts at the unit's screen point.
+            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            var card = new GameObject("Card", typeof(RectTransform));
+            card.transform.position = new Vector3(400, 100);
+            hand.ShowDragTooltip(TooltipDragData.FromWorldObject(target), TooltipDragData.FromCanvasObject(card));
+            EngineLoop.RunFrame();
+            Assert.Equal(new Vector2(1500, 1296), (Vector2)hand.transform.position);
+            EngineLoop.RunSeconds(1.8f);
+            Assert.Equal(new Vector2(400, 100), (Vector2)hand.transform.position);
+            NoErrors();
+        }
+
+        [Fact]
+        public void TutorialOverlayTakesAButtonForItsStepAndGivesItBack()
+        {
+            EngineLoop.Reset();
+            var overlay = new GameObject("TutorialOverlay", typeof(RectTransform)).AddComponent<TutorialOverlay>();
+            var hand = Part<HandTooltip>(overlay, "tooltip");
+            Parts<Animator>(hand, "Animator");
+            Parts<RectTransform>(hand, "Pivot");
+            var panel = new GameObject("Panel", typeof(RectTransform));
+            var button = Child(panel, "Shop").AddComponent<Button>();
+            var opened = 0;
+            var stepDone = 0;
+            button.onClick.AddListener(() => opened++);
+            EngineLoop.RunFrame();
+
+            TutorialOverlay.AppendToButton(button.gameObject, () => stepDone++);
+            Assert.Same(overlay.transform, button.transform.parent);
+            Tap(button);
+            Assert.Equal(new[] { 1, 0 }, new[] { stepDone, opened });
+            Assert.Same(panel.transform, button.transform.parent);
+            Tap(button);
+            Assert.Equal(new[] { 1, 1 }, new[] { stepDone, opened });
             NoErrors();
         }
     }

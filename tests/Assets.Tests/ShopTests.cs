@@ -16,6 +16,7 @@ using StormTypes.Entities.Shop;
 using StormTypes.Entities.SkillShared;
 using StormTypes.Messages.FromClient.Shop;
 using StormTypes.Messages.FromServer.Player;
+using StormTypes.Messages.FromServer.Shop;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
@@ -161,6 +162,15 @@ namespace Assets.Tests
             Assert.False(Get<GameObject>(fragment, "BuyButtonGameObject").activeSelf);
             EngineLoop.RunFrame();
             Assert.Null(Dialog());
+
+            // The server's answers keep the sold offer's button hidden; the next day's offer can be bought again.
+            Assert.True(Game.Frames(() => Named<Text>(shop, "CopperCoins").text == "900"));
+            Assert.False(Get<GameObject>(fragment, "BuyButtonGameObject").activeSelf);
+            var daily = Session().Player.Shop;
+            daily.ShopDaily.DailyFragmentSold = false;
+            Session().Send(daily);
+            Session().Send(DailyShopUpdateMessage.From(daily.ShopDaily.DailyItemFragment));
+            Assert.True(Game.Frames(() => Get<GameObject>(fragment, "BuyButtonGameObject").activeSelf));
         }
 
         [Fact]

@@ -73,11 +73,19 @@ namespace Assets.Tests
 
         /// <summary>
         /// The world map scene: the camera, the two first cities' pivots each with four point slots
-        /// (ForestCamp at another z), and WorldMapScene with its marker prefabs.
+        /// (ForestCamp at another z), and WorldMapScene with its marker prefabs; the player's map
+        /// has the given points too.
         /// </summary>
-        internal static WorldMapScene Map()
+        internal static WorldMapScene Map(params WorldPointDto[] points)
         {
             SignedIn();
+            var snapshot = Session().Player.Map;
+            if (points.Any())
+            {
+                snapshot.WorldPoints.AddRange(points);
+                Session().Send(snapshot);
+                Assert.True(Game.Frames(() => GameWorld.Instance.WorldMap.Snapshot.WorldPoints.Count == snapshot.WorldPoints.Count));
+            }
             Canvases();
             new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
             var root = new GameObject("Locations");
@@ -116,7 +124,8 @@ namespace Assets.Tests
         {
             var sent = Game.Server.Received.Length;
             GameSettings.CentrateOnCity = WorldCity.ForestCamp;
-            Map();
+            // An open point of a city this scene has no pivot for gets no marker.
+            Map(new WorldPointDto { City = WorldCity.WoodCuttersVillage, Index = 1, State = WorldPointState.ReadyForResearch });
 
             Assert.Single(Object.FindObjectsOfType<LocalPointLogic>());
             Assert.True(AnimatorOf(Marker(1)).GetBool("ReadyForResearch"));

@@ -201,7 +201,7 @@ namespace Assets.Scripts.Scenes.Tutorials
                 if (skillObj != null)
                 {
                     Vendor.ShowPermanent(TooltipTranslations.GetText(TooltipTranslations.BubbleStates.NewSkillReady));
-                    Tooltips.ShowDragTooltip(TooltipDragData.FromWorldObject(skillObj.gameObject), TooltipDragData.FromWorldObject(bear.gameObject));
+                    Tooltips.ShowDragTooltip(TooltipDragData.FromCanvasObject(skillObj.gameObject), TooltipDragData.FromWorldObject(bear.gameObject));
                 }
                 return;
             }

@@ -252,6 +252,11 @@ namespace Assets.Scripts.Scenes.WorldMap
             foreach (var g in WorldMap.Snapshot.WorldPoints.GroupBy(t => t.City))
             {
                 var cityPivot = LocateCityPivot(g.Key);
+                // A city the scene has no pivot for gets no markers.
+                if (cityPivot == null)
+                {
+                    continue;
+                }
                 // Closed points get no marker.
                 foreach (var point in g.Where(t => !t.IsClosed()))
                 {

@@ -11,15 +11,15 @@ namespace Assets.Scripts.Shared.Tooltips
         public bool UseWorldToScreenPointConversion;
 
         /// <summary>
-        /// This factory turns conversion off and FromCanvasObject turns it on; the parameter names
-        /// are swapped relative to the method names.
+        /// A canvas object is already where the hand is drawn; FromWorldObject turns conversion on,
+        /// so a world object is placed at its screen point.
         /// </summary>
-        public static TooltipDragData FromWorldObject(GameObject canvasObject)
+        public static TooltipDragData FromCanvasObject(GameObject canvasObject)
         {
             return new TooltipDragData {ObjectToAffect = canvasObject, UseWorldToScreenPointConversion = false};
         }
 
-        public static TooltipDragData FromCanvasObject(GameObject worldObject)
+        public static TooltipDragData FromWorldObject(GameObject worldObject)
         {
             return new TooltipDragData {ObjectToAffect = worldObject, UseWorldToScreenPointConversion = true};
         }

@@ -21,6 +21,10 @@ namespace Assets.Scripts.Shared.Tooltips
 
 		private static Button attachedButton;
 
+		private static Button.ButtonClickedEvent originalClick;
+
+		private static Transform attachedButtonRoot;
+
 		private static Transform originalButtonRootParent;
 
 		private static TutorialOverlay instance;
@@ -33,13 +37,14 @@ namespace Assets.Scripts.Shared.Tooltips
 		}
 
 		/// <summary>
-		/// The original parent is recorded, but nothing shown puts the button back under it.
+		/// The original parent is recorded, so the button goes back under it when the step ends.
 		/// </summary>
 		public static void AppendToButton(GameObject buttonRoot, UnityAction clickAction, TipDirection td = TipDirection.HandShowToRight)
 		{
 			ResetTooltip();
 
 			originalButtonRootParent = buttonRoot.transform.parent;
+			attachedButtonRoot = buttonRoot.transform;
 
 			instance.transform.position = buttonRoot.transform.position;
 
@@ -55,9 +60,10 @@ namespace Assets.Scripts.Shared.Tooltips
 			};
 
 			attachedButton = buttonRoot.GetComponentInChildren<Button>();
-			// All existing listeners are removed, so the button then runs only the tutorial
+			// The button's own click event is set aside, so the button then runs only the tutorial
 			// action.
-			attachedButton.onClick.RemoveAllListeners();
+			originalClick = attachedButton.onClick;
+			attachedButton.onClick = new Button.ButtonClickedEvent();
 			attachedButton.onClick.AddListener(innerClickAction);
 
 			instance.tooltip.ShowClickToolTip(buttonRoot, td);
@@ -70,14 +76,16 @@ namespace Assets.Scripts.Shared.Tooltips
 		public GameObject testButton;
 
 		/// <summary>
-		/// Removes only the tutorial listener and clears the static references; the listeners
-		/// removed earlier are not restored.
+		/// Removes the tutorial listener, gives the button back its own click event and its parent,
+		/// and clears the static references.
 		/// </summary>
 		private static void ResetTooltip()
 		{
 			if (attachedButton != null && innerClickAction != null)
 			{
 				attachedButton.onClick.RemoveListener(innerClickAction);
+				attachedButton.onClick = originalClick;
+				attachedButtonRoot.SetParent(originalButtonRootParent, true);
 			}
 
 			attachedButton = null;

@@ -273,12 +273,11 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
 
         /// <summary>
-        /// The city argument is not passed on; this overload opens the same window as the
-        /// parameterless one.
+        /// Opens scrolled to the city, with no travel animation.
         /// </summary>
         public static void ShowTawnInfoWindow(WorldCity city)
         {
-            ShowWindow(TownsInfoWindow.Create());
+            ShowWindow(TownsInfoWindow.Create(city, WorldCity.Invalid));
         }
 
         private void QuestsOnOnQuestCompleted(object sender, QuestCompletedDto msg)

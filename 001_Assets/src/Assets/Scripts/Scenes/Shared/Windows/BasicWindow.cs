@@ -15,6 +15,10 @@ namespace Assets.Scripts.Scenes.Shared.Windows
     {
         public event System.EventHandler OnWindowClosed;
 
+        private GameObject clickZone;
+
+        private bool apiEventsPaused;
+
         protected virtual void OnClosing()
         {
         }
@@ -33,7 +37,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
             if (ClickOutsideMustCloseWindow)
             {
                 var newZone = new GameObject("ClickZone");
-                var parent = newZone.FitTo(gameObject);
+                var parent = clickZone = newZone.FitTo(gameObject);
                 parent.transform.SetAsFirstSibling();
 
                 // Scaled 1000× so the zone covers the whole screen around a window of any size.
@@ -63,13 +67,13 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
         /// <summary>
         /// Runs on disable, which includes destroy, so a window that paused API events always
-        /// resumes them on close.
+        /// resumes them on close; one that was never shown leaves them as they are.
         /// </summary>
         private void OnDisable()
         {
             OnClosing();
 
-            if (ShowOneByOneRequired)
+            if (ShowOneByOneRequired && apiEventsPaused)
             {
 
                 StormApiWrapper.ResumeApiEvents();
@@ -130,9 +134,14 @@ namespace Assets.Scripts.Scenes.Shared.Windows
         }
 
 
+        /// <summary>
+        /// A click on the window's content bubbles up here too: only one that hit the click zone or
+        /// the window's own graphic is outside it.
+        /// </summary>
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (ClickOutsideMustCloseWindow)
+            var hit = eventData.pointerPressRaycast.gameObject;
+            if (ClickOutsideMustCloseWindow && (hit == gameObject || hit == clickZone))
             {
                 Destroy(gameObject);
             }
@@ -147,6 +156,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
             if (ShowOneByOneRequired)
             {
+                apiEventsPaused = true;
                 StormApiWrapper.PauseApiEvents();
             }
 

@@ -34,22 +34,21 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
 
 
         /// <summary>
-        /// FirstOrDefault returns null when no entry matches, so reading Icon throws for a resource
-        /// that has no map entry.
+        /// A resource that has no map entry has no sprite.
         /// </summary>
         public Sprite GetMaterialIcon(StormResource r)
         {
             var resourceIconPair = MaterialIcons.FirstOrDefault(t => t.Resource == r);
-            return resourceIconPair.Icon;
+            return resourceIconPair != null ? resourceIconPair.Icon : null;
         }
 
         /// <summary>
-        /// Throws for the same reason when a fragment has no matching entry.
+        /// Nor does a fragment that has no matching entry.
         /// </summary>
         public Sprite GetFragmentIcon(ItemFragment r)
         {
             var resourceIconPair = FragmentIcons.FirstOrDefault(t => t.Fragment == r);
-            return resourceIconPair.Icon;
+            return resourceIconPair != null ? resourceIconPair.Icon : null;
         }
     }
 }
