@@ -406,6 +406,11 @@ namespace UnityEngine
             invocations.Add(new Invocation { Target = target, Method = method, At = Time.time + delay });
         }
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+        {
+            invocations.RemoveAll(i => i.Target == target && i.Method == method);
+        }
+
         private static void RunInvocations()
         {
             foreach (var i in invocations.OrderBy(i => i.At).ToArray())

@@ -525,6 +525,11 @@ namespace UnityEngine
         {
             EngineLoop.AddInvoke(this, methodName, time);
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            EngineLoop.CancelInvoke(this, methodName);
+        }
     }
 
     // Instantiate: copies a GameObject with its children and components. Fields are copied as Unity

@@ -20,8 +20,9 @@ namespace Assets.Scripts.Shared.Tooltips
         public void ShowWithTimeOut(string newText, GameObject parent, float timeout)
         {
             SetText(newText, parent.transform);
-            // Hide is invoked by name, so renaming it silently stops the timeout; earlier
-            // scheduled hides stay pending.
+            // Hide is invoked by name, so renaming it silently stops the timeout; an earlier
+            // scheduled hide is cancelled first.
+            CancelInvoke("Hide");
             Invoke("Hide", timeout);
         }
 
