@@ -236,6 +236,25 @@ namespace Assets.Tests
         }
 
         [Fact]
+        public void AnEnemyCardUsedAtItsHeroShowsThereBeforeItGoes()
+        {
+            BattleScene();
+            var prefab = Prefab("EnemySkill");
+            With<BattleEnemySkill>(prefab, "Pivot", Child(prefab, "Pivot"), "animator", Add<Animator>(prefab));
+            var field = session.Battle.Field;
+            var foe = field.Player2.PickedUnits[0].BattleId;
+            var anchor = field.Player.PickedUnits[0].CardsInHands[0].Anchor;
+            var card = new StormBattleCardDto { Anchor = anchor, Cost = 1, OwnerUnit = foe, BattleId = BattleEntityId.SetupFrom(field.Player2.PlayerId, GameEntityId.FromString(anchor.ToString()), "1") };
+            session.Send(new BattleEventChain { Events = { new BattleEvent { CardEvent = new BattleCardEvent { Type = BattleCardEvent.EventType.CardFromDeckTaken, Card = card } } } });
+            Assert.True(Game.Frames(() => Obj.FindObjectOfType<BattleEnemySkill>() != null));
+
+            Obj.FindObjectOfType<BattleEnemySkill>().OnSkillWasUsed(StormObjectLocator.FindGameUnitOnScene(foe).HeadPosition);
+            // The card shows over the hero, watched, on the main canvas.
+            Assert.Contains(GameObject.FindGameObjectWithTag("MainCanvas").GetComponentsInChildren<BattleSkill>(),
+                s => s.BattleId == card.BattleId && s.animator.GetBool(BattleSkill.BattleSkillAnimations.IsWatching));
+        }
+
+        [Fact]
         public void DraggingAUnitOntoAnEnemyAttacksIt()
         {
             BattleScene();
@@ -427,12 +446,38 @@ namespace Assets.Tests
             var layer = new Func<UnitUiLayer>(() => Obj.FindObjectsOfType<UnitUiLayer>().Single(l => l.BattleIdMatches(foe)));
             var hasIcon = new Func<bool>(() => layer().transform.Find("Effects/Poison") != null);
             Assert.True(Game.Frames(() => hasIcon() && hud.transform.Find("Ap").GetComponent<Text>().text == "7/10" && enemyState.GetComponent<Image>().sprite == enemyState.OfflineState));
-            Assert.Equal("40", layer().GetComponent<HealthBar>().HealthValue.text);
+            // The bar is lowered a few points a frame down to the new health.
+            Assert.True(Game.Frames(() => layer().GetComponent<HealthBar>().HealthValue.text == "40"));
             Assert.Equal("30", hurry.TimeLeft.text);
             Assert.True(yourTurn.transform.Find("Pivot").gameObject.activeSelf);
 
             session.Send(new BattleEventChain { Events = { new BattleEvent { EffectEvent = BattleEffectEvent.EffectDisapear(BattleEffectType.Poison, 1, poison, foe) } } });
             Assert.True(Game.Frames(() => !hasIcon()));
+        }
+
+        [Fact]
+        public void APermanentEffectStaysOnTheUnitUntilItsRemoveEvent()
+        {
+            BattleScene();
+            Prefab("MaskedEffect");
+            Prefab("ClosedFromArrows");
+            var enemy = session.Battle.Field.Player2;
+            var masked = BattleEntityId.SetupFrom(enemy.PlayerId, GameEntityId.FromString("MaskedEffect"), "1");
+            var closed = BattleEntityId.SetupFrom(enemy.PlayerId, GameEntityId.FromString("ClosedFromArrows"), "2");
+            // The battle the server sent holds the enemy masked already.
+            GameWorld.Instance.Battle.ActiveBattle.FieldState.Player2.PickedUnits[0].EffectsOn.Add(new BattleEffectDto { BattleId = masked, EffectType = BattleEffectType.Masked });
+            Assert.True(Game.Frames(() => Obj.FindObjectsOfType<UnitUiLayer>().Length == 3));
+            var foe = enemy.PickedUnits[0].BattleId;
+            var buffs = StormObjectLocator.FindGameUnitOnScene(foe).BuffsPivot;
+            Assert.Single(buffs.GetComponentsInChildren<BattleEntity>());
+
+            session.Send(new BattleEventChain { Events = { new BattleEvent { EffectEvent = BattleEffectEvent.EffectApear(BattleEffectType.ClosedFromArrows, 1, closed, foe) } } });
+            Assert.True(Game.Frames(() => buffs.GetComponentsInChildren<BattleEntity>().Length == 2));
+
+            session.Send(new BattleEventChain { Events = {
+                new BattleEvent { EffectEvent = BattleEffectEvent.EffectDisapear(BattleEffectType.ClosedFromArrows, 1, closed, foe) },
+                new BattleEvent { EffectEvent = BattleEffectEvent.EffectDisapear(BattleEffectType.Masked, 1, masked, foe) } } });
+            Assert.True(Game.Frames(() => buffs.GetComponentsInChildren<BattleEntity>().Length == 0));
         }
 
         [Fact]

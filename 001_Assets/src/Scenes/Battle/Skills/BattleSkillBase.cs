@@ -52,6 +52,7 @@ namespace Scenes.Battle.Skills
 
 		public void OnSkillWasUsed(Vector3 heroPosition)
 		{
+			OnSkillWasUsedNvi(heroPosition);
 			Destroy(gameObject);
 		}
 

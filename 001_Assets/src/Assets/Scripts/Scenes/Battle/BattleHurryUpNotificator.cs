@@ -24,12 +24,12 @@ namespace Assets.Scripts.Scenes.Battle
 			HurryUpAnimator = GetComponent<Animator>();
 	    }
 
-		public void Start()
+		public void OnEnable()
 		{
 			GameWorld.Instance.Battle.OnBattleHurryUp += Instance_OnBattleHurryUp;
 			GameWorld.Instance.Battle.OnBattleTurnStarted += InstanceOnOnBattleTurnStarted;
-			// Subscribed in Start but removed in OnDisable, so re-enabling the object leaves these
-			// handlers unsubscribed.
+			// Subscribed in OnEnable and removed in OnDisable, so a re-enabled object gets these
+			// events again.
 			Battle.OnPlayerNotifyEndTurn += Instance_OnPlayerNotifyEndTurn;
 		}
 
@@ -71,6 +71,10 @@ namespace Assets.Scripts.Scenes.Battle
 			// Saved so BackHurryUpText can restore the label after the animation swaps in the
 			// number.
 			originalHurryText = HurryUpText.text;
+			if (crt != null)
+			{
+				StopCoroutine(crt);
+			}
 			crt = StartCoroutine(SlowUpdate(e));
 		}
 

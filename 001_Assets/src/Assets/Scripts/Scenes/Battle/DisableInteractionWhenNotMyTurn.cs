@@ -12,7 +12,7 @@ namespace Assets.Scripts.Scenes.Battle
     class DisableInteractionWhenNotMyTurn : MonoBehaviour
     {
         private Button interactButton;
-        public void Start()
+        public void OnEnable()
         {
             interactButton  = this.gameObject.GetComponent<Button>();
             if (interactButton != null)

@@ -15,7 +15,7 @@ namespace Assets.Scripts.Scenes.Battle
 
 	    public bool isOpponentOnline = true;
 
-        private void Start()
+        private void OnEnable()
         {
             component = GetComponent<Image>();
 

@@ -26,10 +26,15 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
         public float HeightPerFeather = 50;
 
         /// <summary>
-        /// Counts only active children, so feathers that are still being destroyed still count
-        /// until Destroy runs.
+        /// Counts only active children whose RemoveFeather animation has not begun, so feathers
+        /// that are still being destroyed do not count.
         /// </summary>
-        int TotalVisibleFeathers { get { return FeatherRoot.ActiveChildCount(); } }
+        int TotalVisibleFeathers { get { return EnumerateVisibleFeathers().Count(); } }
+
+        IEnumerable<GameObject> EnumerateVisibleFeathers()
+        {
+            return FeatherRoot.EnumerateTopActiveChild().Where(t => !t.GetComponent<Animator>().GetBool(FeatherAnimations.RemoveFeather));
+        }
 
         public IEnumerator OnOwnTurnStarted(TurnStarted ts)
         {
@@ -76,7 +81,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
                 // Removes from the end, so the earliest feathers stay. For example, 5 visible and
                 // 3 points removes the last 2.
                 var lastFeathers =
-                    FeatherRoot.EnumerateTopActiveChild()
+                    EnumerateVisibleFeathers()
                           .Reverse()
                           .Take(featherCountToTrash).ToList();
 
@@ -108,7 +113,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
         {
             // Clamped so a cost above the remaining points highlights only the existing feathers.
             var activeFeathersToChange = Mathf.Min(skill.Cost, TotalVisibleFeathers);
-            ActivateFeatherState(FeatherRoot.EnumerateTopActiveChild().Take(activeFeathersToChange), FeatherAnimations.InUse, true);
+            ActivateFeatherState(EnumerateVisibleFeathers().Take(activeFeathersToChange), FeatherAnimations.InUse, true);
         }
         public void OnStopSkillDragging(BattleSkill skill)
         {

@@ -48,17 +48,17 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         }
 
         /// <summary>
-        /// Lowers the bar 4 points per frame, never below the final value; e.g. delta 10 takes 3
+        /// Lowers the bar 4 points per frame, never below the final value; e.g. delta -10 takes 3
         /// steps, then snaps to vchNewValue.
         /// </summary>
         private IEnumerator AnimateHealthChange(int vchNewValue, int vchDelta)
         {
-            // A zero or negative delta skips the animation and sets the final value at once.
-            while (vchDelta > 0)
+            // A zero or positive delta skips the animation and sets the final value at once.
+            while (vchDelta < 0)
             {
                 var delta = 4; 
 
-                vchDelta -= delta;
+                vchDelta += delta;
 
                 var value = HealthSlider.value - delta;
 

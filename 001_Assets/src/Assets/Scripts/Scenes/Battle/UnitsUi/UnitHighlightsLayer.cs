@@ -182,12 +182,12 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         }
 
         /// <summary>
-        /// Moveable shows only when no move is pending, the unit can move, and the unit belongs to
-        /// this player.
+        /// The layer shows only for a living unit. Moveable shows only when no move is pending, the
+        /// unit can move, and the unit belongs to this player.
         /// </summary>
         private void Reload(StormUnitInBattleDto domainUnit)
         {
-            this.Pivot.SetActive(true);
+            this.Pivot.SetActive(!domainUnit.IsDead());
             this.Moveable.SetActive(Battle.NoMovesAwaitingResponse && domainUnit.AbleToMove()); 
             UnitSelectionSprite.color = ActiveSpriteColor;
 

@@ -91,6 +91,10 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
                 if (EffectMustBePermanent(ee.BattleEffect.BattleId.EntityId))
                 {
                     permanentEffects.Add(go);
+                    if (ee is RemoveEffectEvent)
+                    {
+                        RemoveEffectInstance(ee);
+                    }
                 }
                 else
                 {
@@ -214,7 +218,7 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
             {
                 if (EffectMustBePermanent(effect.BattleId.EntityId))
                 {
-                    SpawnEffect(effect.BattleId);
+                    permanentEffects.Add(SpawnEffect(effect.BattleId));
                 }
 
                 SpawnHangingEffect(effect.BattleId.EntityId);
