@@ -201,11 +201,15 @@ namespace Assets.Tests
             Assert.True(EngineLoop.RunUntil(() => !StormApiWrapper.ApiEventsPaused, 400));
             Assert.Equal(new Vector2(4, 6), (Vector2)marker.transform.position);
 
+            // A tap during the next walk leaves the map: the events the walk paused resume.
+            Session().Send(WorldPromotionEvent.FromCity(WorldCity.IntroCamp));
+            Assert.True(Game.Frames(() => StormApiWrapper.ApiEventsPaused));
             AsyncLevelLoader.SceneToLoad = null;
             marker.OnPointerClick(null);
             EngineLoop.RunFrame();
             Assert.Equal("GroupCamp", AsyncLevelLoader.SceneToLoad);
             Assert.Equal(AsyncLevelLoader.LoadingScreenSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.False(StormApiWrapper.ApiEventsPaused);
         }
 
         [Fact]

@@ -19,6 +19,8 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
 
         [SerializeField] 
         float CameraOrthographicPositionForWalk = 2.56f;
+
+        private bool walking;
         
         /// <summary>
         /// Centres the main camera on this marker when it appears.
@@ -39,11 +41,12 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
         }
 
         /// <summary>
-        /// API events stay paused for the whole walk and resume only at the very end, so if the
-        /// routine is stopped early the resume is never reached.
+        /// API events stay paused for the whole walk and resume at the very end, or in OnDisable
+        /// if the routine is stopped early.
         /// </summary>
         public IEnumerator PromoteAnimationRoutine(Vector3 newCityPosition)
         {
+            walking = true;
             StormApiWrapper.PauseApiEvents();
             
             var cameraDragging = FindObjectOfType<CameraDragging>();
@@ -78,7 +81,17 @@ namespace Assets.Scripts.Scenes.WorldMap.Points
             animator.SetBool(walkAnim, false);
             yield return new WaitForSeconds(1);
             
+            walking = false;
             StormApiWrapper.ResumeApiEvents();
+        }
+
+        private void OnDisable()
+        {
+            if (walking)
+            {
+                walking = false;
+                StormApiWrapper.ResumeApiEvents();
+            }
         }
     }
 }
