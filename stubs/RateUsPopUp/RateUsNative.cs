@@ -1,5 +1,5 @@
-// Stand-in for the native rate-us plug-in (AppNative, AStormNative). It is compiled into 001's Assets.csproj
-// (Compile Include="../stubs/RateUsPopUp/**/*.cs"), because its callback type MessageState lives in 001.
+// Stand-in for the native rate-us plug-in (AppNative, AStormNative). It is compiled into the game's Assets.csproj
+// (Compile Include="../stubs/RateUsPopUp/**/*.cs"), because its callback type MessageState lives in Assets.
 // No popup shows here: nobody answers it unless a test calls AStormNative.TestOnlyAnswerRateUsPopUp.
 using System;
 using System.Collections.Generic;
