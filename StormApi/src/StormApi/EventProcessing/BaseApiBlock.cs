@@ -11,12 +11,12 @@ namespace StormApi.EventProcessing
     public abstract class BaseApiBlock
     {
         protected readonly IStormMessageSender client;
-        readonly MessageToAction msg = new MessageToAction();
+        readonly MessageToAction messageToAction = new MessageToAction();
 
         protected void RegisterType<TMessageBase>(Action<TMessageBase> action)
             where TMessageBase : ProtocolMessageBase
         {
-            this.msg.RegisterType(action);
+            this.messageToAction.RegisterType(action);
         }
 
         protected virtual void Reset() { }
@@ -27,7 +27,7 @@ namespace StormApi.EventProcessing
 
             // The lambda is never unsubscribed, so the emitter keeps this block alive for as long
             // as the emitter lives.
-            messageEmitter.MessageReceived += (sender, m) => this.msg.CallByType(m);
+            messageEmitter.MessageReceived += (sender, m) => this.messageToAction.CallByType(m);
         }
     }
 }

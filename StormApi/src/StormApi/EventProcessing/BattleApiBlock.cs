@@ -89,20 +89,20 @@ namespace StormApi.EventProcessing
         /// Every activity is raised on OnBattleActivity first; taunts are then also raised on
         /// OnOpponentTaunts with just the taunt payload.
         /// </summary>
-        private void ProcessBattleActivity(BattleActivity x)
+        private void ProcessBattleActivity(BattleActivity activity)
         {
-            OnBattleActivity?.Invoke(this, x);
-            if (x.Type == BattleActivity.ActivityType.PlayerTaunt)
-                OnOpponentTaunts?.Invoke(this, x.Taunt);
+            OnBattleActivity?.Invoke(this, activity);
+            if (activity.Type == BattleActivity.ActivityType.PlayerTaunt)
+                OnOpponentTaunts?.Invoke(this, activity.Taunt);
         }
 
         /// <summary>
         /// Subscribers see the finish message while ActiveBattle still holds the ended battle;
         /// IsInBattle turns false only after they return.
         /// </summary>
-        private void ProcessBattleFinished(BattleFinishedMessage x)
+        private void ProcessBattleFinished(BattleFinishedMessage message)
         {
-            OnBattleFinishedInfo?.Invoke(this, x);
+            OnBattleFinishedInfo?.Invoke(this, message);
             ActiveBattle = null;
         }
 
@@ -110,10 +110,10 @@ namespace StormApi.EventProcessing
         /// ActiveBattle is replaced before raising the event so handlers reading IsInBattle or
         /// ActiveBattle see the new battle.
         /// </summary>
-        private void ProcessBattleInfo(BattleInfoDto x)
+        private void ProcessBattleInfo(BattleInfoDto battleInfo)
         {
-            ActiveBattle = x;
-            OnBattleInfo?.Invoke(this, x);
+            ActiveBattle = battleInfo;
+            OnBattleInfo?.Invoke(this, battleInfo);
         }
     }
 }

@@ -26,14 +26,14 @@ namespace StormApi.EventProcessing
             RegisterType<DailyShopUpdateMessage>(x => { OnUpdateMessage?.Invoke(this, x); });
         }
 
-        public void BuyResource(BuyResourceRequest br)
+        public void BuyResource(BuyResourceRequest request)
         {
-            client.SendMessageAsync(br);
+            client.SendMessageAsync(request);
         }
 
-        public void BuyResourceChest(BuyChestRequest br)
+        public void BuyResourceChest(BuyChestRequest request)
         {
-            client.SendMessageAsync(br);
+            client.SendMessageAsync(request);
         }
     }
 }

@@ -41,14 +41,14 @@ namespace StormApi.EventProcessing
             });
         }
 
-        public int GetAmountOf(StormResource r)
+        public int GetAmountOf(StormResource resource)
         {
-            return Info.AvailableResources.FirstOrDefault(t => t.Key == r).Value;
+            return Info.AvailableResources.FirstOrDefault(t => t.Key == resource).Value;
         }
 
-        public int GetAmountOf(ItemFragment f)
+        public int GetAmountOf(ItemFragment fragment)
         {
-            return Info.AvailableFragments.FirstOrDefault(t => t.Key == f).Value;
+            return Info.AvailableFragments.FirstOrDefault(t => t.Key == fragment).Value;
         }
 
         public bool IsEnoughMushroomsToFinish(int totalSecondsLeft)
@@ -78,9 +78,9 @@ namespace StormApi.EventProcessing
                     return false;
             }
 
-            foreach (var i in ipr.Resources)
+            foreach (var resource in ipr.Resources)
             {
-                if (!Info.AvailableResources.HasEnoughQuantity(i.Key, i.Value))
+                if (!Info.AvailableResources.HasEnoughQuantity(resource.Key, resource.Value))
                     return false;
             }
 
