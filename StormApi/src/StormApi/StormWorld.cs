@@ -104,8 +104,7 @@ namespace StormApi
         public StormWorld()
         {
             this.Maintainer = new StormObjectMaintainer(new DefaultStormSerializer());
-            var cl = new StormNetClient(this.Maintainer);
-            this.SetupNewClient(cl);
+            this.SetupNewClient(new StormNetClient(this.Maintainer));
         }
 
         private void Client_MessageReceived(object sender, StormTypes.Messages.ProtocolMessageBase e)
@@ -216,12 +215,12 @@ namespace StormApi
             }
         }
 
-        protected virtual void DoOnException(Exception obj)
+        protected virtual void DoOnException(Exception exception)
         {
             var handler = this.OnException;
             if (handler != null)
             {
-                handler(this, obj);
+                handler(this, exception);
             }
         }
     }

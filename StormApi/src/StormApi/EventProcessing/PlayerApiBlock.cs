@@ -35,14 +35,14 @@ namespace StormApi.EventProcessing
         /// Searches per-unit skill lists in unit order and returns the first card whose anchor
         /// matches.
         /// </summary>
-        public bool TryFindSkill(StormSkill s, out StormCardDto scd)
+        public bool TryFindSkill(StormSkill skill, out StormCardDto card)
         {
-            scd = null;
+            card = null;
             foreach (var stormUnitDto in PlayerInfo.AvailableUnits)
                 foreach (var stormCardDto in stormUnitDto.AvailableSkills)
-                    if (stormCardDto.Anchor == s)
+                    if (stormCardDto.Anchor == skill)
                     {
-                        scd = stormCardDto;
+                        card = stormCardDto;
                         return true;
                     }
 
@@ -152,25 +152,25 @@ namespace StormApi.EventProcessing
         /// The item is swapped in both the player's list and the owning unit's picked list before
         /// sending; the request is sent even when no next-level item exists.
         /// </summary>
-        public void NotifyItemUpgradeRequest(ItemUpgradeRequest r)
+        public void NotifyItemUpgradeRequest(ItemUpgradeRequest request)
         {
-            var upgradedItem = ItemToSharedItemBlock.GetNextLevelItem(r.item);
+            var upgradedItem = ItemToSharedItemBlock.GetNextLevelItem(request.item);
             if (upgradedItem != default(StormItem) && PlayerInfo != null)
             {
-                PlayerInfo.AvailableItemsIds.Remove(r.item);
+                PlayerInfo.AvailableItemsIds.Remove(request.item);
                 PlayerInfo.AvailableItemsIds.Add(upgradedItem);
                 // GetUnitBy returns null if the owner has no unit; then only the player's list changes.
-                var unit = GetUnitBy(ItemToSharedItemBlock.ToSharedItem(r.item).Owner);
+                var unit = GetUnitBy(ItemToSharedItemBlock.ToSharedItem(request.item).Owner);
                 if (unit != null)
                 {
-                    unit.PickedItemsIds.RemoveAll(t => t == r.item);
+                    unit.PickedItemsIds.RemoveAll(t => t == request.item);
                     unit.PickedItemsIds.Add(upgradedItem);
                     DoUnitInfoUpdated(unit);
                 }
                 DoOnPlayerInfoUpdated();
             }
 
-            client.SendMessageAsync(r);
+            client.SendMessageAsync(request);
         }
 
         public void NotifyReplaceCharacter(ReplaceCharacter ru)
@@ -193,20 +193,19 @@ namespace StormApi.EventProcessing
             return PlayerInfo.AvailableUnits.FirstOrDefault(t => t.Character == item.Owner);
         }
 
-        public StormUnitDto GetUnitBy(SharedItemBlock i)
+        public StormUnitDto GetUnitBy(SharedItemBlock item)
         {
-            return PlayerInfo.AvailableUnits.FirstOrDefault(t => t.Character == i.Owner);
+            return PlayerInfo.AvailableUnits.FirstOrDefault(t => t.Character == item.Owner);
         }
 
-        public StormUnitDto GetUnitBy(StormItem i)
+        public StormUnitDto GetUnitBy(StormItem item)
         {
-            return GetUnitBy(ItemToSharedItemBlock.ToSharedItem(i));
+            return GetUnitBy(ItemToSharedItemBlock.ToSharedItem(item));
         }
 
         public StormUnitDto GetUnitBy(StormCharacter character)
         {
-        	StormUnitDto unit = PlayerInfo.AvailableUnits.FirstOrDefault(t => t.Character == character);
-        	return unit;
+            return PlayerInfo.AvailableUnits.FirstOrDefault(t => t.Character == character);
         }
         /// <summary>
         /// Null, so IsEmpty is true, until the server's first StormPlayerDto arrives.
@@ -264,9 +263,9 @@ namespace StormApi.EventProcessing
         public bool TryGetSkillExperienceInfo(StormSkill skill, out SkillExperienceInfo info)
         {
             info = null;
-            var n = PlayerInfo.AllAvailableSkills.FirstOrDefault(t => t.Anchor == skill);
-            if (n == null) return false;
-            info = GetSkillExperienceInfo(n);
+            var card = PlayerInfo.AllAvailableSkills.FirstOrDefault(t => t.Anchor == skill);
+            if (card == null) return false;
+            info = GetSkillExperienceInfo(card);
             return info != null;
         }
 
@@ -277,10 +276,10 @@ namespace StormApi.EventProcessing
         public SkillExperienceInfo GetSkillExperienceInfo(StormCardDto skill)
         {
             var exp = SkillExperienceInformation.SkillExperience;
-            var level = SkillsSharedFormulas.CalculateNextLevelSkillUpgradePrice(skill.Level);
+            var price = SkillsSharedFormulas.CalculateNextLevelSkillUpgradePrice(skill.Level);
             return exp.ContainsKey(skill.Anchor)
-                ? new SkillExperienceInfo(skill.Level, exp[skill.Anchor], level.ExperienceToUpgrade)
-                : new SkillExperienceInfo(skill.Level, 0, level.ExperienceToUpgrade);
+                ? new SkillExperienceInfo(skill.Level, exp[skill.Anchor], price.ExperienceToUpgrade)
+                : new SkillExperienceInfo(skill.Level, 0, price.ExperienceToUpgrade);
         }
         
         /// <summary>
@@ -341,16 +340,16 @@ namespace StormApi.EventProcessing
             }
         }
 
-        private void DoOnSkillExperienceUpdated(StormSkill e)
+        private void DoOnSkillExperienceUpdated(StormSkill skill)
         {
-            OnSkillExperienceUpdated?.Invoke(this, e);
+            OnSkillExperienceUpdated?.Invoke(this, skill);
             // Also refreshes the unit owning the skill; ignored when no unit owns it.
-            DoUnitInfoUpdated(GetUnitBy(SkillToCharacter.ToSharedSkill(e).Owner));
+            DoUnitInfoUpdated(GetUnitBy(SkillToCharacter.ToSharedSkill(skill).Owner));
         }
 
-        private void DoUnitInfoUpdated(StormUnitDto e)
+        private void DoUnitInfoUpdated(StormUnitDto unit)
         {
-            if (e != null) OnUnitInfoUpdated?.Invoke(this, e);
+            if (unit != null) OnUnitInfoUpdated?.Invoke(this, unit);
         }
 
         public sealed class SkillExperienceInfo
@@ -365,7 +364,7 @@ namespace StormApi.EventProcessing
             /// Level 10 is the cap; experience equal to the cost is enough, e.g. 100 of 100
             /// qualifies.
             /// </summary>
-            public bool IsEnoughExperienceToUpgrade => CurrentLevel < 10 && !(CurrentExperience < NextLevelExperience);
+            public bool IsEnoughExperienceToUpgrade => CurrentLevel < SkillsSharedFormulas.MaxAvailableSkillLevel && !(CurrentExperience < NextLevelExperience);
 
             public SkillExperienceInfo(int skillLevel, int currentExperience, int nextLevelExperience)
             {

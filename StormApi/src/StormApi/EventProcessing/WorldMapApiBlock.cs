@@ -82,9 +82,9 @@ namespace StormApi.EventProcessing
         /// The point is moved to research locally only if it is ready and no other point is being
         /// researched. The request is sent either way.
         /// </summary>
-        public void ReportResearchLocation(ResearchWorldPointRequest r, bool isTutorActive)
+        public void ReportResearchLocation(ResearchWorldPointRequest request, bool isTutorActive)
         {
-            var point = Snapshot.WorldPoints.FirstOrDefault(t => t.IsEquals(r.Point));
+            var point = Snapshot.WorldPoints.FirstOrDefault(t => t.IsEquals(request.Point));
             if (point != null && point.State == WorldPointState.ReadyForResearch && !IsAnyPointInResearch())
             {
                 // The cast truncates any fractional seconds. The tutorial uses its own duration.
@@ -92,7 +92,7 @@ namespace StormApi.EventProcessing
                 point.State = WorldPointState.ResearchInProgress;
                 DoOnWorldPointEvent(point);
             }
-            client.SendMessageAsync(r);
+            client.SendMessageAsync(request);
         }
         private void DoOnWorldPointEvent(WorldPointEventDto pointDto)
         {
@@ -166,7 +166,7 @@ namespace StormApi.EventProcessing
 
         public IEnumerable<WorldPointDto> CurrentActivePoints() => Snapshot.WorldPoints.Where(t => t.State != WorldPointState.Closed);
 
-        private const int maxCityPoints = 4;
+        private const int maxCityPoints = WorldPointValues.MaxActivePoints;
 
         /// <summary>
         /// This counts non-locked points in all cities, not only the current one. For example, 3 in

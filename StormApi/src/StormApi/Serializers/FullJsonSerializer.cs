@@ -49,7 +49,7 @@ namespace StormApi.Serializers
         {
             fsData data;
             // The result of TrySerialize is not checked either.
-            var res = this.serializer.TrySerialize(packet, out data);
+            this.serializer.TrySerialize(packet, out data);
 
             // Compact JSON without whitespace, to keep packets small.
             var json = fsJsonPrinter.CompressedJson(data);
