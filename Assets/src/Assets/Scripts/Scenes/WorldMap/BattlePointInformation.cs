@@ -34,8 +34,7 @@ namespace Assets.Scripts.Scenes.WorldMap
         int GetIndexFromObjectName()
         {
             var data = SplitName(gameObject.name);
-            var result = int.Parse(data[0]);
-            return result;
+            return int.Parse(data[0]);
         }
 
         /// <summary>
@@ -46,16 +45,14 @@ namespace Assets.Scripts.Scenes.WorldMap
         StormTypes.BasicTypes.Map.WorldCity GetCityFromParentObjectName()
         {
             var data = SplitName(gameObject.transform.parent.name);
-            var result = data[1];
-            return (StormTypes.BasicTypes.Map.WorldCity) Enum.Parse(typeof(StormTypes.BasicTypes.Map.WorldCity), result);
+            return (StormTypes.BasicTypes.Map.WorldCity) Enum.Parse(typeof(StormTypes.BasicTypes.Map.WorldCity), data[1]);
         }
 
         string[] SplitName(string name)
         {
             // Because empty entries are removed, doubled or leading underscores do not shift the
             // part positions.
-            var nameParts = name.Split(new[] {"_"}, StringSplitOptions.RemoveEmptyEntries);
-            return nameParts;
+            return name.Split(new[] {"_"}, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public override string ToString()

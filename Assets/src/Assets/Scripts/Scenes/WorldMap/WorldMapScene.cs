@@ -221,8 +221,7 @@ namespace Assets.Scripts.Scenes.WorldMap
             }
             // The match is a case-insensitive substring test on top-level children, so when names
             // contain one another, child order decides which one wins.
-            var points = cityPivot.EnumerateTopChild().FirstOrDefault(t => t.name.ContainsNoCase(pointId.Name));
-            return points;
+            return cityPivot.EnumerateTopChild().FirstOrDefault(t => t.name.ContainsNoCase(pointId.Name));
         }
 
         void Awake()

@@ -15,13 +15,12 @@ namespace Assets.Scripts.Scenes.WorldMap
         /// </summary>
         public static BattlePointDetails GetPointInfo(WorldPointId point)
         {
-            var instance = (WorldPointDatabase) PrefabList.GetPrefabByName<WorldPointDatabase>(PrefabName.WorldPointDatabase);
+            var instance = PrefabList.GetPrefabByName<WorldPointDatabase>(PrefabName.WorldPointDatabase);
             if (instance.AttachedDetails == null)
             {
                 return null;
             }
-            var item = instance.AttachedDetails.FirstOrDefault(t => t.id.Equals(point));
-            return item;
+            return instance.AttachedDetails.FirstOrDefault(t => t.id.Equals(point));
         }
 
         public static void InstantiateBattleBackground(WorldPointId point)
