@@ -29,9 +29,7 @@ namespace Assets.Scripts.Scenes.Battle.SceneEffects
         {
             if (e.Type == StormTypes.BasicTypes.Battle.Events.ValueChangeType.ActionPointsChanged)
             {
-                // The event is cast to a message to read its emitter, so the cast fails for events
-                // that do not derive from it.
-                bool isMyInfo = Battle.IsMyBattleId(((StormAnimationMessage)e).Emitter);
+                bool isMyInfo = Battle.IsMyBattleId(e.Emitter);
 
                 // Only updates when the emitter matches the side this widget tracks.
                 if ((isMyInfo && !UseEnemyPoints) ||
