@@ -25,10 +25,10 @@ namespace Assets.Scripts.Scenes
         public readonly GameObject GameObject;
         public readonly T Entity;
 
-        public GameEntityWithGameObject(GameObject go, T eid)
+        public GameEntityWithGameObject(GameObject go, T entity)
         {
             GameObject = go;
-            Entity = eid;
+            Entity = entity;
         }
     }
 
@@ -44,9 +44,9 @@ namespace Assets.Scripts.Scenes
         /// Loads the prefab by the character id string and places it at the root's origin, mirrored
         /// horizontally when flipX is set.
         /// </summary>
-        public static GameUnit SpawnUnit(GameObject rootObject, StormUnitDto e, bool flipX = false)
+        public static GameUnit SpawnUnit(GameObject rootObject, StormUnitDto dto, bool flipX = false)
         {
-            var prefab = PrefabList.LoadUsingGameId(e.Character.ToString());
+            var prefab = PrefabList.LoadUsingGameId(dto.Character.ToString());
 
             var unit = InstantiateUnitTo(rootObject, prefab, flipX);
 
