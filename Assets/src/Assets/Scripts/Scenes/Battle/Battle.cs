@@ -142,7 +142,7 @@ namespace Assets.Scripts.Scenes.Battle
 
                 var snapshot = element as BattleSnapshotDto;
                 var chain = element as BattleEventChain;
-                var bmsg = element as TurnStarted;
+                var turnStarted = element as TurnStarted;
                 var finished = element as BattleFinishedMessage;
 
                 if (chain != null)
@@ -160,9 +160,9 @@ namespace Assets.Scripts.Scenes.Battle
                     yield return ProcessBattleChain(chain);
                 }
 
-                if (bmsg != null)
+                if (turnStarted != null)
                 {
-                    yield return ProcessTurnStarted(bmsg);
+                    yield return ProcessTurnStarted(turnStarted);
                 }
 
                 if (finished != null)
@@ -470,11 +470,11 @@ namespace Assets.Scripts.Scenes.Battle
         {
             // The unit is updated synchronously, and only the listener coroutines are returned for
             // the caller to run.
-            var gameObject = StormObjectLocator.FindGameUnitOnScene(vch.Receiver);
+            var gameUnit = StormObjectLocator.FindGameUnitOnScene(vch.Receiver);
 
-            if (gameObject != null)
+            if (gameUnit != null)
             {
-                gameObject.ProcessValueChangeEvent(vch);
+                gameUnit.ProcessValueChangeEvent(vch);
             }
 
             var interfaces = InterfaceHelper.FindObjects<IStormValueChangeListener>(false);
@@ -527,11 +527,11 @@ namespace Assets.Scripts.Scenes.Battle
 
             foreach (var bu in enumerable)
             {
-                var gameObject = StormObjectLocator.FindGameUnitOnScene(bu.BattleId);
+                var gameUnit = StormObjectLocator.FindGameUnitOnScene(bu.BattleId);
 
-                if (gameObject != null)
+                if (gameUnit != null)
                 {
-                    gameObject.UpdateUnitInfoFrom(bu);
+                    gameUnit.UpdateUnitInfoFrom(bu);
                 }
             }
         }

@@ -11,7 +11,7 @@ namespace Assets.Scripts.Scenes.Battle
 	[RequireComponent(typeof(Image))]
     public class BattleHurryUpNotificator : MonoBehaviour, IBattleFinishedListener
     {
-		private Coroutine crt;
+		private Coroutine countdownRoutine;
 		public Animator HurryUpAnimator;
 		public Text TimeLeft;
 		private int secondsLeft;
@@ -43,10 +43,10 @@ namespace Assets.Scripts.Scenes.Battle
 			// Clears a pending Show so it cannot fire after Hide.
 			HurryUpAnimator.ResetTrigger("Show");
 			HurryUpAnimator.SetTrigger("Hide");
-			if (crt != null)
+			if (countdownRoutine != null)
 			{
-				StopCoroutine(crt);
-				crt = null;
+				StopCoroutine(countdownRoutine);
+				countdownRoutine = null;
 			}
 		}
 
@@ -71,11 +71,11 @@ namespace Assets.Scripts.Scenes.Battle
 			// Saved so BackHurryUpText can restore the label after the animation swaps in the
 			// number.
 			originalHurryText = HurryUpText.text;
-			if (crt != null)
+			if (countdownRoutine != null)
 			{
-				StopCoroutine(crt);
+				StopCoroutine(countdownRoutine);
 			}
-			crt = StartCoroutine(SlowUpdate(e));
+			countdownRoutine = StartCoroutine(SlowUpdate(e));
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Assets.Scripts.Scenes.Battle
 				yield return new WaitForSeconds(1);
 			}
 
-			crt = null;
+			countdownRoutine = null;
 		}
 
 		/// <summary>

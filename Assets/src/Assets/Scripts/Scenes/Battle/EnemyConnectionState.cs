@@ -11,13 +11,13 @@ namespace Assets.Scripts.Scenes.Battle
         public Sprite OnlineState;
         public Sprite OfflineState;
 
-        private Image component;
+        private Image image;
 
 	    public bool isOpponentOnline = true;
 
         private void OnEnable()
         {
-            component = GetComponent<Image>();
+            image = GetComponent<Image>();
 
 			GameWorld.Instance.Player.OnStormPlayerStatusChanged += EventsOnOnStormPlayerStatusChanged;
         }
@@ -36,7 +36,7 @@ namespace Assets.Scripts.Scenes.Battle
         {
             // Assigned every frame rather than on change, so edits to the public field in the
             // inspector also show.
-            component.sprite = this.isOpponentOnline ? OnlineState : OfflineState;
+            image.sprite = this.isOpponentOnline ? OnlineState : OfflineState;
         }
 
 	}

@@ -16,8 +16,8 @@ namespace Assets.Scripts.Scenes.Battle
         /// </summary>
         public void Start()
         {
-            bool tutorial_mode_toggle = SceneManager.GetActiveScene().name.ToLower().Contains("tutor");
-            gameObject.SetActive(Battle.IsInBattle && !tutorial_mode_toggle);
+            bool isTutorialScene = SceneManager.GetActiveScene().name.ToLower().Contains("tutor");
+            gameObject.SetActive(Battle.IsInBattle && !isTutorialScene);
         }
 
         public void OnSurrenderClick()

@@ -81,10 +81,10 @@ namespace Assets.Scripts.Scenes.Battle
         void FillupToDestination(Vector3 destPosition)
         {
             var distance = Vector2.Distance(this.startPosition, destPosition);
-            var objY = this.referenceObject.transform.localScale.y;
+            var arrowHeight = this.referenceObject.transform.localScale.y;
             // Fractional, e.g. distance 5, arrow height 0.5, divider 2 gives 5 arrows; 5.2 would
             // draw 6 because the loops count while i < numArrows.
-            var numArrows = distance / objY / this.ArrowCountDivider;
+            var numArrows = distance / arrowHeight / this.ArrowCountDivider;
 
             if (numArrows > pointerObjects.Count)
             {
@@ -101,7 +101,7 @@ namespace Assets.Scripts.Scenes.Battle
             {
                 // The first arrow sits at the start with factor 0; the last stops short of the
                 // destination.
-                var factor = ((float)i / (float)numArrows);
+                var factor = ((float)i / numArrows);
                 var obj = this.pointerObjects[i];
                 if (this.ScaleFactor != 1f)
                 {

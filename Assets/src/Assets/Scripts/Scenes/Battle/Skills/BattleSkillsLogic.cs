@@ -133,13 +133,12 @@ namespace Assets.Scripts.Scenes.Battle.Skills
         /// </summary>
         bool IsEventInHomeArea(PointerEventData eventData)
         {
-            var result = RectTransformUtility.RectangleContainsScreenPoint(rect,
+            return RectTransformUtility.RectangleContainsScreenPoint(rect,
                 eventData.position,
                 eventData.enterEventCamera ?? eventData.pressEventCamera
 
 
                 );
-            return result;
         }
 
         void Start()
@@ -175,13 +174,13 @@ namespace Assets.Scripts.Scenes.Battle.Skills
             // running in parallel.
             if (ce.Type == BattleCardEvent.EventType.AllUnitCardsDisposed)
             {
-                var vos = 
+                var unitSkills = 
                     StormObjectLocator.EnumerateSceneSkills()
                     .Where(t => t.OwnerUnit == ce.Receiver);
 
-                foreach (var vo in vos)
+                foreach (var unitSkill in unitSkills)
                 {
-                    StartCoroutine(vo.OnSkillRemoved());
+                    StartCoroutine(unitSkill.OnSkillRemoved());
                 }
                
             }
@@ -278,16 +277,16 @@ namespace Assets.Scripts.Scenes.Battle.Skills
 
         public IEnumerator OnBattleStarted(BattleSnapshotDto battle)
         {
-            var mplayer = battle.FromUid(GameWorld.Instance.LoggedPlayerId).Me;
-            var oplayer = battle.FromUid(GameWorld.Instance.LoggedPlayerId).Enemy;
+            var me = battle.FromUid(GameWorld.Instance.LoggedPlayerId).Me;
+            var enemy = battle.FromUid(GameWorld.Instance.LoggedPlayerId).Enemy;
 			
-            foreach (var card in mplayer.CardsInHands)
+            foreach (var card in me.CardsInHands)
             {
                 AddCardToPlayerHands(card);
 
             }
 
-            foreach (var enemyCard in oplayer.CardsInHands)
+            foreach (var enemyCard in enemy.CardsInHands)
             {
                 if (CardAlreadyOnTheField(enemyCard) == false)
                 {

@@ -144,10 +144,10 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         /// </summary>
         private GameObject SpawnEffect(BattleEntityId battleEffectId)
         {
-            var effect = unitToTrack.GetBuffsPivotGroup();
+            var buffsPivot = unitToTrack.GetBuffsPivotGroup();
 
             var prefab = PrefabList.InstantiateUsingGameId(
-                battleEffectId.EntityId.ToString(), effect);
+                battleEffectId.EntityId.ToString(), buffsPivot);
 
 
             prefab.ResetPSR();
@@ -162,9 +162,9 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         /// Case-insensitive name match: ids containing "masked" or "closed" stay on the unit until
         /// a matching remove event.
         /// </summary>
-        private bool EffectMustBePermanent(GameEntityId ee)
+        private bool EffectMustBePermanent(GameEntityId effectId)
         {
-            var name = ee.ToString();
+            var name = effectId.ToString();
 
             return name.ContainsNoCase("masked") || name.ContainsNoCase("closed");
         }
@@ -195,8 +195,7 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         /// </summary>
         private GameObject FindHangingEffect(GameEntityId effect)
         {
-            var go = EffectsOnRoot.EnumerateTopChild().FirstOrDefault(t => t.name == effect.ToString());
-            return go;
+            return EffectsOnRoot.EnumerateTopChild().FirstOrDefault(t => t.name == effect.ToString());
         }
 
 

@@ -56,15 +56,15 @@ namespace Assets.Scripts.Scenes.Battle.Windows
             Rank.text = TextFormatter.ToStringQuantity(bfi.RatingDelta);
 
 
-            var sm = GameWorld.Instance.WorldMap;
+            var worldMap = GameWorld.Instance.WorldMap;
 
             // The chest drop plays only on a win, only when an animator is assigned, and only when
             // an active map point is in the BattleWonStep state.
             if (bfi.Conclusion == BattleConclusion.Win && animator)
             {
-                var path = sm.CurrentActivePoints().ToList();
+                var activePoints = worldMap.CurrentActivePoints().ToList();
 
-                var chest = path.FirstOrDefault(p => p.State == WorldPointState.BattleWonStep);
+                var chest = activePoints.FirstOrDefault(p => p.State == WorldPointState.BattleWonStep);
 
                 if (chest != null)
                 {
