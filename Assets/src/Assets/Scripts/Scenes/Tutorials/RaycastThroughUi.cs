@@ -34,12 +34,12 @@ namespace Assets.Scripts.Scenes.Tutorials
             // never receive the forwarded event; needs a parent transform.
             return (go == gameObject || go.IsChildOf(gameObject.transform.parent.gameObject));
         }
-        public GameObject GetUnderlayingObject(PointerEventData ped)
+        public GameObject GetUnderlayingObject(PointerEventData eventData)
         {
             List<RaycastResult> results = new List<RaycastResult>();
             // Results come back sorted nearest first, so the first hit outside the overlay is the
             // topmost thing beneath it.
-            EventSystem.current.RaycastAll(ped, results);
+            EventSystem.current.RaycastAll(eventData, results);
             foreach (var result in results)
             {
                 if (IsElementOfSameHierarchyLevel(result.gameObject))
@@ -54,7 +54,7 @@ namespace Assets.Scripts.Scenes.Tutorials
             return null;
         }
         
-        private void PassThrough<T>(PointerEventData eventData, ExecuteEvents.EventFunction<T> f
+        private void PassThrough<T>(PointerEventData eventData, ExecuteEvents.EventFunction<T> eventFunction
         ,Action<GameObject> callbackAction = null, Action notFoundAction = null) where T : IEventSystemHandler
         {
             var go = GetUnderlayingObject(eventData);
@@ -63,7 +63,7 @@ namespace Assets.Scripts.Scenes.Tutorials
             {
                 // ExecuteHierarchy walks up from the hit object until a handler for this event
                 // type is found.
-                ExecuteEvents.ExecuteHierarchy(go, eventData, f);
+                ExecuteEvents.ExecuteHierarchy(go, eventData, eventFunction);
                 callbackAction?.Invoke(go);
             }
             else

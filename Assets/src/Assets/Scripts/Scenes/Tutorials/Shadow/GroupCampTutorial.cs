@@ -338,8 +338,8 @@ namespace Assets.Scripts.Scenes.Tutorials.Shadow
 
         private bool DoesHelmUpgradeRequired()
         {
-            var axe = GetBerserkerItem(ItemType.Helmet);
-            return axe.Level == 0;
+            var helmet = GetBerserkerItem(ItemType.Helmet);
+            return helmet.Level == 0;
         }
 
         private bool IsBerserkerInFocus()
