@@ -127,10 +127,10 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
             var units = GameObject.FindObjectsOfType<UnitHighlightsLayer>().ToList();
             foreach (var interractable in this.Model.Interractables)
             {
-                var unityGameUnit = units.FirstOrDefault(t => t.Model.BattleId == interractable);
-                if (unityGameUnit != null)
+                var layer = units.FirstOrDefault(t => t.Model.BattleId == interractable);
+                if (layer != null)
                 {
-                    unityGameUnit.HighlightSelection(this.AttackedSpriteColor, this.AttackedShadowColor);
+                    layer.HighlightSelection(this.AttackedSpriteColor, this.AttackedShadowColor);
                 }
             }
         }
@@ -221,10 +221,10 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
             foreach (var gameUnit in filtered)
             {
                 // Matches by model reference, unlike UnitTouchStarted which matches by BattleId.
-                var unityGameUnit = unityHighlights.FirstOrDefault(t => t.Model == gameUnit.BattleModel);
-                if (unityGameUnit != null)
+                var layer = unityHighlights.FirstOrDefault(t => t.Model == gameUnit.BattleModel);
+                if (layer != null)
                 {
-                    unityGameUnit.HighlightSelection(unityGameUnit.AttackedSpriteColor, unityGameUnit.AttackedShadowColor);
+                    layer.HighlightSelection(layer.AttackedSpriteColor, layer.AttackedShadowColor);
                 }
             }
         }
