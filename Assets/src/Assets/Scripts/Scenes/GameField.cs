@@ -74,17 +74,17 @@ namespace Assets.Scripts.Scenes
                 parent.DestroyAllChildrens();
             }
 
-            var go = PrefabList.InstantiateUsingGameId<GameUnit>(unit.Character.ToString(), parent);
+            var gameUnit = PrefabList.InstantiateUsingGameId<GameUnit>(unit.Character.ToString(), parent);
 
-            go.DressUpStormPrefab(unit);
+            gameUnit.DressUpStormPrefab(unit);
 
-            SetLayerRecursively(go.gameObject, parent.layer);
+            SetLayerRecursively(gameUnit.gameObject, parent.layer);
 
-            go.GetComponent<RowSpriteLayerFixup>().SetSortingLayer(SortingLayerEnum.Canvas.ToString());
+            gameUnit.GetComponent<RowSpriteLayerFixup>().SetSortingLayer(SortingLayerEnum.Canvas.ToString());
 
-            go.gameObject.ResetPSR();
+            gameUnit.gameObject.ResetPSR();
 
-            return go;
+            return gameUnit;
         }
 
         public static void ReloadNonBattleUnits(string spawnTag,
@@ -211,16 +211,16 @@ namespace Assets.Scripts.Scenes
         /// are at least as many slots as units.
         /// </summary>
         public static IEnumerable<GameEntityWithGameObject<T>> FillRootObjectWithGamePrefabs<T>(GameObject rootObject,
-            List<T> nameList, bool flipX) where T : StormUnitBaseDto
+            List<T> units, bool flipX) where T : StormUnitBaseDto
         {
-            var instantiatedList = InstantiateUnits(rootObject, nameList.Select(t => t.Character).ToList(), flipX);
+            var instantiatedList = InstantiateUnits(rootObject, units.Select(t => t.Character).ToList(), flipX);
 
             var groupped = instantiatedList
-                .ZipOld(nameList, (a, b) =>
+                .ZipOld(units, (a, b) =>
                     new GameEntityWithGameObject<T>(a, b))
                 .ToList();
             // Units are paired with DTOs by position, so the spawn order must match the order of
-            // nameList.
+            // units.
             var index = 0;
             foreach (var newUnit in groupped.Select(newUnit => newUnit.GameObject))
             {
