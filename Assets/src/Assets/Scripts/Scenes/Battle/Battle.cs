@@ -523,15 +523,15 @@ namespace Assets.Scripts.Scenes.Battle
         private static void SetNewBattleValuesUsing(BattleSnapshotDto fieldState)
         {
             // Units that have no GameUnit on the scene are skipped.
-            var enumerable = fieldState.Player.PickedUnits.Concat(fieldState.Player2.PickedUnits);
+            var units = fieldState.Player.PickedUnits.Concat(fieldState.Player2.PickedUnits);
 
-            foreach (var bu in enumerable)
+            foreach (var unit in units)
             {
-                var gameUnit = StormObjectLocator.FindGameUnitOnScene(bu.BattleId);
+                var gameUnit = StormObjectLocator.FindGameUnitOnScene(unit.BattleId);
 
                 if (gameUnit != null)
                 {
-                    gameUnit.UpdateUnitInfoFrom(bu);
+                    gameUnit.UpdateUnitInfoFrom(unit);
                 }
             }
         }

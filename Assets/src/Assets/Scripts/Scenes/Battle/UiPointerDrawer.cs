@@ -144,9 +144,9 @@ namespace Assets.Scripts.Scenes.Battle
             foreach (var pointerObject in this.pointerObjects)
             {
                 var directionDelta = destPosition;
-                var delta = Camera.main.WorldToScreenPoint(pointerObject.transform.position);
-                directionDelta.x = directionDelta.x - delta.x;
-                directionDelta.y = directionDelta.y - delta.y;
+                var pointerScreenPosition = Camera.main.WorldToScreenPoint(pointerObject.transform.position);
+                directionDelta.x = directionDelta.x - pointerScreenPosition.x;
+                directionDelta.y = directionDelta.y - pointerScreenPosition.y;
 
                 var angle = Mathf.Atan2(directionDelta.y, directionDelta.x) * Mathf.Rad2Deg;
                 // The angle has 90 subtracted, so the arrow sprite is taken to point up at zero

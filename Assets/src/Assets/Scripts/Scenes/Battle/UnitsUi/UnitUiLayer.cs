@@ -146,16 +146,16 @@ namespace Assets.Scripts.Scenes.Battle.UnitsUi
         {
             var buffsPivot = unitToTrack.GetBuffsPivotGroup();
 
-            var prefab = PrefabList.InstantiateUsingGameId(
+            var effectObject = PrefabList.InstantiateUsingGameId(
                 battleEffectId.EntityId.ToString(), buffsPivot);
 
 
-            prefab.ResetPSR();
+            effectObject.ResetPSR();
 
 
-            var battleEntity = prefab.GetOrAddComponent<BattleEntity>();
+            var battleEntity = effectObject.GetOrAddComponent<BattleEntity>();
             battleEntity.SetupFrom(battleEffectId);
-            return prefab;
+            return effectObject;
         }
 
         /// <summary>
