@@ -142,7 +142,7 @@ namespace Assets.Scripts.Scenes.Battle
 
                 var snapshot = element as BattleSnapshotDto;
                 var chain = element as BattleEventChain;
-                var bmsg = element as TurnStarted;
+                var turnStarted = element as TurnStarted;
                 var finished = element as BattleFinishedMessage;
 
                 if (chain != null)
@@ -160,9 +160,9 @@ namespace Assets.Scripts.Scenes.Battle
                     yield return ProcessBattleChain(chain);
                 }
 
-                if (bmsg != null)
+                if (turnStarted != null)
                 {
-                    yield return ProcessTurnStarted(bmsg);
+                    yield return ProcessTurnStarted(turnStarted);
                 }
 
                 if (finished != null)
@@ -470,11 +470,11 @@ namespace Assets.Scripts.Scenes.Battle
         {
             // The unit is updated synchronously, and only the listener coroutines are returned for
             // the caller to run.
-            var gameObject = StormObjectLocator.FindGameUnitOnScene(vch.Receiver);
+            var gameUnit = StormObjectLocator.FindGameUnitOnScene(vch.Receiver);
 
-            if (gameObject != null)
+            if (gameUnit != null)
             {
-                gameObject.ProcessValueChangeEvent(vch);
+                gameUnit.ProcessValueChangeEvent(vch);
             }
 
             var interfaces = InterfaceHelper.FindObjects<IStormValueChangeListener>(false);
@@ -523,15 +523,15 @@ namespace Assets.Scripts.Scenes.Battle
         private static void SetNewBattleValuesUsing(BattleSnapshotDto fieldState)
         {
             // Units that have no GameUnit on the scene are skipped.
-            var enumerable = fieldState.Player.PickedUnits.Concat(fieldState.Player2.PickedUnits);
+            var units = fieldState.Player.PickedUnits.Concat(fieldState.Player2.PickedUnits);
 
-            foreach (var bu in enumerable)
+            foreach (var unit in units)
             {
-                var gameObject = StormObjectLocator.FindGameUnitOnScene(bu.BattleId);
+                var gameUnit = StormObjectLocator.FindGameUnitOnScene(unit.BattleId);
 
-                if (gameObject != null)
+                if (gameUnit != null)
                 {
-                    gameObject.UpdateUnitInfoFrom(bu);
+                    gameUnit.UpdateUnitInfoFrom(unit);
                 }
             }
         }
