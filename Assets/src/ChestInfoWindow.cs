@@ -108,13 +108,13 @@ public class ChestInfoWindow : BasicWindow
 
         // Find returns null when no icon is set for this chest type, and reading Icon from it then
         // throws.
-        var temp = Icons.Find(x => { return x.Type == chest.Type; });
+        var chestIcon = Icons.Find(x => { return x.Type == chest.Type; });
 
-        Icon.sprite = temp.Icon;
+        Icon.sprite = chestIcon.Icon;
 
         // Which fragment pivots get turned on depends on the daily shop's allowed fragments, not
         // on the chest.
-        var list = GameWorld.Instance.DayliShop.ShopDaily.AllowedFragments;
+        var allowedFragments = GameWorld.Instance.DayliShop.ShopDaily.AllowedFragments;
 
         // Groups with a zero amount are hidden. Groups are only hidden here and never turned back
         // on, so this relies on a fresh prefab for each window.
@@ -129,7 +129,7 @@ public class ChestInfoWindow : BasicWindow
         }
         else
         {
-            foreach(var item in list)
+            foreach(var item in allowedFragments)
             {
                 // Every allowed fragment needs a matching entry in FragmentsGameObject, or Find
                 // returns null and this throws.

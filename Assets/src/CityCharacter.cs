@@ -14,15 +14,15 @@ public class CityCharacter
 
     static CityCharacter()
     {
-        var statistics = new Dictionary<WorldCity, StormCharacter>();
+        var cityCharacters = new Dictionary<WorldCity, StormCharacter>();
 
-        statistics.Add(WorldCity.Green, StormCharacter.Heatseeker);
-        statistics.Add(WorldCity.Black, StormCharacter.Mercenary);
-        statistics.Add(WorldCity.Blue, StormCharacter.Hypno);
-        statistics.Add(WorldCity.Purple, StormCharacter.Hurricane);
-        statistics.Add(WorldCity.Brown, StormCharacter.Deathstalker);
-        statistics.Add(WorldCity.Orange, StormCharacter.Chronomancer);
+        cityCharacters.Add(WorldCity.Green, StormCharacter.Heatseeker);
+        cityCharacters.Add(WorldCity.Black, StormCharacter.Mercenary);
+        cityCharacters.Add(WorldCity.Blue, StormCharacter.Hypno);
+        cityCharacters.Add(WorldCity.Purple, StormCharacter.Hurricane);
+        cityCharacters.Add(WorldCity.Brown, StormCharacter.Deathstalker);
+        cityCharacters.Add(WorldCity.Orange, StormCharacter.Chronomancer);
 
-        eachCityContainThisCharacter = statistics;
+        eachCityContainThisCharacter = cityCharacters;
     }
 }

@@ -126,8 +126,7 @@ public class DailyShopItem : MonoBehaviour
         ApiWindowManager.ShowDialog(Translations.ConfirmExchangeRequest, ConfirmationButtons.YesNo,
              () =>
              {
-                 var r = BuyResourceRequest.From(dto.ShopDaily.DailyItemFragment);
-                 GameWorld.Instance.DayliShop.BuyResource(r);
+                 GameWorld.Instance.DayliShop.BuyResource(BuyResourceRequest.From(dto.ShopDaily.DailyItemFragment));
                  BuyButtonGameObject.SetActive(false);
              });
     }

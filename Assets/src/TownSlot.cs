@@ -50,10 +50,10 @@ public class TownSlot : MonoBehaviour
     {
         this.city = city;
 
-        var sel_city = townsInfo.ToList().FirstOrDefault(t => (t.City == city));
-        if (sel_city != null)
+        var townInfo = townsInfo.ToList().FirstOrDefault(t => (t.City == city));
+        if (townInfo != null)
         {
-            UpdateView(sel_city);
+            UpdateView(townInfo);
         }
     }
 
@@ -80,8 +80,8 @@ public class TownSlot : MonoBehaviour
         // A town outside the map and not TownCenter leaves TakeHeroHere at its animator default.
         if (EachCityContainThisCharacter.ContainsKey(city))
         {
-            var containUnit = EachCityContainThisCharacter[city];
-            var unit = units.FirstOrDefault(t => t.Character == containUnit);
+            var hero = EachCityContainThisCharacter[city];
+            var unit = units.FirstOrDefault(t => t.Character == hero);
             if (unit != null)
             {
                 SlotAnimator.SetBool("TakeHeroHere", true);

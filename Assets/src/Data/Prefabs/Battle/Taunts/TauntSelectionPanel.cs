@@ -23,7 +23,7 @@ namespace Data.Prefabs.Battle.Taunts
 			GameWorld.Instance.Battle.NotifyTaunt(taunt);
 		}
 
-		public void ReportTaunt(BattleTauntLocalized l)
+		public void ReportTaunt(BattleTauntLocalized taunt)
 		{
 		}
 
