@@ -152,10 +152,10 @@ namespace Scenes.Battle
                         this.FinishedGameObject.transform.localScale = Vector3.Scale(this.FinishedGameObject.transform.localScale,
                                 new Vector3(this.HoverScaleFactor, this.HoverScaleFactor));
 
-                        var tcomp = this.FinishedGameObject.GetComponent<ITouchEvents>();
-                        if (tcomp != null)
+                        var touchEvents = this.FinishedGameObject.GetComponent<ITouchEvents>();
+                        if (touchEvents != null)
                         {
-                            tcomp.TouchHover(this.StartedGameObject, this.FinishedGameObject);
+                            touchEvents.TouchHover(this.StartedGameObject, this.FinishedGameObject);
                         }
                     }
                 }

@@ -165,10 +165,10 @@ namespace Scenes.Battle.Skills
 
 		GameUnit GetFocusedUnit()
 		{
-			var tobj = ColliderHelper.Get2DGameObjectByInputPos();
-			if (tobj != null)
+			var hitObject = ColliderHelper.Get2DGameObjectByInputPos();
+			if (hitObject != null)
 			{
-				return tobj.GetComponent<GameUnit>();
+				return hitObject.GetComponent<GameUnit>();
 			}
 
 			return null;
@@ -248,10 +248,10 @@ namespace Scenes.Battle.Skills
 
 			HighlightThisSkillTargets();
 
-			var fo = GetFocusedUnit();
-			if (fo != null && GetAllTargetsForThisSkill().Contains(fo))
+			var focusedUnit = GetFocusedUnit();
+			if (focusedUnit != null && GetAllTargetsForThisSkill().Contains(focusedUnit))
 			{
-				fo.TouchHover(gameObject, gameObject);
+				focusedUnit.TouchHover(gameObject, gameObject);
 			}
 		}
 
@@ -274,11 +274,11 @@ namespace Scenes.Battle.Skills
 				while (enumerator.MoveNext())
 				{
 					var interractable = enumerator.Current;
-					var obj = sceneUnits.FirstOrDefault(t => t.BattleId == interractable);
-					if (obj != null)
+					var unit = sceneUnits.FirstOrDefault(t => t.BattleId == interractable);
+					if (unit != null)
 					{
 						// если это не - null
-						alltargets.Add(obj);
+						alltargets.Add(unit);
 					}
 				}
 			}
@@ -397,9 +397,9 @@ namespace Scenes.Battle.Skills
 		public static GameObject SpawnSmall(GameObject effectsRoot, StormBattleCardDto skill)
 		{
 			var skillObject = SpawnBattleSkill(effectsRoot, PrefabName.BattleSkill, skill);
-			var bs = skillObject.GetComponent<BattleSkill>();
-			bs.SetupAsSmallFrom(skill);
-			bs.RegisterClickToFullScreenHandler();
+			var battleSkill = skillObject.GetComponent<BattleSkill>();
+			battleSkill.SetupAsSmallFrom(skill);
+			battleSkill.RegisterClickToFullScreenHandler();
 			return skillObject;
 		}
 

@@ -99,16 +99,15 @@ namespace Scenes.Battle.Skills
 
 		protected static GameObject Spawn(GameObject root, PrefabName pName)
 		{
-			var skillObject = PrefabList.InstantiateUsingPrefabName(pName, root);
-			return skillObject;
+			return PrefabList.InstantiateUsingPrefabName(pName, root);
 		}
 
 		protected static GameObject SpawnBattleSkill(GameObject root, PrefabName pName,
 			StormBattleCardDto dto)
 		{
 			var skillObject = Spawn(root, pName);
-			var bs = skillObject.GetComponent<BattleSkillBase>();
-			bs.SetupAsSmallFrom(dto);
+			var battleSkill = skillObject.GetComponent<BattleSkillBase>();
+			battleSkill.SetupAsSmallFrom(dto);
 			return skillObject;
 		}
 
