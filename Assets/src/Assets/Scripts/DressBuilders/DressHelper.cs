@@ -30,8 +30,8 @@ namespace Assets.Scripts.DressBuilders
         {
             // The prefab is looked up by the item's string form, so that form must match the
             // cache's game id.
-            var loadUsingGameId = PrefabCache.PrefabList.LoadUsingGameId(item.ToString());
-            if (!loadUsingGameId)
+            var prefab = PrefabCache.PrefabList.LoadUsingGameId(item.ToString());
+            if (!prefab)
             {
                 Debug.LogError("NULL item " + item.ToString());
                 return null;
@@ -39,33 +39,33 @@ namespace Assets.Scripts.DressBuilders
 
             // Stores the item on the prefab's builder so dressed parts can later be found by item
             // type.
-            loadUsingGameId.GetComponent<BaseBuilder>().DomainModel = item;
+            prefab.GetComponent<BaseBuilder>().DomainModel = item;
 
-            return loadUsingGameId;
+            return prefab;
         }
 
         /// <summary>
-        /// Dresses up unit baased on suib object model from server.
+        /// Dresses up unit baased on unitModel object model from server.
         /// </summary>
         /// <param name="newUnit"></param>
-        /// <param name="suib"></param>
-        public static void DressUpStormPrefab(this GameUnit newUnit, StormUnitBaseDto suib)
+        /// <param name="unitModel"></param>
+        public static void DressUpStormPrefab(this GameUnit newUnit, StormUnitBaseDto unitModel)
         {
-            DressUpStormPrefab(newUnit.gameObject, suib);
+            DressUpStormPrefab(newUnit.gameObject, unitModel);
         }
 
         /// <summary>
         /// Each picked item is loaded and dressed in list order; items whose prefab fails to load
         /// are skipped after the error is logged.
         /// </summary>
-        public static void DressUpStormPrefab(this GameObject unit, StormUnitBaseDto suib)
+        public static void DressUpStormPrefab(this GameObject unit, StormUnitBaseDto unitModel)
         {
-            foreach (var p in suib.PickedItems)
+            foreach (var pickedItem in unitModel.PickedItems)
             {
-                GameObject prefab = LoadItem(p.Anchor);
+                GameObject prefab = LoadItem(pickedItem.Anchor);
                 if (prefab != null)
                 {
-                    DressUpStormItem(p.ItemType, prefab, unit);
+                    DressUpStormItem(pickedItem.ItemType, prefab, unit);
                 }
             }
         }
@@ -74,12 +74,12 @@ namespace Assets.Scripts.DressBuilders
         /// Runs the action only when the prefab has a component of type T, so an item type whose
         /// prefab lacks the matching builder is ignored.
         /// </summary>
-        private static void GetComponentAndInvoke<T>(GameObject prefab, Action<T> a)
+        private static void GetComponentAndInvoke<T>(GameObject prefab, Action<T> action)
         {
             var builder = prefab.GetComponent<T>();
             if (builder != null)
             {
-                a(builder);
+                action(builder);
             }
         }
         /// <summary>

@@ -78,18 +78,18 @@ namespace Assets.Scripts.GameEntities
             OnBattleModelUpdated?.Invoke(this, dto);
         }
 
-        public void ProcessValueChangeEvent(BattleValueChangeEvent vch)
+        public void ProcessValueChangeEvent(BattleValueChangeEvent valueChange)
         {
-            OnStormValueChange?.Invoke(this, vch);
+            OnStormValueChange?.Invoke(this, valueChange);
         }
 
         /// <summary>
         /// Plays the event's animation, named after its type, and tells the unit's layers.
         /// </summary>
-        public IEnumerator AnimateEvent(BattleAnimationEvent ae)
+        public IEnumerator AnimateEvent(BattleAnimationEvent animationEvent)
         {
-            OnAnimatingEvent?.Invoke(this, ae);
-            animator.SetTrigger(ae.Type.ToString());
+            OnAnimatingEvent?.Invoke(this, animationEvent);
+            animator.SetTrigger(animationEvent.Type.ToString());
             yield return null;
         }
 

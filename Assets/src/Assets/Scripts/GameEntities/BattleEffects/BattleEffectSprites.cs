@@ -14,8 +14,7 @@ namespace Assets.Scripts.GameEntities.BattleEffects
         {
             // Returns the first sprite whose name appears in the type string, ignoring case, so
             // array order decides between overlapping names; null if none matches.
-            var sprite = effectSprites.FirstOrDefault(t => effectType.ContainsNoCase(t.name));
-            return sprite;
+            return effectSprites.FirstOrDefault(t => effectType.ContainsNoCase(t.name));
         }
 
         public UnityEngine.Sprite GetEffectIcon(BattleEffectType effectType)
