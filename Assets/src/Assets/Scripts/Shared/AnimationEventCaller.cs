@@ -32,10 +32,10 @@ namespace Assets.Scripts.Shared
             }
         }
 
-        public void PlayAudioClip(AudioClip c)
+        public void PlayAudioClip(AudioClip clip)
         {
             AudioSource source = gameObject.GetOrAddComponent<AudioSource>();
-            StormAudioEngine.PlayClip(c, source);
+            StormAudioEngine.PlayClip(clip, source);
         }
 
         

@@ -8,21 +8,21 @@ namespace Assets.Scripts.Shared
     /// </summary>
     public static class LangValueExtensions
     {
-        public static string LocalizedValue(this LangValue[] lv)
+        public static string LocalizedValue(this LangValue[] langValues)
         {
-            if (lv == null || lv.Length == 0)
+            if (langValues == null || langValues.Length == 0)
             {
                 // A null or empty list gives an empty string instead of throwing.
                 return string.Empty;
             }
-            var val = lv.FirstOrDefault(t=>t.Language == GameSettings.CurrentLanguage);
-            if (val != null)
+            var current = langValues.FirstOrDefault(t=>t.Language == GameSettings.CurrentLanguage);
+            if (current != null)
             {
-                return val.Value;
+                return current.Value;
             }
             // With no entry for the current language, the first entry is the fallback, so it
             // should be the default-language text.
-            return lv[0].Value;
+            return langValues[0].Value;
         }
     }
 }

@@ -23,9 +23,9 @@ namespace Assets.Scripts.Shared.InfoLayer
         /// <summary>
         /// Subscribed while enabled: the found battle's info, then the GameFound animation.
         /// </summary>
-        private void EventsOnOnBattleInfo(object sender, BattleInfoDto i)
+        private void EventsOnOnBattleInfo(object sender, BattleInfoDto battleInfo)
         {
-            info = i;
+            info = battleInfo;
             gameFoundAnimator.SetTrigger("GameFound");
         }
 

@@ -41,7 +41,7 @@ namespace Assets.Scripts.Shared.Tooltips
                 gameObject.transform.position = point;
 
                 // Any direction value other than the zero enum value plays the "ShowUp" pose.
-                animator.SetBool(Direction != 0 ? "ShowUp" : "ShowDown", true);
+                animator.SetBool(Direction != TipDirection.HandShowDown ? "ShowUp" : "ShowDown", true);
                 yield return null;
             }
         }

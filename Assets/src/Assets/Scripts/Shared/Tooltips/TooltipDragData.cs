@@ -33,10 +33,10 @@ namespace Assets.Scripts.Shared.Tooltips
                 var goPos = ObjectToAffect.transform.position;
                 
                 //Using renderer
-                var r = ObjectToAffect.GetComponent<Renderer>();
-                if (r != null)
+                var renderer = ObjectToAffect.GetComponent<Renderer>();
+                if (renderer != null)
                 {
-                    goPos = r.bounds.center;
+                    goPos = renderer.bounds.center;
                 }
 
                 if (UseWorldToScreenPointConversion)

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Shared.Tooltips
 		/// <summary>
 		/// The original parent is recorded, so the button goes back under it when the step ends.
 		/// </summary>
-		public static void AppendToButton(GameObject buttonRoot, UnityAction clickAction, TipDirection td = TipDirection.HandShowToRight)
+		public static void AppendToButton(GameObject buttonRoot, UnityAction clickAction, TipDirection direction = TipDirection.HandShowToRight)
 		{
 			ResetTooltip();
 
@@ -66,7 +66,7 @@ namespace Assets.Scripts.Shared.Tooltips
 			attachedButton.onClick = new Button.ButtonClickedEvent();
 			attachedButton.onClick.AddListener(innerClickAction);
 
-			instance.tooltip.ShowClickToolTip(buttonRoot, td);
+			instance.tooltip.ShowClickToolTip(buttonRoot, direction);
 		}
 
 		public void Start()
