@@ -27,13 +27,13 @@ public class AchievePanel : MonoBehaviour
         GameWorld.Instance.Achieves.OnAchieveUpdated -= DoAchieveUpdated;
     }
 
-    private void DoAchieveUpdated(object o, AchieveLevelChangedMessage achieves)
+    private void DoAchieveUpdated(object o, AchieveLevelChangedMessage levelChanged)
     {
         // Updates for achievement types without a card are ignored.
-        if (achiveSlots.ContainsKey(achieves.Type))
+        if (achiveSlots.ContainsKey(levelChanged.Type))
         {
-            var achievement = achiveSlots[achieves.Type];
-            achievement.SetupFrom(GameWorld.Instance.Achieves.Achieves.AchievesList.Find(t => t.Type == achieves.Type));
+            var slot = achiveSlots[levelChanged.Type];
+            slot.SetupFrom(GameWorld.Instance.Achieves.Achieves.AchievesList.Find(t => t.Type == levelChanged.Type));
         }
     }
 

@@ -46,17 +46,17 @@ namespace Assets.Scripts.Shared.InfoLayer
 
         private void OnResourcesUpdated(object sender, ResourcesSnapshotDto e)
         {
-            UpdateFromPlayerInfo(e);
+            UpdateFromSnapshot(e);
         }
 
-        private void UpdateFromPlayerInfo(ResourcesSnapshotDto e)
+        private void UpdateFromSnapshot(ResourcesSnapshotDto snapshot)
         {
             // The snapshot can be null before the first resources message arrives.
-            if (e != null)
+            if (snapshot != null)
             {
-                CopperCoins.text = e.Coins.ToString();
+                CopperCoins.text = snapshot.Coins.ToString();
                 // The crystals counter displays the Mushrooms value.
-                Crystals.text = e.Mushrooms.ToString();
+                Crystals.text = snapshot.Mushrooms.ToString();
             }
         }
 
@@ -66,7 +66,7 @@ namespace Assets.Scripts.Shared.InfoLayer
             GameWorld.Instance.Resources.OnCoinsChanged += Shop_OnCoinsChanged;
             // Fills the labels at once from the cached snapshot, so they are correct without
             // waiting for the next event.
-            this.UpdateFromPlayerInfo(GameWorld.Instance.Resources.Info);
+            this.UpdateFromSnapshot(GameWorld.Instance.Resources.Info);
         }
 
         public void OnDisable()
