@@ -129,7 +129,7 @@ namespace Assets.Scripts.Scenes.Shared
 
             // Level 10 is treated as the last level, so there the next description equals the
             // current one and no change is highlighted.
-            if(skill.Level < 10)
+            if(skill.Level < StormTypes.SharedFormulas.Skills.SkillsSharedFormulas.MaxAvailableSkillLevel)
                 nextDesc = Translations.ToLocalizedDescription(skill.Anchor, skill.Level + 1);
 
             // Changed values are shown bold in green.

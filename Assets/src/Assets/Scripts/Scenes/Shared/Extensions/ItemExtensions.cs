@@ -18,7 +18,7 @@ namespace Assets.Scripts.Scenes.Shared.Extensions
 
             // Level 4 counts as the cap regardless of the unit; below it, the unit's own level is
             // the limit unless every item in the set shares one level.
-            if (itm.Level >= 4)
+            if (itm.Level >= ItemsSharedFormulas.ItemMaxPossibleLevel)
                 return true;
 
             var unit = GameWorld.Instance.Player.GetUnitBy(itm);
