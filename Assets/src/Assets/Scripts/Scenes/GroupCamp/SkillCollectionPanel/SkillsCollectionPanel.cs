@@ -123,8 +123,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 		/// </summary>
 		IEnumerable<CollectionSkillLogic> EnumerateSkills(bool isInCollection)
 		{
-			var skills = FindObjectsOfType<CollectionSkillLogic>().Where(t => t.IsInCollection == isInCollection);
-			return skills;
+			return FindObjectsOfType<CollectionSkillLogic>().Where(t => t.IsInCollection == isInCollection);
 		}
 
 
@@ -221,8 +220,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 			var itemParent = PickedSkillsRoot;
 			if (isInCollection)
 				itemParent = AvailableSkillsRoot;
-			var result = InstantiateSkill(skill, isInCollection, itemParent);
-			return result;
+			return InstantiateSkill(skill, isInCollection, itemParent);
 		}
 
 		void ActivateReplaceSkill(CollectionSkillLogic csl)

@@ -15,8 +15,7 @@ namespace Assets.Scripts.Scenes.Shared.Extensions
         {
             // Asks the player state each call rather than caching, so the result follows the
             // latest experience.
-            var cardInfo = GameWorld.Instance.Player.GetSkillExperienceInfo(card);
-            return cardInfo;
+            return GameWorld.Instance.Player.GetSkillExperienceInfo(card);
         }
 
         public static bool HasEnoughGoldToUpgrade(this StormCardDto card)

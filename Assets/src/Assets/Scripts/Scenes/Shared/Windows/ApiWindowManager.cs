@@ -402,9 +402,8 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
         private static GameObject GetOverlayRoot()
         {
-            var overlay = GameObject.FindGameObjectWithTag("OverlayCanvas");
             // Find Overlay canvas
-            return overlay;
+            return GameObject.FindGameObjectWithTag("OverlayCanvas");
         }
 
         private void OnNewUnitEnabled(object sender, NewUnitEnabledDto e)

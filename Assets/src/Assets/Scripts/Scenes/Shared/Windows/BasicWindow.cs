@@ -175,8 +175,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
         private static GameObject GetCanvasForWindow(bool isModal)
         {
             // Modal windows go on the overlay canvas, others on the main canvas.
-            var parent = GameObject.FindGameObjectWithTag(isModal ? "OverlayCanvas" : "MainCanvas");
-            return parent;
+            return GameObject.FindGameObjectWithTag(isModal ? "OverlayCanvas" : "MainCanvas");
         }
 
 

@@ -31,8 +31,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows
 
         public static BasicWindow Create()
         {
-            var wnd = CreateWindow<EnterPlayerNameWindow>(PrefabName.EnterPlayerNameWindow);
-            return wnd;
+            return CreateWindow<EnterPlayerNameWindow>(PrefabName.EnterPlayerNameWindow);
         }
     }
 }

@@ -64,10 +64,9 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
 
         public static BasicWindow Create(QuantityDictionary<StormResource> modelResourceReward)
         {
-            var loot =
+            return
                 CreateWindow<RewardResourcesWindow, QuantityDictionary<StormResource>>(PrefabName.RewardResourcesWindow,
                     modelResourceReward);
-            return loot;
         }
     }
 }

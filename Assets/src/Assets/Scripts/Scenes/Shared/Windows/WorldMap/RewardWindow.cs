@@ -150,7 +150,7 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             if (ri.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
             {
                 var chestIcon = Icons.Find(x => x.Type == ri.Chest).Icon;
-                var chest = OpenChestAnim.Create(chestIcon, this.gameObject);
+                OpenChestAnim.Create(chestIcon, this.gameObject);
             }
 
             // Starts the sequence right away with the first non-empty reward.
