@@ -90,11 +90,11 @@ namespace Assets.Scripts.Scenes.GroupCamp
         {
             // A negative ChestIndex marks a point that has no chest.
             if (e.Point.ChestIndex < 0) return;
-            var ch = e.Point.IsReadyForResearch() || e.Point.IsResearchInProgress() || e.Point.IsReadyToPickReward();
+            var showChest = e.Point.IsReadyForResearch() || e.Point.IsResearchInProgress() || e.Point.IsReadyToPickReward();
             // A chest shows only while its point can be researched, is being researched or has a
             // reward to pick.
-            chests[e.Point.ChestIndex].gameObject.transform.parent.gameObject.SetActive(ch);
-            if (ch) chests[e.Point.ChestIndex].SetModel(e.Point);
+            chests[e.Point.ChestIndex].gameObject.transform.parent.gameObject.SetActive(showChest);
+            if (showChest) chests[e.Point.ChestIndex].SetModel(e.Point);
         }
 
         void OnEnable()
@@ -127,12 +127,12 @@ namespace Assets.Scripts.Scenes.GroupCamp
             Debug.Log("================== private void OnCityPromoted( " + lastShowCity + " >> " + wpe.NewCity);
             UpdateFlag(wpe.NewCity);
 
-            StormCharacter unit;
-            CityCharacter.eachCityContainThisCharacter.TryGetValue(wpe.NewCity, out unit);
+            StormCharacter cityCharacter;
+            CityCharacter.eachCityContainThisCharacter.TryGetValue(wpe.NewCity, out cityCharacter);
             //get unit for city
             var units = gameWorld.Player.PlayerInfo.AvailableUnits;
-            var un = units.FirstOrDefault(u => unit == u.Character);
-            if (un != null)
+            var ownedUnit = units.FirstOrDefault(u => cityCharacter == u.Character);
+            if (ownedUnit != null)
             {
                 ApiWindowManager.ShowTawnInfoWindow(lastShowCity, wpe.NewCity);
             }

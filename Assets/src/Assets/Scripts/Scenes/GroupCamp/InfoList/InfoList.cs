@@ -12,10 +12,10 @@ namespace Assets.Scripts.Scenes.GroupCamp.InfoList
         /// </summary>
         protected void SetTextValue(GameObject go, string value)
         {
-            var u = go.GetComponentInChildren<Text>();
-            if (u != null)
+            var label = go.GetComponentInChildren<Text>();
+            if (label != null)
             {
-                u.text = value;
+                label.text = value;
             }
         }
     }

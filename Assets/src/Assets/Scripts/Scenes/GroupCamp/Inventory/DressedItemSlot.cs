@@ -62,12 +62,12 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory
             {
                 // The InventoryItem is a child created by InventoryPanel after this setup, so it
                 // is looked up at click time rather than stored.
-                InventoryItem iitem = GetComponentInChildren<InventoryItem>();
-                if (iitem != null)
+                InventoryItem inventoryItem = GetComponentInChildren<InventoryItem>();
+                if (inventoryItem != null)
                 {
                     if (!model.IsCurrentlyMaxItemLevelReached())
                     {
-                        iitem.Clicked();
+                        inventoryItem.Clicked();
                     }
                 }
             }

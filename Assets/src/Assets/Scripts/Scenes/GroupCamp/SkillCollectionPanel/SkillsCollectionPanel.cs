@@ -278,12 +278,12 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 			}
 		}
 
-		bool IsPointVisible(Camera c, Vector2 go)
+		bool IsPointVisible(Camera c, Vector2 point)
 		{
 			var cameraPlanes = GeometryUtility.CalculateFrustumPlanes(c);
 
 			foreach (var plane in cameraPlanes) {
-				if (plane.GetDistanceToPoint(go) < 0) {
+				if (plane.GetDistanceToPoint(point) < 0) {
 					return false;
 				}
 			}

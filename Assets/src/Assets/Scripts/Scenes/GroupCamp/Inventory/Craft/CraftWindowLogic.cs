@@ -119,22 +119,22 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
             PriceText.text = materialsToBuyUpgrade.Coins.ToString();
         }
 
-        private void SetupSlot(KeyValuePair<ItemFragment, int> sr, int index)
+        private void SetupSlot(KeyValuePair<ItemFragment, int> material, int index)
         {
-            int mat_count = GameWorld.Instance.Resources.GetAmountOf(sr.Key);
+            int mat_count = GameWorld.Instance.Resources.GetAmountOf(material.Key);
 
-            MaterialSlots[index].SetupFrom(sr.Key, sr.Value, mat_count);
+            MaterialSlots[index].SetupFrom(material.Key, material.Value, mat_count);
             // Animator parameters are named Slot1Green to Slot3Green, so index 0 maps to
             // "Slot1Green"; green means owned amount covers the need.
-            animator.SetBool("Slot" + (index + 1) + "Green", mat_count >= sr.Value);
+            animator.SetBool("Slot" + (index + 1) + "Green", mat_count >= material.Value);
         }
 
-        private void SetupSlot(KeyValuePair<StormTypes.BasicTypes.Resources.StormResource, int> sr, int index)
+        private void SetupSlot(KeyValuePair<StormTypes.BasicTypes.Resources.StormResource, int> material, int index)
         {
-            int mat_count = GameWorld.Instance.Resources.GetAmountOf(sr.Key);
-            animator.SetBool("Slot" + (index + 1) + "Green", mat_count >= sr.Value);
+            int mat_count = GameWorld.Instance.Resources.GetAmountOf(material.Key);
+            animator.SetBool("Slot" + (index + 1) + "Green", mat_count >= material.Value);
 
-            MaterialSlots[index].SetupFrom(sr.Key, sr.Value, mat_count);
+            MaterialSlots[index].SetupFrom(material.Key, material.Value, mat_count);
         }
     }
 }
