@@ -27,11 +27,11 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
         /// There is one overload for item fragments and one for resources; they differ only in
         /// which icon lookup they use.
         /// </summary>
-        public void SetupFrom(ItemFragment i, int quantityNeed, int quantityAvailable)
+        public void SetupFrom(ItemFragment fragment, int quantityNeed, int quantityAvailable)
         {
-            MaterialIcon.sprite = materialDatabase.GetFragmentIcon(i);
+            MaterialIcon.sprite = materialDatabase.GetFragmentIcon(fragment);
             FormatQuantity(quantityNeed, quantityAvailable);
-            MaterialName.text = i.ToLocalizedString();
+            MaterialName.text = fragment.ToLocalizedString();
         }
 
         private void FormatQuantity(int quantityNeed, int quantityAvailable)
@@ -40,11 +40,11 @@ namespace Assets.Scripts.Scenes.GroupCamp.Inventory.Craft
             MaterialQuantity.text = string.Format("{0}/{1}", quantityAvailable, quantityNeed);
         }
 
-        public void SetupFrom(StormResource r, int quantityNeed, int quantityAvailable)
+        public void SetupFrom(StormResource resource, int quantityNeed, int quantityAvailable)
         {
-            MaterialIcon.sprite = materialDatabase.GetMaterialIcon(r);
+            MaterialIcon.sprite = materialDatabase.GetMaterialIcon(resource);
             FormatQuantity(quantityNeed, quantityAvailable);
-            MaterialName.text = r.ToLocalizedString();
+            MaterialName.text = resource.ToLocalizedString();
         }
     }
 }

@@ -45,10 +45,10 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
         /// <summary>
         /// Nor does a fragment that has no matching entry.
         /// </summary>
-        public Sprite GetFragmentIcon(ItemFragment r)
+        public Sprite GetFragmentIcon(ItemFragment fragment)
         {
-            var resourceIconPair = FragmentIcons.FirstOrDefault(t => t.Fragment == r);
-            return resourceIconPair != null ? resourceIconPair.Icon : null;
+            var fragmentIconPair = FragmentIcons.FirstOrDefault(t => t.Fragment == fragment);
+            return fragmentIconPair != null ? fragmentIconPair.Icon : null;
         }
     }
 }

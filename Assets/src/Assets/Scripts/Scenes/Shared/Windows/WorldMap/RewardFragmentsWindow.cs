@@ -66,12 +66,12 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             ShowInfoFor(enumerator.Current);
         }
 
-        private void ShowInfoFor(KeyValuePair<ItemFragment, int> v)
+        private void ShowInfoFor(KeyValuePair<ItemFragment, int> fragmentWithCount)
         {
-            this.CharacterName.text = v.Key.ToCharacter().ToLocalizedString();
-            this.FragmentQuantity.text = v.Value.ToString();
-            this.FragmentName.text = v.Key.ToLocalizedString();
-            var fragmentIcon = Icons.FirstOrDefault(t => t.Fragment == v.Key);
+            this.CharacterName.text = fragmentWithCount.Key.ToCharacter().ToLocalizedString();
+            this.FragmentQuantity.text = fragmentWithCount.Value.ToString();
+            this.FragmentName.text = fragmentWithCount.Key.ToLocalizedString();
+            var fragmentIcon = Icons.FirstOrDefault(t => t.Fragment == fragmentWithCount.Key);
             // An unmapped fragment keeps the previous sprite.
             if (fragmentIcon != null)
             {

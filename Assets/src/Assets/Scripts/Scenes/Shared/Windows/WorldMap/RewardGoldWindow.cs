@@ -26,9 +26,9 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             return window;
         }
 
-        public void SetupFrom(int riCoins)
+        public void SetupFrom(int coins)
         {
-            this.CoinAmount.text = "" + riCoins;
+            this.CoinAmount.text = "" + coins;
         }
 
         public override void OnPointerClick(PointerEventData eventData)

@@ -39,10 +39,10 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
         private WorldPointRewardDto model;
         private BasicWindow childWindow;
 
-        public static RewardWindow Create(WorldPointRewardDto ri)
+        public static RewardWindow Create(WorldPointRewardDto reward)
         {
             var createdWindow = CreateWindow<RewardWindow>(PrefabName.RewardBackground);
-            createdWindow.SetupFrom(ri);
+            createdWindow.SetupFrom(reward);
             return createdWindow;
 
         }
@@ -141,15 +141,15 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             }
         }
 
-        public void SetupFrom(WorldPointRewardDto ri)
+        public void SetupFrom(WorldPointRewardDto reward)
         {
-            this.model = ri;
-            Shadow.SetActive(ri.ZeroAlpha);
+            this.model = reward;
+            Shadow.SetActive(reward.ZeroAlpha);
 
             // Find returns null for a chest type with no icon entry, so reading Icon would throw.
-            if (ri.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
+            if (reward.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
             {
-                var chestIcon = Icons.Find(x => x.Type == ri.Chest).Icon;
+                var chestIcon = Icons.Find(x => x.Type == reward.Chest).Icon;
                 OpenChestAnim.Create(chestIcon, this.gameObject);
             }
 

@@ -70,14 +70,14 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             DisplayNextReward();
         }
 
-        private void Show(ScrollRewardDto i)
+        private void Show(ScrollRewardDto reward)
         {
             // A skill the player does not own yet counts as level 0 when the upgrade price is
             // worked out.
             var level = 0;
 
             StormCardDto skill;
-            if (GameWorld.Instance.Player.TryFindSkill(i.Skill, out skill))
+            if (GameWorld.Instance.Player.TryFindSkill(reward.Skill, out skill))
             {
                 level = skill.Level;
             }
@@ -85,23 +85,23 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             var upgradeTarget = SkillsSharedFormulas.CalculateNextLevelSkillUpgradePrice(level);
             var price = upgradeTarget.ExperienceToUpgrade;
 
-            ExpDelta.text = string.Format("+{0}", i.ExpDelta);
+            ExpDelta.text = string.Format("+{0}", reward.ExpDelta);
             // Shows total experience against the price of the next level, for example 120/100 once
             // the upgrade is affordable.
-            ExpNextLevel.text = string.Format("{0}/{1}", i.ExpTotal, price);
-            SkillName.text = i.Skill.ToLocalizedName();
+            ExpNextLevel.text = string.Format("{0}/{1}", reward.ExpTotal, price);
+            SkillName.text = reward.Skill.ToLocalizedName();
             SkillLevel.text = Translations.Level + " " + level;
-            var player = i.Skill.Owner();
-            SkillImage.sprite = i.Skill.ToIcon();
+            var owner = reward.Skill.Owner();
+            SkillImage.sprite = reward.Skill.ToIcon();
             ExpSlider.maxValue = price;
-            ExpSlider.value = i.ExpTotal;
+            ExpSlider.value = reward.ExpTotal;
 
-            CharacterName.text = player.ToLocalizedString();
+            CharacterName.text = owner.ToLocalizedString();
 
-            var characterModel = GameWorld.Instance.Player.GetUnitBy(player);
+            var characterModel = GameWorld.Instance.Player.GetUnitBy(owner);
             // Experience equal to the price counts as enough, so 100/100 already turns on the
             // upgrade animation.
-            var isEnoughExperience = i.ExpTotal >= price;
+            var isEnoughExperience = reward.ExpTotal >= price;
 
             // No model is spawned when the player has no unit for the skill's owner; the name is
             // still shown.
