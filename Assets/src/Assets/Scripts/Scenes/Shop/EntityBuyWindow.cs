@@ -27,13 +27,13 @@ namespace Assets.Scripts.Scenes.Shop
         /// Loads the prefab, puts it on the overlay and sets up the type T component on it. The
         /// prefab must carry a T component.
         /// </summary>
-        protected static T InstantiateBuyWindow<T>(PrefabName pname, StormItemDto i) where T : EntityBuyWindow
+        protected static T InstantiateBuyWindow<T>(PrefabName pname, StormItemDto item) where T : EntityBuyWindow
         {
             var pref = PrefabList.LoadUsingPrefabName(pname);
             var screen = ApiWindowManager.PrefabToOverlayScreen(pref);
             var window = screen.GetComponent<T>();
 
-            window.Setup(i);
+            window.Setup(item);
             return window;
         }
 
@@ -42,9 +42,9 @@ namespace Assets.Scripts.Scenes.Shop
             Debug.Log("BUY ITEM DISABLED RIGHT NOW");
         }
 
-        protected void Setup(StormItemDto e)
+        protected void Setup(StormItemDto item)
         {
-            entity = e;
+            entity = item;
             // The price label is not taken from the item.
             Price.text = "fixme";
             BuyButton.interactable = true;

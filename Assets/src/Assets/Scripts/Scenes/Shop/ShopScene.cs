@@ -122,8 +122,8 @@ namespace Assets.Scripts.Scenes.Shop
             if (e.Fragment != ItemFragment.Invalid)
             {
                 var fragmentSprite = FragmentIcons.FirstOrDefault(t => t.Fragment == dayShopDto.ShopDaily.DailyItemFragment).Icon;
-                var s = FragmentSlotGameObject.GetComponent<DailyShopItem>();
-                s.SetFragment(fragmentSprite);
+                var fragmentSlot = FragmentSlotGameObject.GetComponent<DailyShopItem>();
+                fragmentSlot.SetFragment(fragmentSprite);
             }
             if (e.Resource != StormResource.Invalid)
             {
