@@ -47,10 +47,10 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             this.model = point;
             LocationName.text = point.GetLocalizedName();
 
-            var coins = WorldPointSharedFormulas.GetCoinBonusForResearchPoint(((WorldPointId)point).City);
+            var coins = WorldPointSharedFormulas.GetCoinBonusForResearchPoint(point.City);
             // Shows the coin range as text, for example Min 10 and Max 20 display as "10 - 20".
             CoinRewardAmount.text = $"{coins.Min} - {coins.Max}";
-            ScrollsExperienceAmount.text = $"{StormTypes.SharedFormulas.Skills.SkillsSharedFormulas.GetScrollExperienceFromCity(((WorldPointId)point).City)} XP";
+            ScrollsExperienceAmount.text = $"{StormTypes.SharedFormulas.Skills.SkillsSharedFormulas.GetScrollExperienceFromCity(point.City)} XP";
             
             // Blocked only when a different point is being researched; the point already in
             // progress does not block itself.
