@@ -123,8 +123,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 		/// </summary>
 		IEnumerable<CollectionSkillLogic> EnumerateSkills(bool isInCollection)
 		{
-			var skills = FindObjectsOfType<CollectionSkillLogic>().Where(t => t.IsInCollection == isInCollection);
-			return skills;
+			return FindObjectsOfType<CollectionSkillLogic>().Where(t => t.IsInCollection == isInCollection);
 		}
 
 
@@ -221,8 +220,7 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 			var itemParent = PickedSkillsRoot;
 			if (isInCollection)
 				itemParent = AvailableSkillsRoot;
-			var result = InstantiateSkill(skill, isInCollection, itemParent);
-			return result;
+			return InstantiateSkill(skill, isInCollection, itemParent);
 		}
 
 		void ActivateReplaceSkill(CollectionSkillLogic csl)
@@ -280,12 +278,12 @@ namespace Assets.Scripts.Scenes.GroupCamp.SkillCollectionPanel
 			}
 		}
 
-		bool IsPointVisible(Camera c, Vector2 go)
+		bool IsPointVisible(Camera c, Vector2 point)
 		{
 			var cameraPlanes = GeometryUtility.CalculateFrustumPlanes(c);
 
 			foreach (var plane in cameraPlanes) {
-				if (plane.GetDistanceToPoint(go) < 0) {
+				if (plane.GetDistanceToPoint(point) < 0) {
 					return false;
 				}
 			}

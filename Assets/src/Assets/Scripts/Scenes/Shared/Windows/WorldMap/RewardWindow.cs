@@ -39,10 +39,10 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
         private WorldPointRewardDto model;
         private BasicWindow childWindow;
 
-        public static RewardWindow Create(WorldPointRewardDto ri)
+        public static RewardWindow Create(WorldPointRewardDto reward)
         {
             var createdWindow = CreateWindow<RewardWindow>(PrefabName.RewardBackground);
-            createdWindow.SetupFrom(ri);
+            createdWindow.SetupFrom(reward);
             return createdWindow;
 
         }
@@ -141,16 +141,16 @@ namespace Assets.Scripts.Scenes.Shared.Windows.WorldMap
             }
         }
 
-        public void SetupFrom(WorldPointRewardDto ri)
+        public void SetupFrom(WorldPointRewardDto reward)
         {
-            this.model = ri;
-            Shadow.SetActive(ri.ZeroAlpha);
+            this.model = reward;
+            Shadow.SetActive(reward.ZeroAlpha);
 
             // Find returns null for a chest type with no icon entry, so reading Icon would throw.
-            if (ri.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
+            if (reward.Chest != StormTypes.BasicTypes.Shop.ChestType.Incorrect)
             {
-                var chestIcon = Icons.Find(x => x.Type == ri.Chest).Icon;
-                var chest = OpenChestAnim.Create(chestIcon, this.gameObject);
+                var chestIcon = Icons.Find(x => x.Type == reward.Chest).Icon;
+                OpenChestAnim.Create(chestIcon, this.gameObject);
             }
 
             // Starts the sequence right away with the first non-empty reward.
