@@ -9,6 +9,7 @@ using StormTypes.Entities;
 using StormTypes.Entities.SkillShared;
 using StormTypes.Entities.Units;
 using StormTypes.Messages.FromServer;
+using StormTypes.SharedFormulas.Rewards;
 using ImmGate.Base.Extensions;
  
 namespace StormTypes.BasicTypes.Reward
@@ -71,7 +72,7 @@ namespace StormTypes.BasicTypes.Reward
         /// </summary>
         public bool MustConfirmThatNoMoreCoinsTodayCanBeReceived()
         {
-            return CoinRequestsForBattleToday >= 20;
+            return CoinRequestsForBattleToday >= RewardSharedFormulas.MaxCoinIssuancesPerDay;
         }
     }
 

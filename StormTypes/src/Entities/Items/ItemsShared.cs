@@ -4,6 +4,7 @@ using System.Linq;
 using StormTypes.BasicTypes.Misc;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Entities.Characters;
+using StormTypes.SharedFormulas.Items;
 
 namespace StormTypes.Entities.Items
 {
@@ -62,7 +63,7 @@ namespace StormTypes.Entities.Items
         /// </summary>
         public static bool IsItemHasMaxPossibleLevel(this StormItem currentItem)
         {
-            return currentItem.ToSharedItem().Level >= 4;
+            return currentItem.ToSharedItem().Level >= ItemsSharedFormulas.ItemMaxPossibleLevel;
         }
 
         /// <summary>
