@@ -32,8 +32,7 @@ namespace StormTypes.BasicTypes
         /// </summary>
         public static GameEntityId FromType(Type t)
         {
-            GameEntityId res = new GameEntityId {UniqueId = t.Name};
-            return res;
+            return new GameEntityId {UniqueId = t.Name};
         }
 
         public static GameEntityId Empty()

@@ -73,12 +73,11 @@ namespace StormTypes.Entities.Items
         public static StormItem GetNextLevelItem(this StormItem currentItem)
         {
             var shared = currentItem.ToSharedItem();
-            var next = Cache.FirstOrDefault(t => 
+            return Cache.FirstOrDefault(t => 
                 t.Value.ItemType == shared.ItemType && 
                 t.Value.Level == shared.Level + 1 &&
                 t.Value.Owner == shared.Owner
                 ).Key;
-            return next;
         }
 
         /// <summary>

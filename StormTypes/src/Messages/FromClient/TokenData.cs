@@ -53,8 +53,7 @@ namespace StormTypes.Messages.FromClient
             // equal; one null is not.
             if ((object)c1 == null || (object)c2 == null)
             {
-                bool RetValue = (Object.Equals(c1, null) == Object.Equals(c2, null));
-                return RetValue;
+                return (Object.Equals(c1, null) == Object.Equals(c2, null));
             }
 
             // Two tokens with null device ids compare equal.

@@ -135,8 +135,7 @@ namespace StormTypes.BasicTypes.Battle.Events
         public static BattleEffectEvent EffectApear(BattleEffectType type, int modifier, BattleEntityId effectId,
             BattleEntityId receiver)
         {
-            var result = From<SpawnEffectEvent>(BattleEffectEvent.EventType.EffectApear, type, modifier, effectId, receiver);
-            return result;
+            return From<SpawnEffectEvent>(BattleEffectEvent.EventType.EffectApear, type, modifier, effectId, receiver);
         }
 
         public static BattleEffectEvent EffectDisapear(BattleEffectType type, int modifier, BattleEntityId effectId,

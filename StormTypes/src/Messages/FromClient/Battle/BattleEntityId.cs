@@ -14,13 +14,12 @@ namespace StormTypes.Messages.FromClient.Battle
         /// </summary>
         public static BattleEntityId SetupFromNoEntity()
         {
-            var bec = new BattleEntityId()
+            return new BattleEntityId()
             {
                 PlayerId = string.Empty,
                 EntityId = GameEntityId.FromString(string.Empty),
                 InstanceId = string.Empty
             };
-            return bec;
         }
 
         /// <summary>

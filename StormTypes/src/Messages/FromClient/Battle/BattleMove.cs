@@ -9,11 +9,11 @@ namespace StormTypes.Messages.FromClient.Battle
         /// Only one kind of move is set per factory: surrender, end of turn, or an emitter acting
         /// on a receiver.
         /// </summary>
-        public static BattleMove FromSurrender() { var ai = new BattleMove() { Surrender = true }; return ai; }
+        public static BattleMove FromSurrender() { return new BattleMove() { Surrender = true }; }
 
         public static BattleMove From(BattleEntityId emitter, BattleEntityId receiver) { return new BattleMove() { Emitter = emitter, Receiver = receiver }; }
 
-        public static BattleMove FromEndTurn() { var ai = new BattleMove() { EndTurn = true }; return ai; }
+        public static BattleMove FromEndTurn() { return new BattleMove() { EndTurn = true }; }
 
         /// <summary>
         /// True when the move ends the player's turn, not an action.
