@@ -77,17 +77,17 @@ namespace StormTypes.Entities
         /// </summary>
         public static LanguageToStringTable GetStringTable(string code, params object[] values)
         {
-            var twoLngTable = GetStringTable(code);
-            if (twoLngTable.Count != 0)
+            var table = GetStringTable(code);
+            if (table.Count != 0)
             {
-                var di = new LanguageToStringTable();
+                var formattedTable = new LanguageToStringTable();
 
-                foreach (var it in twoLngTable)
+                foreach (var pair in table)
                 {
-                    di[it.Key] = string.Format(it.Value, values);
+                    formattedTable[pair.Key] = string.Format(pair.Value, values);
                 }
 
-                return di;
+                return formattedTable;
             }
 
             return new LanguageToStringTable()
