@@ -10,11 +10,11 @@ namespace StormTypes.Entities.Shop
     {
         public MushroomToCoinPackName PackName;
 
-        public static MushroomsToCoinsExchangeRequest From(MushroomToCoinPackName n)
+        public static MushroomsToCoinsExchangeRequest From(MushroomToCoinPackName packName)
         {
             return new MushroomsToCoinsExchangeRequest
             {
-                PackName = n
+                PackName = packName
             };
         }
 

@@ -555,13 +555,13 @@ namespace StormTypes.SharedFormulas.Items
         /// check for null before reading any field. The same record instance is handed to every
         /// caller.
         /// </summary>
-        public static ItemUpgradePriceRecord ToUpgradePrice(this StormItem i)
+        public static ItemUpgradePriceRecord ToUpgradePrice(this StormItem item)
         {
             // The key test and the indexer each do their own hash lookup. Because nothing writes
             // to the table after the static constructor finishes, no entry can vanish between the
             // two. Concurrent reads of a Dictionary that is no longer being written are allowed.
-            if (priceTable.ContainsKey(i))
-                return priceTable[i];
+            if (priceTable.ContainsKey(item))
+                return priceTable[item];
             else
                return null;
         }

@@ -24,19 +24,19 @@ namespace StormTypes.SharedFormulas.Shop
 
         /// <summary>
         /// Returns false with a null rate for a pack not in the table, so callers must check the
-        /// result before using er.
+        /// result before using rate.
         /// </summary>
-        public static bool TryGetExchangeRateFor(MushroomToCoinPackName m, out ExchangeRate er)
+        public static bool TryGetExchangeRateFor(MushroomToCoinPackName pack, out ExchangeRate rate)
         {
-            if (ExchangeCacheTable.ContainsKey(m))
+            if (ExchangeCacheTable.ContainsKey(pack))
             {
-                er = ExchangeCacheTable[m];
+                rate = ExchangeCacheTable[pack];
 
                 return true;
             }
             else
             {
-                er = null;
+                rate = null;
 
                 return false;
             }

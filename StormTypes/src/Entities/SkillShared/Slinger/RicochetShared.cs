@@ -22,7 +22,7 @@ namespace StormTypes.Entities.SkillShared.Slinger
         /// The key MinAttackLevel is 10 and the value at key 5 is 10, so changing that constant
         /// shifts both the table key and the value at level 5.
         /// </summary>
-        public static int GetAttackUpOnValue(int characterLevel)
+        public static int GetAttackUpOnValue(int skillLevel)
         {
             Dictionary<int, int> levelToIncMap = new Dictionary<int, int>
             {
@@ -38,9 +38,8 @@ namespace StormTypes.Entities.SkillShared.Slinger
                 { MinAttackLevel, 16},
             };
 
-            // Despite the parameter name, FormatDescription passes the skill level here; an
-            // unknown level gives 1.
-            return levelToIncMap.ContainsKey(characterLevel) ? levelToIncMap[characterLevel] : 1;
+            // FormatDescription passes the skill level here; an unknown level gives 1.
+            return levelToIncMap.ContainsKey(skillLevel) ? levelToIncMap[skillLevel] : 1;
         }
 
         public override int ApCost { get; protected set; } = 3;
