@@ -30,21 +30,17 @@ namespace StormTypes
         {
             var stormEvent = DeserializePacket(packet.Value, typeof(ProtocolMessageBase));
 
-            var t = Assembly.GetAssembly(typeof(ProtocolMessageBase)).GetTypes().FirstOrDefault(z => z.Name == stormEvent.JTypeName);
-
-            return t;
+            return Assembly.GetAssembly(typeof(ProtocolMessageBase)).GetTypes().FirstOrDefault(z => z.Name == stormEvent.JTypeName);
         }
 
         public ProtocolMessageBase DeserializePacket(byte[] buffer, Type type)
         {
-            // The serializer must also implement IDeserializer and ISerializer, or these casts
-            // throw InvalidCastException.
-            return (ProtocolMessageBase)((IDeserializer)serializer).DeserializePacket(buffer, type);
+            return (ProtocolMessageBase)serializer.DeserializePacket(buffer, type);
         }
 
         public byte[] SerializePacket(ProtocolMessageBase packet)
         {
-            return ((ISerializer)serializer).SerializePacket(packet);
+            return serializer.SerializePacket(packet);
         }
     }
 }
