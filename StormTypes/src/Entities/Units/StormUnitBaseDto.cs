@@ -52,7 +52,7 @@ namespace StormTypes.Entities.Units
             {
                 // Never true, since the getter always returns a list.
                 if (PickedItems == null) return 0;
-                return CharactersSharedFormulas.TotalUnitDamage(PickedItems.Cast<IAttackRate>());
+                return CharactersSharedFormulas.TotalUnitDamage(PickedItems);
             }
         }
 
