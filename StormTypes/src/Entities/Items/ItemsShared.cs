@@ -4,6 +4,7 @@ using System.Linq;
 using StormTypes.BasicTypes.Misc;
 using StormTypes.BasicTypes.Strings;
 using StormTypes.Entities.Characters;
+using StormTypes.SharedFormulas.Items;
 
 namespace StormTypes.Entities.Items
 {
@@ -62,7 +63,7 @@ namespace StormTypes.Entities.Items
         /// </summary>
         public static bool IsItemHasMaxPossibleLevel(this StormItem currentItem)
         {
-            return currentItem.ToSharedItem().Level >= 4;
+            return currentItem.ToSharedItem().Level >= ItemsSharedFormulas.ItemMaxPossibleLevel;
         }
 
         /// <summary>
@@ -72,12 +73,11 @@ namespace StormTypes.Entities.Items
         public static StormItem GetNextLevelItem(this StormItem currentItem)
         {
             var shared = currentItem.ToSharedItem();
-            var next = Cache.FirstOrDefault(t => 
+            return Cache.FirstOrDefault(t => 
                 t.Value.ItemType == shared.ItemType && 
                 t.Value.Level == shared.Level + 1 &&
                 t.Value.Owner == shared.Owner
                 ).Key;
-            return next;
         }
 
         /// <summary>
