@@ -146,7 +146,7 @@ namespace Scenes.Battle
                     if (this.FinishedGameObject == null)
                     {
                         this.FinishedGameObject = colliderGameObject;
-                        // The size is stored before scaling, so line 96 or 114 can put it back
+                        // The size is stored before scaling, so the restores above can put it back
                         // exactly.
                         this.originalFinishedObjectSize = this.FinishedGameObject.transform.localScale;
                         this.FinishedGameObject.transform.localScale = Vector3.Scale(this.FinishedGameObject.transform.localScale,
